@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Heroes2 {
+    public class ActionMessage : ActionSimple
+    {
+        private string message;
+
+        /// <summary>
+        /// The text is stored unchanged; null is not rejected here.
+        /// </summary>
+        public ActionMessage(string m)
+        {
+            message = m;
+        }
+    }
+}

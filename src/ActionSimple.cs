@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using Heroes2;
+using Heroes2.Resource;
+using UnityEngine;
+
+namespace Heroes2
+{
+    /// <summary>
+    /// Base of map actions run on a hero's visit. In the subclasses shown, Action returns true when
+    /// the visit had an effect and then empties the reward, so a repeat call returns false.
+    /// </summary>
+    public abstract class ActionSimple
+    {
+        private ActionType type = default(ActionType);
+
+        private int uid = default(int);
+
+        public abstract bool Action(int index, Heroes hero);
+
+        protected ActionSimple()
+        {
+        }
+
+        public ActionType getType()
+        {
+            return this.type;
+        }
+
+        public int GetUID()
+        {
+            return this.uid;
+        }
+
+        public void SetUID(int v)
+        {
+            this.uid = v;
+        }
+    }
+
+    public partial class ActionDefault: ActionSimple
+    {
+        private bool enabled = default(bool);
+
+        private string message = default(string);
+
+        public ActionDefault()
+        {
+        }
+    }
+
+    public partial class ActionAccess: ActionSimple
+    {
+        public int allowPlayers = default(int);
+
+        public bool allowComputer = default(bool);
+
+        public bool cancelAfterFirstVisit = default(bool);
+
+        public string message = default(string);
+
+        public ActionAccess()
+        {
+        }
+    }
+
+    public class ActionArtifact: ActionSimple
+    {
+        public Artifact artifact = default(Artifact);
+
+        public string message = default(string);
+
+        public ActionArtifact()
+        {
+        }
+
+        public override bool Action(int index, Heroes hero)
+        {
+            // Needs both a known artifact and a non-empty message; artifact and hero must not be
+            // null here.
+            if (artifact.GetID() != ArtifactType.UNKNOWN && !string.IsNullOrEmpty(message))
+            {
+                hero.PickupArtifact(artifact.GetID());
+                // Clearing the artifact makes the pickup one-time; a later call fails the check
+                // above.
+                artifact.SetID(ArtifactType.UNKNOWN);
+                return true;
+            }
+
+            return false;
+        }
+    }
+
+    public class ActionResources: ActionSimple
+    {
+        public Funds resources = default(Funds);
+
+        public string message = default(string);
+
+        public ActionResources()
+        {
+        }
+
+        public override bool Action(int index, Heroes hero)
+        {
+            // Nothing is granted when no resource item is valid.
+            if (resources.GetValidItems() != 0)
+            {
+                hero.GetKingdom().AddFundsResource(resources);
+                // Reset after adding, so the same funds are never granted twice.
+                resources.Reset();
+                return true;
+            }
+
+            return false;
+        }
+    }
+
+    public class ListActions: List<ActionSimple>
+    {
+        public ListActions()
+        {
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Heroes2
+{
+    public abstract partial class DialogPrefab : IScreenUpdater
+    {
+        protected GameObject go;
+
+        protected abstract string PreFabName { get; }
+        
+        public void Remove(MonoBehaviour behavior, Canvas canvas)
+        {
+            UnityEngine.Object.Destroy(go);
+        }
+
+        /// <summary>
+        /// Each call instantiates the subclass's prefab and replaces go. Overrides must call this
+        /// first, and Remove destroys only the latest object.
+        /// </summary>
+        public virtual void Update(MonoBehaviour behavior, Canvas canvas)
+        {
+            go = UnityEngine.Object.Instantiate(Resources.Load(PreFabName)) as GameObject;
+
+            go.SetOnUI(canvas);
+            go.transform.position.Set(0, 0, 0);
+
+            var images = go.GetComponentsInChildren<Image>();
+            // Images are matched by object name, so frame prefabs must name their pieces
+            // buybuild_0, buybuild_1 and so on.
+            Engine.Sprites.SetImage(images, "buybuild_0", IncType.BUYBUILD, 0);
+            Engine.Sprites.SetImage(images, "buybuild_1", IncType.BUYBUILD, 1);
+            Engine.Sprites.SetImage(images, "buybuild_2", IncType.BUYBUILD, 2);
+            Engine.Sprites.SetImage(images, "buybuild_4", IncType.BUYBUILD, 4);
+            Engine.Sprites.SetImage(images, "buybuild_5", IncType.BUYBUILD, 5);
+            Engine.Sprites.SetImage(images, "buybuild_6", IncType.BUYBUILD, 6);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+
+namespace Heroes2
+{
+    public static class RaceExtension
+	{
+		public static Race GetRand (this Race r){
+			// A new Random per call is seeded from the clock, so calls close together can return
+			// the same race.
+			Random rand = new Random ();
+
+            // The upper bound is exclusive: 1–7 each map to a race, so NONE is never returned.
+            int rand1 = rand.Next(1, 8);
+            switch (rand1)
+			{
+				case 1:	return(Race.KNGT);
+				case 2:	return(Race.BARB);
+				case 3:	return(Race.MULT);
+				case 4:	return(Race.NECR);
+				case 5:	return(Race.SORC);
+				case 6:	return(Race.WRLK);
+				case 7:	return(Race.WZRD);
+				default:	break;
+			}
+
+			return (Race.NONE);
+		}
+	}
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+using System;
+using System.IO;
+using Heroes2.Engine;
+
+namespace Heroes2.Tools
+{
+    /// <summary>
+    /// Reads a tile file header; the tile data is loaded but not yet drawn.
+    /// </summary>
+    public class Til2Img
+    {
+        public Til2Img() { }
+
+        public void Convert(string path, string directory)
+        {
+            if (!File.Exists(path))
+            {
+                return;
+            }
+
+            using (StreamFile fileStream = new StreamFile(File.Open(path, FileMode.Open)))
+            {
+                // read head
+                int count = fileStream.getLE16();
+
+                // read total file size if possible
+                int fileSize = fileStream.getLE32();
+                // create directory from file name without .icn
+                // following original data handling
+
+                FileInfo info = new FileInfo(path);
+                // Only a ".icn" suffix is stripped, so other extensions stay in the folder name.
+                string name = info.Name.ToLower().Replace(".icn", string.Empty);
+
+                /// create sprite
+                string dir = Path.Combine(directory, name);
+                if (!Directory.Exists(dir))
+                {
+                    Directory.CreateDirectory(dir);
+                }
+
+                ///read til
+                long length = fileStream.BaseStream.Length;
+                int num_x = fileStream.getLE16();
+                int num_y = fileStream.getLE16();
+                int w = fileStream.getLE16();
+                // Asks for the full stream length, but ReadBytes returns only what remains after
+                // the head.
+                byte[] buf = fileStream.ReadBytes((int)length);
+
+                for (int i = 0; i < num_x; i++)
+                {
+                    // Tile i starts at w × num_y × i bytes into the data.
+                    int offset = w * num_y * i;
+                    if (offset < buf.Length)
+                    {
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Heroes2
+{
+    public class UpdateTile
+    {
+        public UpdateTile()
+        {
+        }
+
+        public int Index
+        {
+            get; set;
+        }
+    }
+}
