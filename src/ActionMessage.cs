@@ -12,5 +12,10 @@ namespace Heroes2 {
         {
             message = m;
         }
+
+        public override bool Action(int index, Heroes hero)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

@@ -47,6 +47,11 @@ namespace Heroes2
         public ActionDefault()
         {
         }
+
+        public override bool Action(int index, Heroes hero)
+        {
+            throw new NotImplementedException();
+        }
     }
 
     public partial class ActionAccess: ActionSimple
@@ -61,6 +66,11 @@ namespace Heroes2
 
         public ActionAccess()
         {
+        }
+
+        public override bool Action(int index, Heroes hero)
+        {
+            throw new NotImplementedException();
         }
     }
 

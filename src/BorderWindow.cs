@@ -18,6 +18,12 @@ namespace Heroes2
             SetPosition(px, py);
         }
 
+        public void SetPosition(int px, int py)
+        {
+            area.x = px;
+            area.y = py;
+        }
+
         Rect area;
     }
 }

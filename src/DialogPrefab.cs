@@ -10,6 +10,11 @@ namespace Heroes2
 
         protected abstract string PreFabName { get; }
         
+        public virtual void Start(MonoBehaviour behavior, Canvas canvas)
+        {
+            throw new NotImplementedException();
+        }
+
         public void Remove(MonoBehaviour behavior, Canvas canvas)
         {
             UnityEngine.Object.Destroy(go);

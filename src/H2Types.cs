@@ -28,6 +28,8 @@ namespace Heroes2
         /// YES | NO | OK | CANCEL = 1 | 4 | 2 | 8 = 15.
         /// </summary>
         BUTTONS   = (YES | NO | OK | CANCEL),
+        YESNO     = (YES | NO),
+        OKCANCEL  = (OK | CANCEL),
     };
 
     /// <summary>

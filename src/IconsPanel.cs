@@ -104,6 +104,11 @@ namespace Heroes2
 
         }
 
+        public void Select(Castle castle)
+        {
+            throw new System.NotImplementedException();
+        }
+
         /// <summary>
         /// When both flags are set, only the hero list's selection is reported, because the hero
         /// test returns first.

@@ -87,5 +87,10 @@ namespace Heroes2
         {
             return Skill() != SecondarySkills.UNKNOWN && Level() != SkillLevel.NONE;
         }
+
+        public int GetValues()
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

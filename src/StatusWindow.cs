@@ -156,6 +156,11 @@ namespace Heroes2
             texts[1].text = string.Format("Day: {0}", world.GetDay());
         }
 
+        public void DrawResourceInfo(int oh = 0)
+        {
+            throw new System.NotImplementedException();
+        }
+
         public void DrawArmyInfo(int oh = 0)
         {
             

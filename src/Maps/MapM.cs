@@ -628,6 +628,19 @@ namespace Heroes2.Maps
 			results.RemoveAll(x => !TileIsObjects(x, obj));
 			return results;
 		}
+
+		MapsIndexes MapsIndexesFilteredObjects(MapsIndexes results, int objs)
+		{
+			return MapsIndexesFilteredObject(results, (Objects)objs);
+		}
+
+		MapsIndexes GetAllIndexes()
+		{
+			MapsIndexes results = new MapsIndexes();
+			for (int index = 0; index < _world.w() * _world.h(); ++index)
+				results.Add(index);
+			return results;
+		}
 		
 		/// <summary>
 		/// Manhattan distance. From (1,1) to (4,3) is 3 + 2 = 5.

@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Heroes2.Loader;
 using Heroes2.Resource;
 using Heroes2.Tools;
 using Heroes2.Maps;
-using Heroes2.Agg;
 using Heroes2.GUI;
-using Heroes2.Utility;
-using Monster = Heroes2.Resource.Monster;
 using UnityEngine.SceneManagement;
 using Heroes2.Engine;
-using Heroes2.Castle;
-using Heroes2.Enum;
 using TextureTarget = Heroes2.Engine.TextureTarget;
 
 namespace Heroes2.Maps
@@ -1689,6 +1683,41 @@ namespace Heroes2.Maps
         public void SetQuantity3(int @int)
         {
             quantity3 = @int;
+        }
+
+        public bool isPassable(Heroes hero, object arg2)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void CaptureFlags32(Objects obj, Color col)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void RemoveJailSprite()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void RemoveBarrierSprite()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Spell QuantitySpell()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Monster QuantityMonster()
+        {
+            throw new NotImplementedException();
+        }
+
+        public int MonsterCount()
+        {
+            throw new NotImplementedException();
         }
     }
 }

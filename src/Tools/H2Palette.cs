@@ -3,6 +3,7 @@ using UnityEngine;
 
 namespace Heroes2.Tools
 {
+    using Color = UnityEngine.Color;
     /// <summary>
     /// Converts the game's 6-bit RGB palette into Unity colors.
     /// </summary>

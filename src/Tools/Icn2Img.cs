@@ -6,6 +6,7 @@ using Heroes2.Engine;
 
 namespace Heroes2.Tools
 {
+    using Color = UnityEngine.Color;
     /// <summary>
     /// Turns an ICN sprite archive into textures; with OutputAssets set it also writes one PNG per
     /// sprite and a spec.xml of their offsets.
@@ -55,7 +56,7 @@ namespace Heroes2.Tools
                 // create directory from file name without .icn
                 // following original data handling
 
-                FileInfo info = new FileInfo(path);
+                System.IO.FileInfo info = new System.IO.FileInfo(path);
                 // Only a lowercase ".icn" is stripped after lowering, so "A.ICN" becomes folder
                 // "a".
                 string name = info.Name.ToLower().Replace(".icn",string.Empty);

@@ -29,7 +29,7 @@ namespace Heroes2.Tools
                 // create directory from file name without .icn
                 // following original data handling
 
-                FileInfo info = new FileInfo(path);
+                System.IO.FileInfo info = new System.IO.FileInfo(path);
                 // Only a ".icn" suffix is stripped, so other extensions stay in the folder name.
                 string name = info.Name.ToLower().Replace(".icn", string.Empty);
 

@@ -1,0 +1,9 @@
+namespace Heroes2.GUI
+{
+    public enum ButtonType
+    {
+        SingleClick,
+        DoubleClick,
+        LongPress,
+    }
+}
