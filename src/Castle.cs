@@ -8,12 +8,28 @@ namespace Heroes2
     /// </summary>
     public class Castle : MapPosition
     {
-        public Castle(Vector2 pt) : base(pt) { }
+        Color color;
+        Race race;
+        Building_t building;
 
-        public Color GetColor() { throw new NotImplementedException(); }
-        public Race GetRace() { throw new NotImplementedException(); }
-        public bool isCastle() { throw new NotImplementedException(); }
-        public bool isBuild(Building_t building) { throw new NotImplementedException(); }
+        /// <summary>
+        /// A castle starts with BUILD_CASTLE, a town with BUILD_TENT.
+        /// </summary>
+        public Castle(Vector2 pt, Color color, Race race, bool castle) : base(pt)
+        {
+            this.color = color;
+            this.race = race;
+            building = castle ? Building_t.BUILD_CASTLE : Building_t.BUILD_TENT;
+        }
+
+        public Color GetColor() { return color; }
+
+        public Race GetRace() { return race; }
+
+        public bool isCastle() { return isBuild(Building_t.BUILD_CASTLE); }
+
+        public bool isBuild(Building_t building) { return (this.building & building) != 0; }
+
         public Army GetArmy() { throw new NotImplementedException(); }
         public void ChangeColor(Color color) { throw new NotImplementedException(); }
         public void Scoute() { throw new NotImplementedException(); }

@@ -19,19 +19,70 @@ namespace Heroes2
     /// </summary>
     public class Heroes : HeroBase
     {
-        public Heroes(HeroNames id, Race race) : base(new Vector2(-1, -1)) { }
+        HeroNames hid;
+        Race race;
+        Color color = Color.NONE;
+        Objects save_maps_object = Objects.OBJ_ZERO;
+        SecSkills secondary_skills = new SecSkills();
+        BagArtifacts bag_artifacts = new BagArtifacts();
 
-        public int GetID() { throw new NotImplementedException(); }
-        public Color GetColor() { throw new NotImplementedException(); }
-        public Kingdom GetKingdom() { throw new NotImplementedException(); }
-        public bool isFreeman() { throw new NotImplementedException(); }
-        public void SetFreeman(BattleResult result) { throw new NotImplementedException(); }
-        public void Recruit(Castle castle) { throw new NotImplementedException(); }
-        public Objects GetMapsObject() { throw new NotImplementedException(); }
-        public void SetMapsObject(Objects obj) { throw new NotImplementedException(); }
-        public SkillLevel GetLevelSkill(SecondarySkills skill) { throw new NotImplementedException(); }
-        public int GetSecondaryValues(SecondarySkills skill) { throw new NotImplementedException(); }
-        public BagArtifacts GetBagArtifacts() { throw new NotImplementedException(); }
+        public Heroes(HeroNames id, Race race) : base(new Vector2(-1, -1))
+        {
+            hid = id;
+            this.race = race;
+        }
+
+        public int GetID() { return (int)hid; }
+
+        public Race GetRace() { return race; }
+
+        public Color GetColor() { return color; }
+
+        public void SetColor(Color c) { color = c; }
+
+        public Kingdom GetKingdom() { return Game.WorldInstance.GetKingdom(color); }
+
+        /// <summary>
+        /// A freeman belongs to no kingdom.
+        /// </summary>
+        public bool isFreeman() { return color == Color.NONE; }
+
+        /// <summary>
+        /// Leaves its kingdom and the map.
+        /// </summary>
+        public void SetFreeman(BattleResult result)
+        {
+            Kingdom kingdom = GetKingdom();
+            if (kingdom != null)
+                kingdom.RemoveHeroes(this);
+            Tiles tile = GetIndex() < 0 ? null : Game.WorldInstance.GetTiles(GetIndex());
+            if (tile != null && tile.GetHeroes() == this)
+                tile.SetHeroes(null);
+            color = Color.NONE;
+            SetCenter(new Vector2(-1, -1));
+        }
+
+        /// <summary>
+        /// Joins the castle's kingdom and stands at its center.
+        /// </summary>
+        public void Recruit(Castle castle)
+        {
+            color = castle.GetColor();
+            GetKingdom().AddHeroes(this);
+            SetCenter(castle.GetCenter());
+            Game.WorldInstance.GetTiles(GetIndex()).SetHeroes(this);
+        }
+
+        public Objects GetMapsObject() { return save_maps_object; }
+
+        public void SetMapsObject(Objects obj) { save_maps_object = obj; }
+
+        public SkillLevel GetLevelSkill(SecondarySkills skill) { return secondary_skills.GetLevel(skill); }
+
+        public int GetSecondaryValues(SecondarySkills skill) { return secondary_skills.GetValues(skill); }
+
+        public BagArtifacts GetBagArtifacts() { return bag_artifacts; }
+
         public void PickupArtifact(ArtifactType art) { throw new NotImplementedException(); }
         public Path GetPath() { throw new NotImplementedException(); }
         public void RescanPath() { throw new NotImplementedException(); }
