@@ -191,7 +191,7 @@ namespace Heroes2.Tools
             Color empty = new Color(0f, 0f, 0f, 0.2509804f);
 
             int x = 0;
-            int y = 0;
+            int y = im.height - 1;
             int buf_len = buf.Length;
             int count;
 
@@ -203,7 +203,7 @@ namespace Heroes2.Tools
                 if (buf[buf_index] == 0)
                 {
                     // skip 1 y
-                    y++;
+                    y--;
                     x = 0;
                     ++buf_index;
                 }

@@ -6,7 +6,7 @@ using Heroes2.Engine;
 namespace Heroes2.Tools
 {
     /// <summary>
-    /// Reads a tile file header; the tile data is loaded but not yet drawn.
+    /// Writes each tile of a tile file as a PNG into a folder named after the file.
     /// </summary>
     public class Til2Img
     {
@@ -48,6 +48,8 @@ namespace Heroes2.Tools
                 // Asks for the full stream length, but ReadBytes returns only what remains after
                 // the head.
                 byte[] buf = fileStream.ReadBytes((int)length);
+                H2Palette pal = new H2Palette();
+                pal.Init();
 
                 for (int i = 0; i < num_x; i++)
                 {
@@ -55,6 +57,9 @@ namespace Heroes2.Tools
                     int offset = w * num_y * i;
                     if (offset < buf.Length)
                     {
+                        Texture2D texture = Til.Draw(buf, offset, w, num_y, 0, pal);
+                        texture.name = Path.GetFileNameWithoutExtension(path).ToLower() + (i + string.Empty).PadLeft(4, '0');
+                        File.WriteAllBytes(Path.Combine(dir, texture.name + ".png"), texture.EncodeToPNG());
                     }
                 }
             }
