@@ -97,6 +97,11 @@ namespace Heroes2
         public int GetSpriteIndex() { throw new NotImplementedException(); }
         public void Redraw(Vector2 pt, bool flag) { throw new NotImplementedException(); }
         public void PortraitRedraw(Image image, PortraitSize size) { throw new NotImplementedException(); }
+        /// <summary>
+        /// The visit of the object at index, when a walk ends on it.
+        /// </summary>
+        public void Action(int index) { throw new NotImplementedException(); }
+
         public void ActionNewDay() { throw new NotImplementedException(); }
         public void ActionNewWeek() { throw new NotImplementedException(); }
         public void ActionNewMonth() { throw new NotImplementedException(); }
