@@ -12,7 +12,6 @@ namespace Heroes2
         
         public virtual void Start(MonoBehaviour behavior, Canvas canvas)
         {
-            throw new NotImplementedException();
         }
 
         public void Remove(MonoBehaviour behavior, Canvas canvas)

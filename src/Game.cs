@@ -603,7 +603,7 @@ namespace Heroes2
                     // hero.
                     if (hero.Move(false))
                     {
-                        gameArea.SetCenter(hero.GetCenter());
+                        gameArea.SetCenter((Vector2)hero.GetCenter().Convert(0, 0, TextureTarget.WorldView));
                         ResetFocus(GameFocus.HEROES);
                         RedrawFocus();
                     }

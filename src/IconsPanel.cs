@@ -101,12 +101,12 @@ namespace Heroes2
 
         public void Select(Heroes heroes)
         {
-
+            heroesIcons.Select(heroes);
         }
 
         public void Select(Castle castle)
         {
-            throw new System.NotImplementedException();
+            castleIcons.Select(castle);
         }
 
         /// <summary>

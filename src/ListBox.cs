@@ -80,6 +80,15 @@ namespace Heroes2
             _selected = default(T);
         }
 
+        /// <summary>
+        /// Selects the item when the list holds it.
+        /// </summary>
+        public void Select(T item)
+        {
+            if (Contains(item))
+                _selected = item;
+        }
+
         public virtual bool isSelected()
         {
             return _selected != null;

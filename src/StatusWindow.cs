@@ -156,9 +156,21 @@ namespace Heroes2
             texts[1].text = string.Format("Day: {0}", world.GetDay());
         }
 
+        /// <summary>
+        /// Shows the last resource's sprite (RESOURCE frames follow the type's bit, wood 0 to gold
+        /// 6) and its count in the panel's first Text.
+        /// </summary>
         public void DrawResourceInfo(int oh = 0)
         {
-            throw new System.NotImplementedException();
+            resources.gameObject.SetActive(true);
+
+            int index = 0;
+            for (int bits = (int)lastResource; bits > 1; bits >>= 1)
+                index++;
+
+            Texture2DWithHeader sprite = Agg.GetICN(IncType.RESOURCE, index);
+            Sprites.ApplyImage(resources, sprite.Texture);
+            resources.GetComponentsInChildren<Text>()[0].text = countLastResource.ToString();
         }
 
         public void DrawArmyInfo(int oh = 0)
