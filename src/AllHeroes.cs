@@ -12,13 +12,68 @@ namespace Heroes2
     // The whole roster of heroes
     public class AllHeroes : VecHeroes
     {
-        public void Init() { throw new NotImplementedException(); }
-        public Heroes Get(int id) { throw new NotImplementedException(); }
-        public Heroes Get(Vector2 center) { throw new NotImplementedException(); }
-        public Heroes GetFreeman(Race race) { throw new NotImplementedException(); }
-        public bool HaveTwoFreemans() { throw new NotImplementedException(); }
-        public void Scoute(Color color) { throw new NotImplementedException(); }
-        public Heroes GetGuest(Castle castle) { throw new NotImplementedException(); }
-        public Heroes GetGuard(Castle castle) { throw new NotImplementedException(); }
+        static readonly Race[] races = { Race.KNGT, Race.BARB, Race.SORC, Race.WRLK, Race.WZRD, Race.NECR };
+        static readonly System.Random random = new System.Random();
+
+        /// <summary>
+        /// Every hero of HeroNames, all free: nine to each race in portrait order, then the rest
+        /// without a race, which GetFreeman never offers.
+        /// </summary>
+        public void Init()
+        {
+            Clear();
+            for (int id = 0; id < (int)HeroNames.UNKNOWN; id++)
+                Add(new Heroes((HeroNames)id, id / 9 < races.Length ? races[id / 9] : Race.NONE));
+        }
+
+        /// <summary>
+        /// The hero with that id, or null.
+        /// </summary>
+        public Heroes Get(int id)
+        {
+            return 0 <= id && id < Count ? this[id] : null;
+        }
+
+        // The hero standing on center
+        public Heroes Get(Vector2 center)
+        {
+            return Find(hero => hero.isPosition(center));
+        }
+
+        /// <summary>
+        /// A free hero of that race, any race for NONE, picked at random; null when there is none.
+        /// </summary>
+        public Heroes GetFreeman(Race race)
+        {
+            List<Heroes> free = FindAll(hero => hero.isFreeman() && hero.GetRace() != Race.NONE && (race == Race.NONE || hero.GetRace() == race));
+            return free.Count > 0 ? free[random.Next(free.Count)] : null;
+        }
+
+        public bool HaveTwoFreemans()
+        {
+            return FindAll(hero => hero.isFreeman() && hero.GetRace() != Race.NONE).Count > 1;
+        }
+
+        /// <summary>
+        /// Clears the fog around the heroes of the given colours.
+        /// </summary>
+        public void Scoute(Color color)
+        {
+            foreach (Heroes hero in this)
+                if ((color & hero.GetColor()) != 0)
+                    Game.WorldInstance.Map.ClearFog(hero.GetIndex(), 4, color);
+        }
+
+        // The visiting hero in the castle
+        public Heroes GetGuest(Castle castle)
+        {
+            return Find(hero => hero.isPosition(castle.GetCenter()) && !hero.IsMode((int)HeroMode.GUARDIAN));
+        }
+
+        // The hero guarding the castle
+        public Heroes GetGuard(Castle castle)
+        {
+            return Find(hero => hero.isPosition(castle.GetCenter()) && hero.IsMode((int)HeroMode.GUARDIAN));
+        }
     }
 }

@@ -251,6 +251,8 @@ namespace Heroes2
                 {
                     try
                     {
+                        // ReadMP2 appends to its lists, so each map gets a fresh header.
+                        fileInfo = new FileInfo();
                         fileInfo.ReadMP2(filename);
                         game.Setting.SetCurrentFileInfo(fileInfo);
                         game.players.Init(fileInfo);

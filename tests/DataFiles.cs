@@ -104,6 +104,121 @@ namespace Heroes2.Tests
             File.WriteAllBytes(Path.Combine(Folder, name + ".TIL"), file.ToArray());
         }
 
+        public class MapTile
+        {
+            public int ground = 40, object1, index1 = 255, quantity1, quantity2, object2, index2 = 255, shape, uniq1, uniq2;
+            public Maps.Objects obj;
+        }
+
+        /// <summary>
+        /// A map to write: grass tiles, its kingdoms with their races (all open to humans and
+        /// computers), addons and castles.
+        /// </summary>
+        public class TestMap
+        {
+            public int width, height;
+            public string name = "Test map";
+            public Dictionary<Color, Race> kingdoms = new Dictionary<Color, Race>();
+            public MapTile[] tiles;
+            public List<byte> addons = new List<byte>(), castles = new List<byte>();
+            public int addonCount, castleCount;
+
+            public TestMap(int width, int height)
+            {
+                this.width = width;
+                this.height = height;
+                tiles = new MapTile[width * height];
+                for (int i = 0; i < tiles.Length; i++)
+                    tiles[i] = new MapTile();
+            }
+
+            public MapTile this[int x, int y] { get { return tiles[y * width + x]; } }
+
+            /// <summary>
+            /// A sprite of that file on the tile: in the tile's own slot while it is free, else as
+            /// an addon record with that level.
+            /// </summary>
+            public MapTile Addon(int x, int y, IncType icn, int frame, bool top = false, int uniq = 0, int level = 0)
+            {
+                MapTile t = this[x, y];
+                int code = Maps.MP2.GetObjectCode(icn);
+                if (!top && t.object1 == 0) { t.object1 = code; t.index1 = frame; t.uniq1 = uniq; }
+                else if (top && t.object2 == 0) { t.object2 = code; t.index2 = frame; t.uniq2 = uniq; }
+                else
+                {
+                    Le16(addons, y * width + x);
+                    addons.AddRange(new byte[] { (byte)(top ? 0 : code), (byte)(top ? 255 : frame), (byte)level, (byte)(top ? code : 0), (byte)(top ? frame : 255) });
+                    Le32(addons, top ? 0 : uniq); Le32(addons, top ? uniq : 0);
+                    addonCount++;
+                }
+                return t;
+            }
+
+            /// <summary>
+            /// A castle (or town) centred on (x, y): its record, the objects of its tiles and one
+            /// sprite on each of its 5x4 tiles (and the one above the centre), frame
+            /// 5 * (dy + 3) + (dx + 2) in its race's block of 32.
+            /// </summary>
+            public void Castle(int x, int y, Color color, Race race, bool castle, bool random = false)
+            {
+                castles.AddRange(new byte[] { (byte)x, (byte)y, (byte)color, (byte)race, (byte)(castle ? 1 : 0) });
+                castleCount++;
+                int block = random || race == Race.NONE ? 0 : ((int)race - 1) * 32;
+                for (int dy = -3; dy <= 0; dy++)
+                    for (int dx = -2; dx <= 2; dx++)
+                    {
+                        if (dy == -3 && (dx != 0 || !castle)) continue;
+                        MapTile t = Addon(x + dx, y + dy, random ? IncType.OBJNTWRD : IncType.OBJNTOWN, block + 5 * (dy + 3) + dx + 2, false, 1000 + castleCount);
+                        if (dy >= -1 && !(dy == -1 && (dx == -2 || dx == 2)))
+                            t.obj = random ? Maps.Objects.OBJN_RNDCASTLE : Maps.Objects.OBJN_CASTLE;
+                    }
+                this[x, y].obj = random ? (castle ? Maps.Objects.OBJ_RNDCASTLE : Maps.Objects.OBJ_RNDTOWN) : Maps.Objects.OBJ_CASTLE;
+            }
+        }
+
+        /// <summary>
+        /// NAME.MP2 in the layout MP2.Load reads (README, "Map files"); returns its path.
+        /// </summary>
+        public static string WriteMap(string name, TestMap map)
+        {
+            List<byte> file = new List<byte>(new byte[6]) { (byte)map.width, (byte)map.height };
+            Color[] slots = { Color.BLUE, Color.GREEN, Color.RED, Color.YELLOW, Color.ORANGE, Color.PURPLE };
+            for (int block = 0; block < 3; block++)
+                foreach (Color c in slots)
+                    file.Add((byte)(map.kingdoms.ContainsKey(c) ? 1 : 0));
+            while (file.Count < 37) file.Add(0);
+            foreach (Color c in slots)
+                file.Add((byte)(map.kingdoms.ContainsKey(c) ? (int)map.kingdoms[c] - 1 : 0));
+            while (file.Count < 58) file.Add(0);
+            file.AddRange(System.Text.Encoding.ASCII.GetBytes(map.name.PadRight(16).Substring(0, 16)));
+            while (file.Count < Maps.MP2.BodyOffset) file.Add(0);
+            foreach (MapTile t in map.tiles)
+            {
+                Le16(file, t.ground);
+                file.AddRange(new byte[] { (byte)t.object1, (byte)t.index1, (byte)t.quantity1, (byte)t.quantity2, (byte)t.object2, (byte)t.index2, (byte)t.shape, (byte)t.obj });
+                Le32(file, t.uniq1); Le32(file, t.uniq2);
+            }
+            Le32(file, map.addonCount);
+            file.AddRange(map.addons);
+            Le16(file, map.castleCount);
+            file.AddRange(map.castles);
+            string path = Path.Combine(Folder, name + ".MP2");
+            File.WriteAllBytes(path, file.ToArray());
+            return path;
+        }
+
+        /// <summary>
+        /// Writes the map and loads it through World.Load into the game's world, dropping the game
+        /// start that Load queues for the next frame (tests run no frames).
+        /// </summary>
+        public static World LoadMap(string name, TestMap map)
+        {
+            World world = Game.Instance.World;
+            world.Load(WriteMap(name, map));
+            ((Queue<IScreenUpdater>)typeof(PendingScreenUpdates).GetField("_startQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            return world;
+        }
+
         public static void Le16(List<byte> b, int v)
         {
             b.Add((byte)v); b.Add((byte)(v >> 8));

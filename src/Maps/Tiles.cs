@@ -227,6 +227,8 @@ namespace Heroes2.Maps
         public TilesAddon FindAddonICN1(IncType icn1)
         {
             foreach(TilesAddon addon in addons_level1) {
+                if(MP2.GetICNObject((int)addon.@object) == icn1)
+                    return addon;
             }
 
             return null;
@@ -1690,19 +1692,37 @@ namespace Heroes2.Maps
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Puts the owner's flag on the site, replacing the old one: a FLAG32 addon on level two,
+        /// frame 0-5 by colour from blue to purple, 6 for UNUSED.
+        /// </summary>
         public void CaptureFlags32(Objects obj, Color col)
         {
-            throw new NotImplementedException();
+            int flag = MP2.GetObjectCode(IncType.FLAG32);
+            RemoveAddonSprite(addons_level2, addons_level2.find_if(x => (int)x.@object == flag));
+            int frame = 0;
+            while (frame < 6 && (int)col != 1 << frame)
+                frame++;
+            AddonsPushLevel2(new TilesAddon(0, 0, (Objects)flag, frame));
         }
 
         public void RemoveJailSprite()
         {
-            throw new NotImplementedException();
+            RemoveAddonSprite(addons_level1, FindObject(Objects.OBJ_JAIL));
         }
 
         public void RemoveBarrierSprite()
         {
-            throw new NotImplementedException();
+            RemoveAddonSprite(addons_level1, FindObject(Objects.OBJ_BARRIER));
+        }
+
+        void RemoveAddonSprite(Addons level, TilesAddon ta)
+        {
+            if(ta == null)
+                return;
+            if(ta.Sprite != null)
+                GameObject.Destroy(ta.Sprite);
+            level.Remove(ta);
         }
 
         public Spell QuantitySpell()

@@ -1,0 +1,92 @@
+using System.Linq;
+using Heroes2.Maps;
+using UnityEngine;
+using Xunit;
+
+namespace Heroes2.Tests
+{
+    public class MapTests
+    {
+        const Direction All = Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT | Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+
+        [Fact]
+        public void LoadReadsTilesCastlesHeroesAndSites()
+        {
+            DataFiles.TestMap map = new DataFiles.TestMap(16, 10) { name = "Two kingdoms" };
+            map.kingdoms[Color.BLUE] = Race.KNGT;
+            map.kingdoms[Color.RED] = Race.BARB;
+            for (int x = 12; x < 16; x++)
+                for (int y = 7; y < 10; y++)
+                    map[x, y].ground = 10;
+            for (int x = 2; x < 11; x++)
+                map.Addon(x, 6, IncType.ROAD, 2 | 8);
+            map.Addon(1, 8, IncType.TREDECI, 0, false, 50).obj = Objects.OBJ_TREES;
+            map.Addon(1, 8, IncType.TREDECI, 1, true, 50);
+            map.Castle(4, 4, Color.BLUE, Race.KNGT, true);
+            map.Castle(11, 4, Color.RED, Race.RAND, true, true);
+            map.Addon(7, 8, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            map.Addon(9, 8, IncType.OBJNMINE, 2).obj = Objects.OBJ_MINES;
+            DataFiles.MapTile resource = map.Addon(5, 8, IncType.OBJNRSRC, 0);
+            resource.obj = Objects.OBJ_RESOURCE;
+            resource.quantity1 = (int)ResourceType.WOOD;
+            resource.quantity2 = 5;
+
+            World world = DataFiles.LoadMap("world", map);
+
+            Assert.Equal(new[] { Color.BLUE, Color.RED }, world.FileInformation.GetKingdomColors());
+            Assert.Equal(16, world.w());
+            Assert.Equal(10, world.h());
+            Assert.Equal(160, world.Vec_Tiles.Count);
+            Assert.Same(world.Vec_Tiles[77], world.GetTiles(77));
+            Assert.Equal(77, world.GetTiles(77).GetIndex());
+
+            // Ground, objects and addons
+            Assert.True(world.GetTiles(13, 8).isWater());
+            Assert.Equal(GroundType.GRASS, world.GetTiles(0, 0).GetGround());
+            Assert.True(world.GetTiles(5, 6).isRoad(Direction.LEFT));
+            Assert.False(world.GetTiles(5, 6).isRoad(Direction.TOP));
+            Assert.Equal(Objects.OBJ_TREES, world.GetTiles(1, 8).GetObject());
+            Assert.Equal(Objects.OBJ_RESOURCE, world.GetTiles(5, 8).GetObject());
+            Assert.Equal(5, world.GetTiles(5, 8).QuantityResourceCount().second);
+            Assert.Equal(0, world.GetTiles(5, 8).FindObject(Objects.OBJ_RESOURCE).index);
+            Assert.Equal(2, world.GetTiles(9, 8).FindObject(Objects.OBJ_MINES).index);
+
+            // Passability
+            Assert.Equal(Direction.UNKNOWN, world.GetTiles(1, 8).GetPassable());
+            Assert.Equal(All, world.GetTiles(5, 6).GetPassable());
+            Assert.Equal(All, world.GetTiles(13, 8).GetPassable());
+            Assert.Equal(Direction.BOTTOM | Direction.CENTER, world.GetTiles(4, 4).GetPassable());
+            Assert.Equal(Direction.UNKNOWN, world.GetTiles(3, 4).GetPassable());
+
+            // The random castle became a barbarian castle, the red player's race.
+            Castle blue = world.GetCastle(new Vector2(4, 4));
+            Castle red = world.GetCastle(new Vector2(11, 4));
+            Assert.Equal(Race.BARB, red.GetRace());
+            Assert.True(red.isCastle());
+            Assert.Equal(Objects.OBJN_CASTLE, world.GetTiles(10, 4).GetObject());
+            TilesAddon top = world.GetTiles(11, 1).FindObject(Objects.OBJ_CASTLE);
+            Assert.Equal(32 + 2, top.index);
+            Assert.Null(world.GetTiles(11, 1).FindObject(Objects.OBJ_RNDCASTLE));
+            Assert.Equal(new[] { blue }, world.GetKingdom(Color.BLUE).GetCastles());
+            Assert.Equal(new[] { red }, world.GetKingdom(Color.RED).GetCastles());
+
+            // The hero of the blue knight's sprite, and the starting heroes in the castles
+            Heroes hero = world.GetHeroes(new Vector2(7, 8));
+            Assert.Equal(Color.BLUE, hero.GetColor());
+            Assert.Equal(Race.KNGT, hero.GetRace());
+            Assert.Same(hero, world.GetTiles(7, 8).GetHeroes());
+            Heroes blueStart = world.GetHeroes(new Vector2(4, 4));
+            Heroes redStart = world.GetHeroes(new Vector2(11, 4));
+            Assert.Equal(new[] { hero, blueStart }, world.GetKingdom(Color.BLUE).GetHeroes());
+            Assert.Equal(new[] { redStart }, world.GetKingdom(Color.RED).GetHeroes());
+            Assert.Equal(Race.BARB, redStart.GetRace());
+            Assert.Same(redStart, world.GetTiles(11, 4).GetHeroes());
+
+            // The mine is a site of no owner.
+            CapturedObject mine = world.GetCapturedObject(8 * 16 + 9);
+            Assert.Equal(Objects.OBJ_MINES, mine.GetObject());
+            Assert.Equal(Color.NONE, mine.GetColor());
+        }
+
+    }
+}
