@@ -213,8 +213,13 @@ namespace Heroes2.Tests
         /// </summary>
         public static World LoadMap(string name, TestMap map)
         {
+            return LoadMap(WriteMap(name, map));
+        }
+
+        public static World LoadMap(string path)
+        {
             World world = Game.Instance.World;
-            world.Load(WriteMap(name, map));
+            world.Load(path);
             ((Queue<IScreenUpdater>)typeof(PendingScreenUpdates).GetField("_startQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
             return world;
         }

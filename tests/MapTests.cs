@@ -88,5 +88,67 @@ namespace Heroes2.Tests
             Assert.Equal(Color.NONE, mine.GetColor());
         }
 
+
+        [Fact]
+        public void ObstaclesCloseTheirTilesAndTheCoastOnlyOpensToShadows()
+        {
+            DataFiles.TestMap map = new DataFiles.TestMap(6, 4);
+            for (int y = 0; y < 4; y++)
+                map[5, y].ground = 10;
+            map.Addon(1, 1, IncType.MTNGRAS, 0, false, 1).obj = Objects.OBJ_MOUNTS;
+            map.Addon(2, 1, IncType.MTNGRAS, 1, true, 2);
+            map.Addon(4, 1, IncType.SHADOW32, 0, false, 3).obj = Objects.OBJ_TREES;
+            map.Addon(4, 2, IncType.STREAM, 0, false, 4).obj = Objects.OBJ_TREES;
+            map.Addon(1, 3, IncType.ROAD, 2 | 8, false, 5);
+
+            World world = DataFiles.LoadMap("passable", map);
+
+            Assert.Equal(Direction.UNKNOWN, world.GetTiles(1, 1).GetPassable());
+            // A top sprite leaves its tile open.
+            Assert.Equal(All, world.GetTiles(2, 1).GetPassable());
+            Assert.Equal(All, world.GetTiles(4, 1).GetPassable());
+            Assert.Equal(Direction.UNKNOWN, world.GetTiles(4, 2).GetPassable());
+            Assert.Equal(All, world.GetTiles(1, 3).GetPassable());
+            Assert.Equal(All, world.GetTiles(5, 2).GetPassable());
+        }
+
+        [Fact]
+        public void RandomTownTakesItsRecordsRaceAndStaysNeutral()
+        {
+            DataFiles.TestMap map = new DataFiles.TestMap(5, 5);
+            map.kingdoms[Color.BLUE] = Race.KNGT;
+            map.Castle(2, 3, Color.NONE, Race.WZRD, false, true);
+            // A town does not reach the tile three rows above its entrance.
+            map.Addon(2, 0, IncType.OBJNTWRD, 2);
+
+            World world = DataFiles.LoadMap("rndtown", map);
+
+            Castle town = world.GetCastle(new Vector2(2, 3));
+            Assert.Equal(Race.WZRD, town.GetRace());
+            Assert.False(town.isCastle());
+            Assert.Equal(Objects.OBJ_CASTLE, world.GetTiles(2, 3).GetObject());
+            Assert.Equal(Objects.OBJN_CASTLE, world.GetTiles(0, 3).GetObject());
+            TilesAddon part = world.GetTiles(2, 1).FindObject(Objects.OBJ_CASTLE);
+            Assert.Equal(4 * 32 + 7, part.index);
+            Assert.Equal(2, world.GetTiles(2, 0).FindObject(Objects.OBJ_RNDCASTLE).index);
+            Assert.Empty(world.Vec_Kingdoms.GetKingdom(Color.NONE).GetCastles());
+            Assert.Equal(Color.NONE, world.GetCapturedObject(3 * 5 + 2).GetColor());
+        }
+
+        [Fact]
+        public void TruncatedMapIsLoggedAndTheWorldIsReady()
+        {
+            string path = DataFiles.WriteMap("truncated", new DataFiles.TestMap(4, 4));
+            System.IO.File.WriteAllBytes(path, System.IO.File.ReadAllBytes(path).Take(300).ToArray());
+            System.IO.TextWriter console = System.Console.Out;
+            System.IO.StringWriter log = new System.IO.StringWriter();
+            System.Console.SetOut(log);
+            World world;
+            try { world = DataFiles.LoadMap(path); }
+            finally { System.Console.SetOut(console); }
+
+            Assert.Contains("Error: System.IO.EndOfStreamException", log.ToString());
+            Assert.True(world.IsReady);
+        }
     }
 }
