@@ -1,5 +1,6 @@
-using System;
 using UnityEngine;
+using Heroes2.Engine;
+using Heroes2.Tools;
 
 namespace Heroes2
 {
@@ -11,6 +12,7 @@ namespace Heroes2
         Color color;
         Race race;
         Building_t building;
+        Army army = new Army();
 
         /// <summary>
         /// A castle starts with BUILD_CASTLE, a town with BUILD_TENT.
@@ -30,15 +32,63 @@ namespace Heroes2
 
         public bool isBuild(Building_t building) { return (this.building & building) != 0; }
 
-        public Army GetArmy() { throw new NotImplementedException(); }
-        public void ChangeColor(Color color) { throw new NotImplementedException(); }
-        public void Scoute() { throw new NotImplementedException(); }
-        public void ActionNewDay() { throw new NotImplementedException(); }
-        public void ActionNewWeek() { throw new NotImplementedException(); }
-        public void ActionNewMonth() { throw new NotImplementedException(); }
-        public void RedrawCastleIcon(MonoBehaviour behavior, Vector2 pt) { throw new NotImplementedException(); }
-        public static IncType GetICNBuilding(Building_t building, Race race) { throw new NotImplementedException(); }
-        public static int GetGrownWeekOf(Monster mons) { throw new NotImplementedException(); }
-        public static int GetGrownMonthOf() { throw new NotImplementedException(); }
+        public Army GetArmy() { return army; }
+
+        /// <summary>
+        /// Moves the castle to the kingdom of its new colour.
+        /// </summary>
+        public void ChangeColor(Color color)
+        {
+            World world = Game.WorldInstance;
+            Kingdom kingdom = world.GetKingdom(this.color);
+            if (kingdom != null) kingdom.RemoveCastle(this);
+            this.color = color;
+            kingdom = world.GetKingdom(color);
+            if (kingdom != null) kingdom.AddCastle(this);
+        }
+
+        public void Scoute()
+        {
+            int distance = Game.Instance.GetViewDistance(isCastle() ? Distance.VIEW_CASTLE : Distance.VIEW_TOWN);
+            Game.WorldInstance.Map.ClearFog(GetIndex(), distance, color);
+        }
+
+        /// <summary>
+        /// The income of a castle is counted by its kingdom, and it keeps no dwellings yet, so
+        /// the days, weeks and months change nothing in it.
+        /// </summary>
+        public void ActionNewDay() { }
+        public void ActionNewWeek() { }
+        public void ActionNewMonth() { }
+
+        /// <summary>
+        /// Draws the locator icon at pt: castles 9 to 14 and towns 15 to 20, in race order.
+        /// </summary>
+        public void RedrawCastleIcon(MonoBehaviour behavior, Vector2 pt)
+        {
+            int index = race >= Race.KNGT && race <= Race.NECR ? (isCastle() ? 8 : 14) + (int)race : 1;
+            Sprites.CreateSprite(Agg.GetICN(IncType.LOCATORS, index), pt, Sprites.CASTLE_LEVEL, TextureTarget.MainScreen);
+        }
+
+        /// <summary>
+        /// The sprite file of a castle or a town for a race; other buildings have none.
+        /// </summary>
+        public static IncType GetICNBuilding(Building_t building, Race race)
+        {
+            if (race < Race.KNGT || race > Race.NECR) return IncType.UNKNOWN;
+            if (building == Building_t.BUILD_CASTLE) return IncType.CSTLKNGT + (race - Race.KNGT);
+            if (building == Building_t.BUILD_TENT) return IncType.TENTKNGT + (race - Race.KNGT);
+            return IncType.UNKNOWN;
+        }
+
+        /// <summary>
+        /// The monster of the week grows by a flat count in every dwelling.
+        /// </summary>
+        public static int GetGrownWeekOf(Monster mons) { return Statics.GetCastleGrownWeekOf(); }
+
+        /// <summary>
+        /// The monster of the month grows by a percentage.
+        /// </summary>
+        public static int GetGrownMonthOf() { return Statics.GetCastleGrownMonthOf(); }
     }
 }

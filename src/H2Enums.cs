@@ -123,9 +123,57 @@ namespace Heroes2
         MONSTERS,
     }
 
+    /// <summary>
+    /// The monsters the creature sounds name (M82), in the order of the sound files.
+    /// </summary>
     public enum monster_t
     {
         UNKNOWN,
+        AIR_ELEMENT,
+        ARCHER,
+        BOAR,
+        BONE_DRAGON,
+        CAVALRY,
+        CENTAUR,
+        CYCLOPS,
+        DRAGON,
+        DRUID,
+        DWARF,
+        EARTH_ELEMENT,
+        ELF,
+        FIRE_ELEMENT,
+        GARGOYLE,
+        GOBLIN,
+        GENIE,
+        GHOST,
+        GOLEM,
+        GRIFFIN,
+        HALFLING,
+        HYDRA,
+        LICH,
+        MAGE,
+        MEDUSA,
+        MINOTAUR,
+        MUMMY,
+        NOMAD,
+        OGRE,
+        ORC,
+        PHOENIX,
+        PIKEMAN,
+        PALADIN,
+        PEASANT,
+        ROC,
+        ROGUE,
+        SKELETON,
+        SPRITE,
+        SWORDSMAN,
+        TITAN,
+        TROLL,
+        UNICORN,
+        VAMPIRE,
+        WATER_ELEMENT,
+        WOLF,
+        ZOMBIE,
     }
 
     public enum PortraitSize

@@ -10,6 +10,13 @@ namespace Heroes2
         BRCREST,
         BTNSHNGL,
         BUYBUILD,
+        // One per race, in race order, as Castle.GetICNBuilding counts.
+        CSTLKNGT,
+        CSTLBARB,
+        CSTLSORC,
+        CSTLWRLK,
+        CSTLWZRD,
+        CSTLNECR,
         EXPMRL,
         FONT,
         HEROES,
@@ -92,5 +99,12 @@ namespace Heroes2
         RESOURCE,
         SMALFONT,
         SYSTEM,
+        // One per race, in race order, as Castle.GetICNBuilding counts.
+        TENTKNGT,
+        TENTBARB,
+        TENTSORC,
+        TENTWRLK,
+        TENTWZRD,
+        TENTNECR,
     }
 }

@@ -52,5 +52,15 @@ namespace Heroes2
             // Only values past the end are guarded; a negative Distance value would throw.
             return (d < overview_distance.Length) ? overview_distance[d] : 0;
         }
+
+        public static int GetCastleGrownWeekOf()
+        {
+            return castle_grown_week_of;
+        }
+
+        public static int GetCastleGrownMonthOf()
+        {
+            return castle_grown_month_of;
+        }
     }
 }

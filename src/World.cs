@@ -52,8 +52,12 @@ namespace Heroes2
         public MapSize Height { get; set; }
         public Map Map { get; set; }
 
+        /// <summary>
+        /// A new game starts on day 1 of week 1 of month 1.
+        /// </summary>
         public void Defaults()
         {
+            day = week = month = 1;
             vec_kingdoms.Init();
             vec_heroes.Init();
         }
