@@ -27,6 +27,10 @@ namespace Heroes2
 
         private int _currentGameLoopPlayer = 0;
         /// <summary>
+        /// Milliseconds a computer kingdom's turn shows its crest.
+        /// </summary>
+        private const int AITurnPause = 300;
+        /// <summary>
         /// Created eagerly at type load, so the constructor runs before any Unity scene object
         /// exists and must not touch the scene.
         /// </summary>
@@ -354,12 +358,14 @@ namespace Heroes2
                     result = HumanTurn(isLoad);
                     break;
                 case control_t.CONTROL_AI:
-                    // Computer kingdoms take no actions yet; the index moves on and the next
-                    // player is processed recursively on the same thread.
+                    // Computer kingdoms take no actions yet; their crest stays in the status
+                    // window a moment, then the next player is processed recursively on the same
+                    // thread.
                     ProgressNextPlayer();
                     statusWindow.Reset();
                     statusWindow.SetState(Status.STATUS_AITURN);
                     statusWindow.SetRedraw();
+                    Thread.Sleep(AITurnPause);
                     ProcessNextTurn();
                     break;
             }

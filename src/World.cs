@@ -12,9 +12,10 @@ namespace Heroes2
     /// </summary>
     public class World
     {
-        private int                 month;
-        private int                 day;
-        private int                 week;
+        // A game starts on day 1 of week 1 of month 1.
+        private int                 month = 1;
+        private int                 day = 1;
+        private int                 week = 1;
         private bool                _isReady;
         private Kingdoms            vec_kingdoms = new Kingdoms();
         private Week                week_current = new Week(WeekType.UNNAMED, monster_t.UNKNOWN);
@@ -52,12 +53,8 @@ namespace Heroes2
         public MapSize Height { get; set; }
         public Map Map { get; set; }
 
-        /// <summary>
-        /// A new game starts on day 1 of week 1 of month 1.
-        /// </summary>
         public void Defaults()
         {
-            day = week = month = 1;
             vec_kingdoms.Init();
             vec_heroes.Init();
         }

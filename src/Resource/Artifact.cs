@@ -4,9 +4,14 @@ namespace Heroes2.Resource
 {
     public class Artifact
     {
-        public Artifact(ArtifactType id) { }
+        ArtifactType id;
 
-        public ArtifactType GetID() { throw new NotImplementedException(); }
+        public Artifact(ArtifactType id)
+        {
+            this.id = id;
+        }
+
+        public ArtifactType GetID() { return id; }
         public void SetID(ArtifactType id) { throw new NotImplementedException(); }
         public bool isValid() { throw new NotImplementedException(); }
         public void Reset() { throw new NotImplementedException(); }
