@@ -10,6 +10,13 @@ namespace Heroes2
         BRCREST,
         BTNSHNGL,
         BUYBUILD,
+        // One per race, in race order, as Castle.GetICNBuilding counts.
+        CSTLKNGT,
+        CSTLBARB,
+        CSTLSORC,
+        CSTLWRLK,
+        CSTLWZRD,
+        CSTLNECR,
         EXPMRL,
         FLAG32,
         FONT,
@@ -105,5 +112,12 @@ namespace Heroes2
         STREAM,
         SYSTEM,
         TREDECI,
+        // One per race, in race order, as Castle.GetICNBuilding counts.
+        TENTKNGT,
+        TENTBARB,
+        TENTSORC,
+        TENTWRLK,
+        TENTWZRD,
+        TENTNECR,
     }
 }
