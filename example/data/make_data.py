@@ -100,3 +100,16 @@ head[58:74] = b"Sample map".ljust(16)
 head[118:261] = b"Two kingdoms and a town.".ljust(143)
 body = b"".join(struct.pack("<H8BII", *t) for t in tiles)
 write("sample.mp2", bytes(head) + body + struct.pack("<I", 0) + struct.pack("<H", 3) + castles)
+
+# Adventure screen interface: dialog buttons, the dialog frame (top 6 and 2, middle rows 5 and 1,
+# bottom 4 and 0), castle and town locators for the castle slots, AI crests, resources, the
+# experience icon, and the heroes' small portraits.
+icn("SYSTEM", [(96, 25, 0, 0)] * 8)
+icn("BUYBUILD", [(153, 81, 0, 0), (153, 10, 0, 0), (153, 99, 0, 0), (1, 1, 0, 0),
+                 (153, 81, 0, 0), (153, 10, 0, 0), (153, 99, 0, 0)])
+icn("LOCATORS", [(46, 22, 0, 0)] * 21)
+icn("BRCREST", [(50, 48, 0, 0)] * 6)
+icn("RESOURCE", [(32, 32, 0, 0)] * 7)
+icn("EXPMRL", [(32, 32, 0, 0)] * 5)
+for i in range(71):
+    icn("PORT%04d" % i, [(30, 22, 0, 0)])
