@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Heroes2.Maps;
 using Heroes2.Resource;
+using Heroes2.Engine;
 
 namespace Heroes2
 {
@@ -25,11 +26,19 @@ namespace Heroes2
         Objects save_maps_object = Objects.OBJ_ZERO;
         SecSkills secondary_skills = new SecSkills();
         BagArtifacts bag_artifacts = new BagArtifacts();
+        Path path;
+        // A day's walk: ten steps on open ground.
+        const int MOVE_POINTS_DAY = 1000;
+        int move_point = MOVE_POINTS_DAY;
+        int sprite_index = 18;
+        Vector2 patrol_center;
+        GameObject sprite;
 
         public Heroes(HeroNames id, Race race) : base(new Vector2(-1, -1))
         {
             hid = id;
             this.race = race;
+            path = new Path(this);
         }
 
         public int GetID() { return (int)hid; }
@@ -84,26 +93,125 @@ namespace Heroes2
         public BagArtifacts GetBagArtifacts() { return bag_artifacts; }
 
         public void PickupArtifact(ArtifactType art) { throw new NotImplementedException(); }
-        public Path GetPath() { throw new NotImplementedException(); }
-        public void RescanPath() { throw new NotImplementedException(); }
-        public void ShowPath(bool flag) { throw new NotImplementedException(); }
-        public bool isEnableMove() { throw new NotImplementedException(); }
-        public void SetMove(bool flag) { throw new NotImplementedException(); }
-        public bool isAction() { throw new NotImplementedException(); }
-        public void ResetAction() { throw new NotImplementedException(); }
-        public bool MayStillMove() { throw new NotImplementedException(); }
-        public bool Move(bool flag) { throw new NotImplementedException(); }
-        public void SetCenterPatrol(Vector2 pt) { throw new NotImplementedException(); }
-        public int GetSpriteIndex() { throw new NotImplementedException(); }
-        public void Redraw(Vector2 pt, bool flag) { throw new NotImplementedException(); }
-        public void PortraitRedraw(Image image, PortraitSize size) { throw new NotImplementedException(); }
+        public Path GetPath() { return path; }
+
+        /// <summary>
+        /// Plans the route again to the same tile, as the map may have changed.
+        /// </summary>
+        public void RescanPath()
+        {
+            if (path.isValid())
+                path.Calculate(path.GetDestinedIndex());
+        }
+
+        public void ShowPath(bool flag) { path.Show(flag); }
+
+        public bool isEnableMove() { return IsMode((int)HeroMode.ENABLEMOVE); }
+
+        public void SetMove(bool flag)
+        {
+            if (flag)
+                SetMode((int)HeroMode.ENABLEMOVE);
+            else
+                ResetModes((int)HeroMode.ENABLEMOVE);
+        }
+
+        public bool isAction() { return IsMode((int)HeroMode.ACTION); }
+
+        public void ResetAction() { ResetModes((int)HeroMode.ACTION); }
+
+        public int GetMovePoints() { return move_point; }
+
+        /// <summary>
+        /// Awake, with the points for the next step of its route.
+        /// </summary>
+        public bool MayStillMove()
+        {
+            return !IsMode(Modes.SLEEPER) && path.isValid() && path[0].GetPenalty() <= move_point;
+        }
+
+        /// <summary>
+        /// Walks the first step of the route; true when the step is done. The hero stops at the
+        /// route's end, where it acts on an action object, or when its points run out.
+        /// </summary>
+        public bool Move(bool fast)
+        {
+            World world = Game.WorldInstance;
+
+            if (!MayStillMove())
+            {
+                SetMove(false);
+                return false;
+            }
+
+            Step st = path[0];
+            path.RemoveAt(0);
+            world.GetTiles(GetIndex()).SetHeroes(null);
+            SetIndex(st.GetIndex());
+            sprite_index = 9 * Path.DirectionOrder(st.GetDirection());
+            move_point -= st.GetPenalty();
+
+            Tiles tile = world.GetTiles(GetIndex());
+            tile.SetHeroes(this);
+            world.Map.ClearFog(GetIndex(), Game.Instance.GetViewDistance(Distance.VIEW_HEROES), color);
+            Agg.PlayWalkSound(tile.GetGround());
+
+            if (path.isValid())
+            {
+                if (!MayStillMove())
+                    SetMove(false);
+            }
+            else
+            {
+                SetMove(false);
+                int index = path.GetDestinedIndex();
+                Tiles dst = world.GetTiles(index);
+                Objects obj = index == GetIndex() ? save_maps_object : dst.GetObject();
+
+                if (world.Map.isActionObject(obj, dst.isWater()))
+                {
+                    SetMode((int)HeroMode.ACTION);
+                    Action(index);
+                }
+            }
+
+            return true;
+        }
+
+        public void SetCenterPatrol(Vector2 pt) { patrol_center = pt; }
+
+        /// <summary>
+        /// Nine frames a direction, clockwise from the top (see Path.DirectionOrder).
+        /// </summary>
+        public int GetSpriteIndex() { return sprite_index; }
+
+        /// <summary>
+        /// Its MINIHERO sprite: a block of seven frames a colour, the race within it.
+        /// </summary>
+        public void Redraw(Vector2 pt, bool flag)
+        {
+            if (sprite != null)
+                GameObject.Destroy(sprite);
+
+            int race_index = (Race.KNGT <= race && race <= Race.NECR) ? race - Race.KNGT : 6;
+            int color_index = (int)Math.Log((int)color, 2);
+            sprite = Sprites.CreateSprite(Agg.GetICN(IncType.MINIHERO, 7 * color_index + race_index), pt, Sprites.HERO_LEVEL, TextureTarget.WorldView);
+        }
+
+        public void PortraitRedraw(Image image, PortraitSize size)
+        {
+            Sprites.ApplyImage(image, Agg.GetICN(Agg.PORTxxxx(hid), 0).Texture);
+        }
+
         /// <summary>
         /// The visit of the object at index, when a walk ends on it.
         /// </summary>
         public void Action(int index) { throw new NotImplementedException(); }
 
-        public void ActionNewDay() { throw new NotImplementedException(); }
-        public void ActionNewWeek() { throw new NotImplementedException(); }
-        public void ActionNewMonth() { throw new NotImplementedException(); }
+        public void ActionNewDay() { move_point = MOVE_POINTS_DAY; }
+
+        // Nothing of a hero's changes with the week or the month yet.
+        public void ActionNewWeek() { }
+        public void ActionNewMonth() { }
     }
 }

@@ -1685,9 +1685,12 @@ namespace Heroes2.Maps
             quantity3 = @int;
         }
 
+        /// <summary>
+        /// A hero on foot keeps to land, one on a ship to water.
+        /// </summary>
         public bool isPassable(Heroes hero, object arg2)
         {
-            throw new NotImplementedException();
+            return hero.IsMode((int)HeroMode.SHIPMASTER) == isWater();
         }
 
         public void CaptureFlags32(Objects obj, Color col)
