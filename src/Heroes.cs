@@ -194,7 +194,9 @@ namespace Heroes2
                 GameObject.Destroy(sprite);
 
             int race_index = (Race.KNGT <= race && race <= Race.NECR) ? race - Race.KNGT : 6;
-            int color_index = (int)Math.Log((int)color, 2);
+            int color_index = 0;
+            for (int c = (int)color; c > 1; c >>= 1)
+                color_index++;
             sprite = Sprites.CreateSprite(Agg.GetICN(IncType.MINIHERO, 7 * color_index + race_index), pt, Sprites.HERO_LEVEL, TextureTarget.WorldView);
         }
 
