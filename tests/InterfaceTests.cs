@@ -1,6 +1,8 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using Heroes2.Engine;
 using Xunit;
 
 namespace Heroes2.Tests
@@ -20,6 +22,10 @@ namespace Heroes2.Tests
             behavior = canvas.gameObject.AddComponent<BaseGameBehavior>();
             behavior.canvas = canvas;
             prefabs.SetActive(false);
+            // Screen work other tests left queued
+            foreach (FieldInfo f in typeof(PendingScreenUpdates).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+                if (f.FieldType.Name.StartsWith("Queue"))
+                    f.FieldType.GetMethod("Clear").Invoke(f.GetValue(null), null);
 
             Transform message = Add<Image>("message_0", prefabs.transform).transform;
             Add<Button>("button", message);
@@ -55,6 +61,69 @@ namespace Heroes2.Tests
         GameObject Piece(string texture)
         {
             return canvas.GetComponentsInChildren<Image>().First(i => i.sprite != null && i.sprite.texture.name == texture).gameObject;
+        }
+
+        static Image[] Slots(string container, string slot, Transform root)
+        {
+            Transform holder = Add<Image>(container, root).transform;
+            return Enumerable.Range(1, 4).Select(i => Add<Image>(slot + i, holder)).ToArray();
+        }
+
+        [Fact]
+        public void ClickOnASlotFocusesItsHeroOrCastle()
+        {
+            DataFiles.WriteTil("GROUND32", 64, 32, 32, (t, x, y) => 0);
+            DataFiles.WriteTil("CLOF32", 4, 32, 32, (t, x, y) => 0);
+            foreach (var icn in new[] { "OBJNTOWN", "FLAG32", "MINIHERO", "LOCATORS", "HSBTNS", "ADVBWIN" }.Concat(Enumerable.Range(0, 71).Select(i => "PORT" + i.ToString("D4"))))
+                DataFiles.WriteIcn(icn, Enumerable.Range(0, 129).Select(i => DataFiles.Blank(32, 32)).ToArray());
+            DataFiles.TestMap map = new DataFiles.TestMap(8, 6);
+            map.kingdoms[Color.BLUE] = Race.KNGT;
+            map.Castle(2, 3, Color.BLUE, Race.KNGT, true);
+            map.Addon(5, 4, IncType.MINIHERO, 0).obj = Maps.Objects.OBJ_HEROES;
+
+            // The scene Game.Start looks up.
+            new GameObject("Main Camera").AddComponent<Camera>();
+            Transform root = canvas.transform;
+            canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(640, 480);
+            Add<Image>("end_turn", root);
+            Add<Image>("movement", root);
+            Image[] heroSlots = Slots("heroIcons", "hero_", root);
+            Image[] castleSlots = Slots("castleIcons", "castle_", root);
+            Transform dayInfo = Add<Image>("day_info", root).transform;
+            Add<Text>("month_week", dayInfo);
+            Add<Text>("day", dayInfo);
+            Transform aiTurn = Add<Image>("ai_turn", root).transform;
+            Add<Image>("ai_crest", aiTurn);
+            Add<Image>("ai_img", aiTurn);
+            Add<Image>("resources", root);
+
+            Game.Instance.World.Load(DataFiles.WriteMap("slots", map));
+            // Frames until the turn's thread has filled the slots and focused the first hero.
+            for (int i = 0; i < 200 && heroSlots[1].name != "1"; i++)
+            {
+                PendingScreenUpdates.Update(behavior, canvas);
+                System.Threading.Thread.Sleep(10);
+            }
+            PendingScreenUpdates.Update(behavior, canvas);
+
+            KingdomHeroes heroes = Game.WorldInstance.GetKingdom(Color.BLUE).GetHeroes();
+            Assert.Same(heroes[0], Game.Instance.GetFocusHeroes());
+            IconsPanel panel = (IconsPanel)typeof(Game).GetField("iconsPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game.Instance);
+            panel.ResetIcons(icons_t.ICON_HEROES);
+            Assert.False(panel.IsSelected(icons_t.ICON_HEROES));
+
+            heroSlots[1].GetComponent<Button>().onClick.Invoke();
+            PendingScreenUpdates.Update(behavior, canvas);
+
+            Assert.Same(heroes[1], Game.Instance.GetFocusHeroes());
+            Assert.True(panel.IsSelected(icons_t.ICON_HEROES));
+            Assert.Equal(heroes[1].GetCenter().Convert(0, 0, TextureTarget.WorldView), Camera.main.transform.position);
+            Assert.Equal("locators0009", castleSlots[0].sprite.texture.name);
+
+            // A castle slot focuses its castle before the castle scene loads.
+            castleSlots[0].GetComponent<Button>().onClick.Invoke();
+            Assert.Same(Game.WorldInstance.GetCastle(new Vector2(2, 3)), Game.Instance.GetFocusCastle());
+            Object.Destroy(Camera.main.gameObject);
         }
 
         [Fact]
