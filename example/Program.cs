@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using Heroes2;
 using UnityEngine;
@@ -15,6 +16,9 @@ namespace Heroes2.Example
     /// </summary>
     public class Program
     {
+        // The scene's objects by the names the host gave them: the icon bar renames its slots.
+        static Dictionary<string, GameObject> scene = new Dictionary<string, GameObject>();
+
         public static void Main(string[] args)
         {
             Application.persistentDataPath = args.Length > 0 ? args[0] : "example/data";
@@ -39,7 +43,7 @@ namespace Heroes2.Example
             Transform aiTurn = Add<Image>("ai_turn", root).transform;
             Add<Image>("ai_crest", aiTurn);
             Add<Image>("ai_img", aiTurn);
-            Add<Image>("resources", root);
+            Add<Text>("count", Add<Image>("resources", root).transform);
 
             // Prefabs are assets, not scene objects: they wait under an inactive holder.
             Transform prefabs = new GameObject("prefabs").transform;
@@ -81,6 +85,7 @@ namespace Heroes2.Example
         static T Add<T>(string name, Transform parent) where T : Component
         {
             GameObject go = new GameObject(name);
+            scene[name] = go;
             T component = go.AddComponent<T>();
             if (component is Button)
                 go.AddComponent<Image>();
@@ -110,6 +115,12 @@ namespace Heroes2.Example
 
         static void Click(string name)
         {
+            GameObject go;
+            if (scene.TryGetValue(name, out go) && go.GetComponent<Button>() != null)
+            {
+                go.GetComponent<Button>().onClick.Invoke();
+                return;
+            }
             foreach (Button button in Object.FindObjectsOfType<Button>())
             {
                 if (button.name == name)
