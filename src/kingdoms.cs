@@ -69,8 +69,10 @@ namespace Heroes2{
 
     /* new week */
 		public void NewWeek(){
+				// Only the colours of the map's players, whose race the recruits need.
 				foreach (Kingdom kingdom in this)
-						kingdom.ActionNewWeek ();
+						if (Game.Instance.players.ContainsKey (kingdom.GetColor ()))
+								kingdom.ActionNewWeek ();
 		}
 
     /* new month */
