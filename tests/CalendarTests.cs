@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using Heroes2.Maps;
 using Heroes2.Resource;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Heroes2.Tests
@@ -51,6 +53,105 @@ namespace Heroes2.Tests
             }
             Assert.Equal(5, world.CountWeek());
             Assert.NotEmpty(world.GetWeekType().GetName());
+        }
+
+        static T Add<T>(string name, Transform parent) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent);
+            if (typeof(T) == typeof(Button))
+                go.AddComponent<Image>();
+            return go.AddComponent<T>();
+        }
+
+        [Fact]
+        public void EndTurnAsksWhileAHeroMayStillMove()
+        {
+            DataFiles.WriteTil("GROUND32", 64, 32, 32, (t, x, y) => 0);
+            DataFiles.WriteTil("CLOF32", 4, 32, 32, (t, x, y) => 0);
+            foreach (string icn in new[] { "OBJNTOWN", "FLAG32", "MINIHERO", "LOCATORS", "HSBTNS", "ADVBWIN", "SYSTEM", "ROUTE" }.Concat(Enumerable.Range(0, 71).Select(i => "PORT" + i.ToString("D4"))))
+                DataFiles.WriteIcn(icn, Enumerable.Range(0, 129).Select(i => DataFiles.Blank(32, 32)).ToArray());
+            DataFiles.TestMap map = new DataFiles.TestMap(8, 6);
+            map.kingdoms[Color.BLUE] = Race.KNGT;
+            map.Castle(2, 3, Color.BLUE, Race.KNGT, true);
+            map.Addon(5, 4, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+
+            // The scene Game.Start looks up, and the yes/no prefab.
+            Canvas canvas = new GameObject("Canvas").AddComponent<Canvas>();
+            BaseGameBehavior behavior = canvas.gameObject.AddComponent<BaseGameBehavior>();
+            GameObject camera = new GameObject("Main Camera");
+            camera.AddComponent<Camera>();
+            Transform root = canvas.transform;
+            foreach (string name in new[] { "end_turn", "movement", "resources" })
+                Add<Image>(name, root);
+            foreach (string name in new[] { "hero_", "castle_" })
+            {
+                Transform holder = Add<Image>(name == "hero_" ? "heroIcons" : "castleIcons", root).transform;
+                for (int i = 1; i <= 4; i++)
+                    Add<Image>(name + i, holder);
+            }
+            Transform dayInfo = Add<Image>("day_info", root).transform;
+            Add<Text>("month_week", dayInfo);
+            Add<Text>("day", dayInfo);
+            Transform aiTurn = Add<Image>("ai_turn", root).transform;
+            Add<Image>("ai_crest", aiTurn);
+            Add<Image>("ai_img", aiTurn);
+            GameObject prefabs = new GameObject("prefabs");
+            prefabs.SetActive(false);
+            Transform yesNo = Add<Image>("message_yesorno", prefabs.transform).transform;
+            Add<Button>("Yes", yesNo);
+            Add<Button>("No", yesNo);
+            Add<Text>("header", yesNo);
+            Add<Text>("message", yesNo);
+            Resources.Register("Prefabs/Dialog/message_yesorno", yesNo.gameObject);
+
+            World world = Game.Instance.World;
+            world.Load(DataFiles.WriteMap("endturn", map));
+            System.Func<string, Button> button = name => canvas.GetComponentsInChildren<Button>().FirstOrDefault(b => b.name == name);
+            for (int i = 0; i < 200 && Game.Instance.GetFocusHeroes() == null; i++)
+            {
+                PendingScreenUpdates.Update(behavior, canvas);
+                System.Threading.Thread.Sleep(10);
+            }
+            Heroes hero = Game.Instance.GetFocusHeroes();
+            int day = world.CountDay();
+            hero.GetPath().Calculate(hero.GetIndex() - 1);
+            Assert.True(world.GetKingdom(Color.BLUE).HeroesMayStillMove());
+
+            // No keeps the turn and the day.
+            Game.Instance.EventEndTurn();
+            PendingScreenUpdates.Update(behavior, canvas);
+            button("No").onClick.Invoke();
+            PendingScreenUpdates.Update(behavior, canvas);
+            Assert.Null(button("No"));
+            Assert.Equal(day, world.CountDay());
+
+            // Yes moves on to the next day.
+            Game.Instance.EventEndTurn();
+            PendingScreenUpdates.Update(behavior, canvas);
+            button("Yes").onClick.Invoke();
+            Assert.Equal(day + 1, world.CountDay());
+            // The next turn runs on its own thread.
+            System.Threading.Thread.Sleep(300);
+            PendingScreenUpdates.Update(behavior, canvas);
+            Assert.Null(button("Yes"));
+
+            // With no hero left to move, the turn ends at once.
+            hero.GetPath().Clear();
+            Game.Instance.EventEndTurn();
+            Assert.Equal(day + 2, world.CountDay());
+            // The next turn runs on its own thread.
+            System.Threading.Thread.Sleep(300);
+            PendingScreenUpdates.Update(behavior, canvas);
+            Assert.Null(button("Yes"));
+
+            System.Threading.Thread.Sleep(300);
+            PendingScreenUpdates.Update(behavior, canvas);
+            foreach (SpriteRenderer sprite in Object.FindObjectsOfType<SpriteRenderer>())
+                Object.Destroy(sprite.gameObject);
+            Object.Destroy(canvas.gameObject);
+            Object.Destroy(prefabs);
+            Object.Destroy(camera);
         }
     }
 }
