@@ -15,7 +15,11 @@ namespace Heroes2 {
 
         public override bool Action(int index, Heroes hero)
         {
-            throw new System.NotImplementedException();
+            if (string.IsNullOrEmpty(message))
+                return false;
+
+            new Dialog().Message(string.Empty, message);
+            return true;
         }
     }
 }

@@ -48,9 +48,18 @@ namespace Heroes2
         {
         }
 
+        /// <summary>
+        /// A disabled action does nothing; an enabled one shows its message, if any.
+        /// </summary>
         public override bool Action(int index, Heroes hero)
         {
-            throw new NotImplementedException();
+            if (!enabled)
+                return false;
+
+            if (!string.IsNullOrEmpty(message))
+                new Dialog().Message(string.Empty, message);
+
+            return true;
         }
     }
 
@@ -68,9 +77,26 @@ namespace Heroes2
         {
         }
 
+        /// <summary>
+        /// Lets in only the colours of allowPlayers, and a computer player only when allowComputer.
+        /// A refusal stops the actions after it (Heroes.Action). With cancelAfterFirstVisit the
+        /// first visit clears allowPlayers, so every later visit is refused.
+        /// </summary>
         public override bool Action(int index, Heroes hero)
         {
-            throw new NotImplementedException();
+            if (0 == (allowPlayers & (int)hero.GetColor()))
+                return false;
+
+            if (!allowComputer && hero.GetKingdom().isControlAI())
+                return false;
+
+            if (!string.IsNullOrEmpty(message))
+                new Dialog().Message(string.Empty, message);
+
+            if (cancelAfterFirstVisit)
+                allowPlayers = 0;
+
+            return true;
         }
     }
 

@@ -10,8 +10,21 @@ namespace Heroes2
     {
         public HeroBase(Vector2 pt) : base(pt) { }
 
-        public bool HaveSpellBook() { throw new NotImplementedException(); }
-        public void AppendSpellsToBook(SpellStorage spells, bool flag) { throw new NotImplementedException(); }
+        SpellStorage spell_book = new SpellStorage();
+
+        /// <summary>
+        /// The spell book is the MAGIC_BOOK artifact in the hero's bag.
+        /// </summary>
+        public bool HaveSpellBook() { return ((Heroes)this).GetBagArtifacts().Count(ArtifactType.MAGIC_BOOK) > 0; }
+
+        /// <summary>
+        /// Without a spell book nothing is learnt; spells already in the book are skipped.
+        /// </summary>
+        public void AppendSpellsToBook(SpellStorage spells, bool flag)
+        {
+            if (HaveSpellBook())
+                spell_book.Append(spells);
+        }
     }
 
     /// <summary>
@@ -83,7 +96,10 @@ namespace Heroes2
 
         public BagArtifacts GetBagArtifacts() { return bag_artifacts; }
 
-        public void PickupArtifact(ArtifactType art) { throw new NotImplementedException(); }
+        /// <summary>
+        /// False when the bag refuses it: the bag is full, or it is a second spell book.
+        /// </summary>
+        public bool PickupArtifact(ArtifactType art) { return bag_artifacts.PushArtifact(art); }
         public Path GetPath() { throw new NotImplementedException(); }
         public void RescanPath() { throw new NotImplementedException(); }
         public void ShowPath(bool flag) { throw new NotImplementedException(); }
@@ -100,7 +116,35 @@ namespace Heroes2
         /// <summary>
         /// The visit of the object at index, when a walk ends on it.
         /// </summary>
-        public void Action(int index) { throw new NotImplementedException(); }
+        public void Action(int index)
+        {
+            World world = Game.WorldInstance;
+            Tiles tile = world.GetTiles(index);
+            Objects obj = tile.GetObject(false);
+
+            if (world.Map.isPickupObject(obj))
+            {
+                Artifact art = tile.QuantityArtifact();
+                // An artifact the bag refuses stays on the map with the rest of the object.
+                if (!art.isValid() || PickupArtifact(art.GetID()))
+                {
+                    GetKingdom().AddFundsResource(tile.QuantityFunds());
+                    Agg.PlayPickupSound();
+                    GetKingdom().SetVisited(index, obj);
+                    tile.RemoveObjectSprite();
+                    tile.QuantityReset();
+                }
+            }
+            else if (world.Map.isCaptureObject(obj))
+                tile.QuantitySetColor(GetColor());
+
+            ListActions actions = world.GetListActions(index);
+            if (actions != null)
+                foreach (ActionSimple action in actions)
+                    // A refused access stops the actions after it.
+                    if (!action.Action(index, this) && action is ActionAccess)
+                        break;
+        }
 
         public void ActionNewDay() { throw new NotImplementedException(); }
         public void ActionNewWeek() { throw new NotImplementedException(); }

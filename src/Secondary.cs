@@ -88,9 +88,13 @@ namespace Heroes2
             return Skill() != SecondarySkills.UNKNOWN && Level() != SkillLevel.NONE;
         }
 
+        /// <summary>
+        /// Estates give 250 gold a day per level; any other skill gives its level, and no level
+        /// gives 0.
+        /// </summary>
         public int GetValues()
         {
-            throw new System.NotImplementedException();
+            return Skill() == SecondarySkills.ESTATES ? 250 * (int)Level() : (int)Level();
         }
     }
 }

@@ -1044,14 +1044,15 @@ namespace Heroes2.Maps
 
         public void RemoveObjectSprite()
         {
-            // The removal is deferred to the pending screen updates, and GetObject is read when
-            // that update runs.
+            // The removal is deferred to the pending screen updates; the object is read now,
+            // before QuantityReset clears it.
+            Objects obj = GetObject(true);
             PendingScreenUpdates.PendingUpdate(x =>
             {
                 Debug.LogWarning("Removing the object sprite");
                 TilesAddon ta = null;
 
-                switch(GetObject(true)) {
+                switch(obj) {
                     case Objects.OBJ_TREASURECHEST:
                     case Objects.OBJ_CAMPFIRE:
                     case Objects.OBJ_ANCIENTLAMP:
@@ -1061,7 +1062,7 @@ namespace Heroes2.Maps
                     case Objects.OBJ_WATERCHEST:
                     case Objects.OBJ_RESOURCE:
                     case Objects.OBJ_ARTIFACT:
-                        ta = FindObject(GetObject(true));
+                        ta = FindObject(obj);
 
                         break;
 
@@ -1705,19 +1706,39 @@ namespace Heroes2.Maps
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Shrines, pyramids and spell scrolls keep the spell id in quantity1, as QuantitySetSpell
+        /// stores it; other objects hold no spell.
+        /// </summary>
         public Spell QuantitySpell()
         {
-            throw new NotImplementedException();
+            switch (GetObject(false)) {
+                case Objects.OBJ_SHRINE1:
+                case Objects.OBJ_SHRINE2:
+                case Objects.OBJ_SHRINE3:
+                case Objects.OBJ_PYRAMID:
+                case Objects.OBJ_ARTIFACT:
+                    return new Spell(quantity1);
+                default:
+                    return new Spell(0);
+            }
         }
 
+        /// <summary>
+        /// The monster addon's frame is the monster, counted from the first after UNKNOWN.
+        /// </summary>
         public Monster QuantityMonster()
         {
-            throw new NotImplementedException();
+            TilesAddon ta = FindObject(Objects.OBJ_MONSTER);
+            return new Monster(ta != null ? (monster_t)(ta.index + 1) : monster_t.UNKNOWN);
         }
 
+        /// <summary>
+        /// A monster tile keeps its count in the two quantity bytes, quantity1 the low one.
+        /// </summary>
         public int MonsterCount()
         {
-            throw new NotImplementedException();
+            return quantity1 | quantity2 << 8;
         }
     }
 }
