@@ -1,10 +1,99 @@
+using System;
+using Heroes2.Maps;
 using Heroes2.Resource;
+using UnityEngine;
 using Xunit;
 
 namespace Heroes2.Tests
 {
-    public class VisitTests
+    public class VisitTests : IDisposable
     {
+        // A walk and a visit queue redraws, sounds and dialogs for frames the tests do not run.
+        public void Dispose()
+        {
+            typeof(PendingScreenUpdates).GetField("_updateQueueAction", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Collections.Generic.Queue<Action<BaseGameBehavior>>());
+            typeof(PendingScreenUpdates).GetField("_updateQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Collections.Generic.Queue<IScreenUpdater>());
+        }
+
+        // A blue knight at (0, 1) on a 6x3 map whose (4, 1) holds a sprite of icn with object obj;
+        // the map is loaded and seen by blue.
+        static Heroes Load(string name, IncType icn, int frame, Objects obj, int quantity1 = 0, int quantity2 = 0)
+        {
+            DataFiles.TestMap map = new DataFiles.TestMap(6, 3);
+            map.kingdoms[Color.BLUE] = Race.KNGT;
+            map.Addon(0, 1, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            DataFiles.MapTile site = map.Addon(4, 1, icn, frame, false, 7);
+            site.obj = obj;
+            site.quantity1 = quantity1;
+            site.quantity2 = quantity2;
+            World world = DataFiles.LoadMap(name, map);
+            foreach (Tiles tile in world.Vec_Tiles)
+                tile.ClearFog(Color.BLUE);
+            return world.GetHeroes(new Vector2(0, 1));
+        }
+
+        // Walks the hero to the site at (4, 1), where the walk acts on it.
+        static void WalkToSite(Heroes hero)
+        {
+            hero.GetPath().Calculate(6 + 4);
+            hero.SetMove(true);
+            while (hero.isEnableMove() && hero.Move(false)) { }
+        }
+
+        [Fact]
+        public void ResourceGoesToTheFundsAndLeavesTheMap()
+        {
+            Heroes hero = Load("gold", IncType.OBJNRSRC, 6, Objects.OBJ_RESOURCE, (int)ResourceType.GOLD, 5);
+            Kingdom kingdom = hero.GetKingdom();
+            int gold = kingdom.GetFunds().gold;
+
+            WalkToSite(hero);
+
+            Assert.Equal(6 + 3, hero.GetIndex());
+            Assert.Equal(gold + 500, kingdom.GetFunds().gold);
+            Assert.Equal(Objects.OBJ_ZERO, Game.WorldInstance.GetTiles(6 + 4).GetObject());
+            Assert.True(kingdom.isVisited(6 + 4, Objects.OBJ_RESOURCE));
+        }
+
+        [Fact]
+        public void ArtifactGoesToTheBagUnlessTheBagIsFull()
+        {
+            Heroes hero = Load("artifact", IncType.OBJNARTI, (int)ArtifactType.ENDLESS_CORD_WOOD, Objects.OBJ_ARTIFACT, (int)ArtifactType.ENDLESS_CORD_WOOD);
+            BagArtifacts bag = hero.GetBagArtifacts();
+            for (int i = 0; i < 14; i++)
+                bag.PushArtifact(ArtifactType.TAX_LIEN);
+            Tiles site = Game.WorldInstance.GetTiles(6 + 4);
+
+            WalkToSite(hero);
+            Assert.Equal(Objects.OBJ_ARTIFACT, site.GetObject());
+            Assert.Equal(0, bag.Count(ArtifactType.ENDLESS_CORD_WOOD));
+
+            bag.RemoveAt(0);
+            hero.Action(6 + 4);
+            Assert.Equal(1, bag.Count(ArtifactType.ENDLESS_CORD_WOOD));
+            Assert.Equal(Objects.OBJ_ZERO, site.GetObject());
+        }
+
+        [Fact]
+        public void MineTakesTheHeroColourAndTheMapActionsRunUntilAnAccessRefuses()
+        {
+            Heroes hero = Load("mine", IncType.OBJNMINE, 4, Objects.OBJ_MINES);
+            World world = Game.WorldInstance;
+            ActionAccess blue = new ActionAccess { allowPlayers = (int)Color.BLUE, allowComputer = true };
+            ActionAccess red = new ActionAccess { allowPlayers = (int)Color.RED, allowComputer = true };
+            world.map_actions[6 + 4] = new ListActions {
+                blue, new ActionResources { resources = new Funds(ResourceType.WOOD, 5) },
+                red, new ActionResources { resources = new Funds(ResourceType.GEMS, 3) } };
+            Funds before = hero.GetKingdom().GetFunds();
+
+            WalkToSite(hero);
+
+            Assert.Equal(Color.BLUE, world.ColorCapturedObject(6 + 4));
+            Assert.Equal(1, world.CountCapturedMines(ResourceType.GOLD, Color.BLUE));
+            Assert.Equal(before.wood + 5, hero.GetKingdom().GetFunds().wood);
+            Assert.Equal(before.gems, hero.GetKingdom().GetFunds().gems);
+        }
+
         [Fact]
         public void BagRefusesFifteenthArtifactAndSecondSpellBook()
         {

@@ -113,3 +113,7 @@ icn("RESOURCE", [(32, 32, 0, 0)] * 7)
 icn("EXPMRL", [(32, 32, 0, 0)] * 5)
 for i in range(71):
     icn("PORT%04d" % i, [(30, 22, 0, 0)])
+
+# Sounds: silence for a walk on grass and the seven pickup sounds.
+for name in ["WSND01"] + ["PICKUP%02d" % i for i in range(1, 8)]:
+    write(name + ".82M", bytes([128]) * 64)

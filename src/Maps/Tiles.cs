@@ -1748,12 +1748,12 @@ namespace Heroes2.Maps
         }
 
         /// <summary>
-        /// The monster addon's frame is the monster, counted from the first after UNKNOWN.
+        /// The monster addon's frame is the monster's id.
         /// </summary>
         public Monster QuantityMonster()
         {
             TilesAddon ta = FindObject(Objects.OBJ_MONSTER);
-            return new Monster(ta != null ? (monster_t)(ta.index + 1) : monster_t.UNKNOWN);
+            return new Monster(ta != null ? (monster_t)ta.index : monster_t.UNKNOWN);
         }
 
         /// <summary>
