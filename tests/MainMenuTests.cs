@@ -11,6 +11,9 @@ namespace Heroes2.Tests
             DataFiles.WriteIcn("HEROES", DataFiles.Blank(640, 480));
             DataFiles.WriteIcn("BTNSHNGL", DataFiles.Blank(10, 10), DataFiles.Blank(12, 8), DataFiles.Blank(138, 32, 400, 120));
 
+            // Only the menu's sprites stay in the scene.
+            foreach (GameObject go in Object.FindObjectsOfType<GameObject>())
+                Object.Destroy(go);
             GameObject host = new GameObject("host");
             BaseGameBehavior behavior = host.AddComponent<BaseGameBehavior>();
             behavior.Start();
