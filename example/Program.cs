@@ -21,7 +21,8 @@ namespace Heroes2.Example
 
         public static void Main(string[] args)
         {
-            Application.persistentDataPath = args.Length > 0 ? args[0] : "example/data";
+            // An absolute folder, as the engine gives it: the sounds are read through file:// URLs.
+            Application.persistentDataPath = System.IO.Path.GetFullPath(args.Length > 0 ? args[0] : "example/data");
             new GameObject("Main Camera").AddComponent<Camera>();
 
             GameObject canvasObject = new GameObject("Canvas");
