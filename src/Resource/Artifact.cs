@@ -1,10 +1,13 @@
-using System;
-
 namespace Heroes2.Resource
 {
+    /// <summary>
+    /// An artifact; a spell scroll also holds its spell id. Two artifacts are equal when both
+    /// match, so a bag finds a kind it holds.
+    /// </summary>
     public class Artifact
     {
         ArtifactType id;
+        int spell;
 
         public Artifact(ArtifactType id)
         {
@@ -12,10 +15,27 @@ namespace Heroes2.Resource
         }
 
         public ArtifactType GetID() { return id; }
-        public void SetID(ArtifactType id) { throw new NotImplementedException(); }
-        public bool isValid() { throw new NotImplementedException(); }
-        public void Reset() { throw new NotImplementedException(); }
-        public Spell GetSpell() { throw new NotImplementedException(); }
-        public void SetSpell(int spell) { throw new NotImplementedException(); }
+
+        public void SetID(ArtifactType id) { this.id = id; }
+
+        public bool isValid() { return id != ArtifactType.UNKNOWN; }
+
+        public void Reset()
+        {
+            id = ArtifactType.UNKNOWN;
+            spell = 0;
+        }
+
+        public Spell GetSpell() { return new Spell(spell); }
+
+        public void SetSpell(int spell) { this.spell = spell; }
+
+        public override bool Equals(object obj)
+        {
+            Artifact art = obj as Artifact;
+            return art != null && art.id == id && art.spell == spell;
+        }
+
+        public override int GetHashCode() { return (int)id * 256 + spell; }
     }
 }
