@@ -117,7 +117,7 @@ namespace Heroes2.Example
         static void Click(string name)
         {
             GameObject go;
-            if (scene.TryGetValue(name, out go) && go.GetComponent<Button>() != null)
+            if (scene.TryGetValue(name, out go) && go.activeInHierarchy && go.GetComponent<Button>() != null)
             {
                 go.GetComponent<Button>().onClick.Invoke();
                 return;
