@@ -61,7 +61,7 @@ namespace Heroes2
         {
             foreach (Heroes hero in this)
                 if ((color & hero.GetColor()) != 0)
-                    Game.WorldInstance.Map.ClearFog(hero.GetIndex(), 4, color);
+                    Game.WorldInstance.Map.ClearFog(hero.GetIndex(), Game.Instance.GetViewDistance(Distance.VIEW_HEROES), color);
         }
 
         // The visiting hero in the castle

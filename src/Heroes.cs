@@ -12,11 +12,14 @@ namespace Heroes2
         public HeroBase(Vector2 pt) : base(pt) { }
 
         SpellStorage spell_book = new SpellStorage();
+        BagArtifacts bag_artifacts = new BagArtifacts();
+
+        public BagArtifacts GetBagArtifacts() { return bag_artifacts; }
 
         /// <summary>
         /// The spell book is the MAGIC_BOOK artifact in the hero's bag.
         /// </summary>
-        public bool HaveSpellBook() { return ((Heroes)this).GetBagArtifacts().Count(ArtifactType.MAGIC_BOOK) > 0; }
+        public bool HaveSpellBook() { return bag_artifacts.Count(ArtifactType.MAGIC_BOOK) > 0; }
 
         /// <summary>
         /// Without a spell book nothing is learnt; spells already in the book are skipped.
@@ -38,7 +41,6 @@ namespace Heroes2
         Color color = Color.NONE;
         Objects save_maps_object = Objects.OBJ_ZERO;
         SecSkills secondary_skills = new SecSkills();
-        BagArtifacts bag_artifacts = new BagArtifacts();
         Path path;
         // A day's walk: ten steps on open ground.
         const int MOVE_POINTS_DAY = 1000;
@@ -103,12 +105,11 @@ namespace Heroes2
 
         public int GetSecondaryValues(SecondarySkills skill) { return secondary_skills.GetValues(skill); }
 
-        public BagArtifacts GetBagArtifacts() { return bag_artifacts; }
-
         /// <summary>
         /// False when the bag refuses it: the bag is full, or it is a second spell book.
         /// </summary>
-        public bool PickupArtifact(ArtifactType art) { return bag_artifacts.PushArtifact(art); }
+        public bool PickupArtifact(ArtifactType art) { return GetBagArtifacts().PushArtifact(art); }
+
         public Path GetPath() { return path; }
 
         /// <summary>

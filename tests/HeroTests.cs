@@ -118,9 +118,7 @@ namespace Heroes2.Tests
             Assert.True(hero.Move(false));
             Assert.True(hero.Move(false));
             Assert.False(hero.isAction());
-            // The visit itself is the map objects' issue; until then Action throws.
-            Exception e = Record.Exception(() => hero.Move(false));
-            Assert.True(e == null || e is NotImplementedException);
+            Assert.True(hero.Move(false));
             Assert.Equal(6 + 3, hero.GetIndex());
             Assert.False(hero.isEnableMove());
             Assert.True(hero.isAction());

@@ -10,23 +10,12 @@ namespace UnityEngine
 
     public sealed class AudioClip : Object
     {
+        // Interleaved samples, -1..1.
         internal float[] data = new float[0];
+        internal int channels;
+        internal int frequency;
 
-        public int channels { get; internal set; }
-        public int frequency { get; internal set; }
-        // Sample frames per channel.
-        public int samples { get; internal set; }
         public AudioDataLoadState loadState { get; internal set; }
-
-        // Copies interleaved samples (-1..1) starting at frame offsetSamples.
-        public bool GetData(float[] buffer, int offsetSamples)
-        {
-            if (loadState != AudioDataLoadState.Loaded || buffer == null) return false;
-            int start = offsetSamples * channels;
-            int n = Math.Max(0, Math.Min(buffer.Length, data.Length - start));
-            Array.Copy(data, start, buffer, 0, n);
-            return true;
-        }
     }
 
     public sealed class AudioSource : Behaviour
@@ -95,9 +84,7 @@ namespace UnityEngine
                 }
                 p = (int)Math.Min((long)body + len + (len & 1), int.MaxValue);
             }
-            bool pcm = format == 1 && (bits == 8 || bits == 16 || bits == 24 || bits == 32);
-            bool flt = format == 3 && bits == 32;
-            if (dataAt < 0 || channels <= 0 || rate <= 0 || !(pcm || flt)) return false;
+            if (dataAt < 0 || channels <= 0 || rate <= 0 || format != 1 || (bits != 8 && bits != 16)) return false;
 
             int bytes = bits / 8;
             int count = dataLen / bytes;
@@ -105,16 +92,11 @@ namespace UnityEngine
             for (int i = 0; i < data.Length; i++)
             {
                 int at = dataAt + i * bytes;
-                if (flt) data[i] = BitConverter.ToSingle(b, at);
-                else if (bits == 8) data[i] = (b[at] - 128) / 128f;
-                else if (bits == 16) data[i] = BitConverter.ToInt16(b, at) / 32768f;
-                else if (bits == 24) data[i] = ((b[at] | b[at + 1] << 8 | (sbyte)b[at + 2] << 16)) / 8388608f;
-                else data[i] = BitConverter.ToInt32(b, at) / 2147483648f;
+                data[i] = bits == 8 ? (b[at] - 128) / 128f : BitConverter.ToInt16(b, at) / 32768f;
             }
             clip.data = data;
             clip.channels = channels;
             clip.frequency = rate;
-            clip.samples = data.Length / channels;
             return true;
         }
 

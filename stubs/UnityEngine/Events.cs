@@ -11,8 +11,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
-        public void RemoveAllListeners() { listeners.Clear(); }
-
         // Listeners added during the call wait for the next Invoke.
         public void Invoke()
         {

@@ -186,7 +186,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return active && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value) { active = value; }
@@ -288,9 +288,6 @@ namespace UnityEngine
             set { localPos = parentT == null ? value : Vector3.Add(value, parentT.position, -1); }
         }
 
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         // Keeps the world position, like Unity's default.
         public void SetParent(Transform parent)
