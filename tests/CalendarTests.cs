@@ -55,24 +55,10 @@ namespace Heroes2.Tests
             Assert.NotEmpty(world.GetWeekType().GetName());
         }
 
-        static T Add<T>(string name, Transform parent) where T : Component
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent);
-            if (typeof(T) == typeof(Button))
-                go.AddComponent<Image>();
-            return go.AddComponent<T>();
-        }
-
         [Fact]
         public void EndTurnAsksWhileAHeroMayStillMove()
         {
-            DataFiles.WriteTil("GROUND32", 64, 32, 32, (t, x, y) => 0);
-            DataFiles.WriteTil("CLOF32", 4, 32, 32, (t, x, y) => 0);
-            foreach (string icn in new[] { "OBJNTOWN", "FLAG32", "MINIHERO", "LOCATORS", "HSBTNS", "ADVBWIN" }.Concat(Enumerable.Range(0, 71).Select(i => "PORT" + i.ToString("D4"))))
-                DataFiles.WriteIcn(icn, Enumerable.Range(0, 129).Select(i => DataFiles.Blank(32, 32)).ToArray());
-            // The same buttons as the interface tests write, as the sprite cache keeps the first.
-            DataFiles.WriteIcn("SYSTEM", Enumerable.Range(0, 8).Select(i => DataFiles.Blank(50 + i, 20 + i)).ToArray());
+            Scene.WriteAdventureArt();
             DataFiles.TestMap map = new DataFiles.TestMap(8, 6);
             map.kingdoms[Color.BLUE] = Race.KNGT;
             map.Castle(2, 3, Color.BLUE, Race.KNGT, true);
@@ -81,31 +67,10 @@ namespace Heroes2.Tests
             // The scene Game.Start looks up, and the yes/no prefab.
             Canvas canvas = new GameObject("Canvas").AddComponent<Canvas>();
             BaseGameBehavior behavior = canvas.gameObject.AddComponent<BaseGameBehavior>();
-            GameObject camera = new GameObject("Main Camera");
-            camera.AddComponent<Camera>();
-            Transform root = canvas.transform;
-            foreach (string name in new[] { "end_turn", "movement", "resources" })
-                Add<Image>(name, root);
-            foreach (string name in new[] { "hero_", "castle_" })
-            {
-                Transform holder = Add<Image>(name == "hero_" ? "heroIcons" : "castleIcons", root).transform;
-                for (int i = 1; i <= 4; i++)
-                    Add<Image>(name + i, holder);
-            }
-            Transform dayInfo = Add<Image>("day_info", root).transform;
-            Add<Text>("month_week", dayInfo);
-            Add<Text>("day", dayInfo);
-            Transform aiTurn = Add<Image>("ai_turn", root).transform;
-            Add<Image>("ai_crest", aiTurn);
-            Add<Image>("ai_img", aiTurn);
+            Scene.AdventureScreen(canvas);
             GameObject prefabs = new GameObject("prefabs");
             prefabs.SetActive(false);
-            Transform yesNo = Add<Image>("message_yesorno", prefabs.transform).transform;
-            Add<Button>("Yes", yesNo);
-            Add<Button>("No", yesNo);
-            Add<Text>("header", yesNo);
-            Add<Text>("message", yesNo);
-            Resources.Register("Prefabs/Dialog/message_yesorno", yesNo.gameObject);
+            Scene.RegisterYesNo(prefabs.transform);
 
             World world = Game.Instance.World;
             world.Load(DataFiles.WriteMap("endturn", map));
@@ -153,7 +118,7 @@ namespace Heroes2.Tests
                 Object.Destroy(sprite.gameObject);
             Object.Destroy(canvas.gameObject);
             Object.Destroy(prefabs);
-            Object.Destroy(camera);
+            Object.Destroy(Camera.main.gameObject);
         }
     }
 }

@@ -220,7 +220,7 @@ namespace Heroes2.Tests
         {
             World world = Game.Instance.World;
             world.Load(path);
-            ((Queue<IScreenUpdater>)typeof(PendingScreenUpdates).GetField("_startQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            Scene.ClearScreenWork();
             return world;
         }
 

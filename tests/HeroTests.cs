@@ -11,7 +11,7 @@ namespace Heroes2.Tests
         // A walk queues fog redraws and walk sounds for frames the tests do not run.
         public void Dispose()
         {
-            typeof(PendingScreenUpdates).GetField("_updateQueueAction", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Collections.Generic.Queue<Action<BaseGameBehavior>>());
+            Scene.ClearScreenWork();
         }
 
         // A blue knight at (x, y) on the map, loaded, all of it seen by blue.

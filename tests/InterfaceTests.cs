@@ -22,25 +22,16 @@ namespace Heroes2.Tests
             behavior = canvas.gameObject.AddComponent<BaseGameBehavior>();
             behavior.canvas = canvas;
             prefabs.SetActive(false);
-            // Screen work other tests left queued
-            foreach (FieldInfo f in typeof(PendingScreenUpdates).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-                if (f.FieldType.Name.StartsWith("Queue"))
-                    f.FieldType.GetMethod("Clear").Invoke(f.GetValue(null), null);
+            Scene.ClearScreenWork();
 
-            Transform message = Add<Image>("message_0", prefabs.transform).transform;
-            Add<Button>("button", message);
-            Add<Text>("header", message);
-            Add<Text>("message", message);
+            Transform message = Scene.Add<Image>("message_0", prefabs.transform).transform;
+            Scene.Add<Button>("button", message);
+            Scene.Add<Text>("header", message);
+            Scene.Add<Text>("message", message);
             Resources.Register("Prefabs/Dialog/message_0", message.gameObject);
 
-            Transform yesNo = Add<Image>("message_yesorno", prefabs.transform).transform;
-            Add<Button>("Yes", yesNo);
-            Add<Button>("No", yesNo);
-            Add<Text>("header", yesNo);
-            Add<Text>("message", yesNo);
-            Resources.Register("Prefabs/Dialog/message_yesorno", yesNo.gameObject);
-
-            DataFiles.WriteIcn("SYSTEM", Enumerable.Range(0, 8).Select(i => DataFiles.Blank(50 + i, 20 + i)).ToArray());
+            Scene.RegisterYesNo(prefabs.transform);
+            Scene.WriteAdventureArt();
         }
 
         public void Dispose()
@@ -49,53 +40,22 @@ namespace Heroes2.Tests
             Object.Destroy(prefabs);
         }
 
-        static T Add<T>(string name, Transform parent) where T : Component
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent);
-            if (typeof(T) == typeof(Button))
-                go.AddComponent<Image>();
-            return go.AddComponent<T>();
-        }
-
         GameObject Piece(string texture)
         {
             return canvas.GetComponentsInChildren<Image>().First(i => i.sprite != null && i.sprite.texture.name == texture).gameObject;
         }
 
-        static Image[] Slots(string container, string slot, Transform root)
-        {
-            Transform holder = Add<Image>(container, root).transform;
-            return Enumerable.Range(1, 4).Select(i => Add<Image>(slot + i, holder)).ToArray();
-        }
-
         [Fact]
         public void ClickOnASlotFocusesItsHeroOrCastle()
         {
-            DataFiles.WriteTil("GROUND32", 64, 32, 32, (t, x, y) => 0);
-            DataFiles.WriteTil("CLOF32", 4, 32, 32, (t, x, y) => 0);
-            foreach (var icn in new[] { "OBJNTOWN", "FLAG32", "MINIHERO", "LOCATORS", "HSBTNS", "ADVBWIN" }.Concat(Enumerable.Range(0, 71).Select(i => "PORT" + i.ToString("D4"))))
-                DataFiles.WriteIcn(icn, Enumerable.Range(0, 129).Select(i => DataFiles.Blank(32, 32)).ToArray());
             DataFiles.TestMap map = new DataFiles.TestMap(8, 6);
             map.kingdoms[Color.BLUE] = Race.KNGT;
             map.Castle(2, 3, Color.BLUE, Race.KNGT, true);
             map.Addon(5, 4, IncType.MINIHERO, 0).obj = Maps.Objects.OBJ_HEROES;
 
-            // The scene Game.Start looks up.
-            new GameObject("Main Camera").AddComponent<Camera>();
-            Transform root = canvas.transform;
-            canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(640, 480);
-            Add<Image>("end_turn", root);
-            Add<Image>("movement", root);
-            Image[] heroSlots = Slots("heroIcons", "hero_", root);
-            Image[] castleSlots = Slots("castleIcons", "castle_", root);
-            Transform dayInfo = Add<Image>("day_info", root).transform;
-            Add<Text>("month_week", dayInfo);
-            Add<Text>("day", dayInfo);
-            Transform aiTurn = Add<Image>("ai_turn", root).transform;
-            Add<Image>("ai_crest", aiTurn);
-            Add<Image>("ai_img", aiTurn);
-            Add<Image>("resources", root);
+            Image[][] slots = Scene.AdventureScreen(canvas);
+            Image[] heroSlots = slots[0];
+            Image[] castleSlots = slots[1];
 
             Game.Instance.World.Load(DataFiles.WriteMap("slots", map));
             // Frames until the turn's thread has filled the slots and focused the first hero.

@@ -11,8 +11,7 @@ namespace Heroes2.Tests
         // A walk and a visit queue redraws, sounds and dialogs for frames the tests do not run.
         public void Dispose()
         {
-            typeof(PendingScreenUpdates).GetField("_updateQueueAction", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Collections.Generic.Queue<Action<BaseGameBehavior>>());
-            typeof(PendingScreenUpdates).GetField("_updateQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Collections.Generic.Queue<IScreenUpdater>());
+            Scene.ClearScreenWork();
         }
 
         // A blue knight at (0, 1) on a 6x3 map whose (4, 1) holds a sprite of icn with object obj;
