@@ -41,7 +41,7 @@ namespace Heroes2
                 Objects obj = item.Value.GetObject();
                 Color col = item.Value.GetColor();
 
-                if (colors.HasFlag(col))
+                if ((colors & col) != 0)
                 {
                     // Mines, alchemy labs and sawmills reveal a radius of 2 tiles and lighthouses
                     // 4; other captured types reveal nothing here.

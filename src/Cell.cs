@@ -69,7 +69,7 @@ namespace Heroes2
 
             foreach (Direction val in directs)
             {
-                if (to == _map.GetDirectionIndex(from, val))
+                if (_map.isValidDirection(from, val) && to == _map.GetDirectionIndex(from, val))
                     return val;
             }
 

@@ -9,17 +9,16 @@ namespace Heroes2
 			// the same race.
 			Random rand = new Random ();
 
-            // The upper bound is exclusive: 1–7 each map to a race, so NONE is never returned.
-            int rand1 = rand.Next(1, 8);
+            // The upper bound is exclusive: 1–6 each map to a castle race, so NONE is never returned.
+            int rand1 = rand.Next(1, 7);
             switch (rand1)
 			{
 				case 1:	return(Race.KNGT);
 				case 2:	return(Race.BARB);
-				case 3:	return(Race.MULT);
+				case 3:	return(Race.WZRD);
 				case 4:	return(Race.NECR);
 				case 5:	return(Race.SORC);
 				case 6:	return(Race.WRLK);
-				case 7:	return(Race.WZRD);
 				default:	break;
 			}
 

@@ -133,6 +133,57 @@ namespace Heroes2.Tests
             Assert.Equal(2, world.GetTiles(2, 0).FindObject(Objects.OBJ_RNDCASTLE).index);
             Assert.Empty(world.Vec_Kingdoms.GetKingdom(Color.NONE).GetCastles());
             Assert.Equal(Color.NONE, world.GetCapturedObject(3 * 5 + 2).GetColor());
+            // A random race is one of the six castle races.
+            for (int i = 0; i < 700; i++)
+                Assert.InRange(Race.RAND.GetRand(), Race.KNGT, Race.NECR);
+        }
+
+        [Fact]
+        public void FogCoversTheHeroesAndOnlyOwnedSitesScout()
+        {
+            Scene.WriteAdventureArt();
+            DataFiles.WriteIcn("OBJNMINE", Enumerable.Range(0, 8).Select(i => DataFiles.Blank(32, 32)).ToArray());
+            DataFiles.TestMap map = new DataFiles.TestMap(16, 6);
+            map.kingdoms[Color.BLUE] = Race.KNGT;
+            map.kingdoms[Color.RED] = Race.KNGT;
+            map.Addon(1, 2, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            map.Addon(14, 2, IncType.MINIHERO, 14).obj = Objects.OBJ_HEROES;
+            map.Addon(10, 4, IncType.OBJNMINE, 2).obj = Objects.OBJ_MINES;
+            World world = DataFiles.LoadMap("fog", map);
+            int mine = 4 * 16 + 10;
+
+            // A neutral mine scouts for nobody; once blue owns it, it scouts for blue.
+            world.ClearFog(Color.BLUE);
+            Assert.False(world.GetTiles(1, 2).isFog(Color.BLUE));
+            Assert.True(world.GetTiles(mine).isFog(Color.BLUE));
+            world.CaptureObject(mine, Color.BLUE);
+            world.ClearFog(Color.BLUE);
+            Assert.False(world.GetTiles(mine).isFog(Color.BLUE));
+            Assert.True(world.GetTiles(14, 2).isFog(Color.BLUE));
+
+            // The fog hides the red hero.
+            world.Map.Draw(null, level_t.LEVEL_ALL);
+            SpriteRenderer[] sprites = Object.FindObjectsOfType<SpriteRenderer>();
+            int hero = sprites.First(s => s.name == "minihero0014").sortingOrder;
+            Assert.All(sprites.Where(s => s.name.StartsWith("clof32")), s => Assert.True(s.sortingOrder > hero));
+            foreach (SpriteRenderer sprite in sprites)
+                Object.Destroy(sprite.gameObject);
+        }
+
+        [Fact]
+        public void NeighboursAreTheEightAroundAndNotAcrossAnEdge()
+        {
+            Map m = DataFiles.LoadMap("neighbours", new DataFiles.TestMap(6, 4)).Map;
+
+            foreach (int i in new[] { 0, 1, 2, 6, 7, 8, 12, 13, 14 })
+                Assert.True(m.IsNearTiles(7, i));
+            Assert.False(m.IsNearTiles(7, 3 * 6 + 4));
+            // The left edge's tile and the last of the row above are not neighbours, nor the
+            // right edge's and the first of the row below.
+            Assert.Equal(Direction.UNKNOWN, DirectionConst.Get(2 * 6, 6 + 5));
+            Assert.False(m.IsNearTiles(2 * 6, 6 + 5));
+            Assert.False(m.IsNearTiles(6 + 5, 2 * 6));
+            Assert.Equal(Direction.LEFT, DirectionConst.Get(7, 6));
         }
 
         [Fact]

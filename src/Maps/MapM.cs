@@ -579,9 +579,9 @@ namespace Heroes2.Maps
 		/// </summary>
 		public bool IsNearTiles(int index1, int index2)
 		{
-			return (Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
+			return ((Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
 			        Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM |
-			        Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER).HasFlag(DirectionConst.Get(index1, index2));
+			        Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER) & DirectionConst.Get(index1, index2)) != 0;
 		}
 
 		/// <summary>

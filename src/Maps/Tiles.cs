@@ -780,7 +780,7 @@ namespace Heroes2.Maps
                 Texture2D fog = Til.GetTIL(TilType.CLOF32, GetIndex() % 4, 0);
 
                 if(_fogGameObject == null)
-                    _fogGameObject = Sprites.CreateSprite(fog, mp, 7, Heroes2.Engine.TextureTarget.WorldView, false);
+                    _fogGameObject = Sprites.CreateSprite(fog, mp, Sprites.FOG_LEVEL, Heroes2.Engine.TextureTarget.WorldView, false);
             } else {
                 int index_sprite = 0;
                 bool reflect = false;
@@ -949,7 +949,7 @@ namespace Heroes2.Maps
                     Texture2D fogObj = Til.GetTIL(TilType.CLOF32, GetIndex() % 4, 0);
 
                     if(_fogGameObject == null)
-                        _fogGameObject = Sprites.CreateSprite(fogObj, mp, 7, Heroes2.Engine.TextureTarget.WorldView, false);
+                        _fogGameObject = Sprites.CreateSprite(fogObj, mp, Sprites.FOG_LEVEL, Heroes2.Engine.TextureTarget.WorldView, false);
 
                     return;
                 }
@@ -961,7 +961,7 @@ namespace Heroes2.Maps
                     // Only index_sprite % 4 is passed on, so the computed sprite numbers fold into
                     // four frames, and reflect picks the second shape.
                     Texture2D fog = Til.GetTIL(TilType.CLOF32, index_sprite % 4, reflect ? 1 : 0);
-                    _fogGameObject = Sprites.CreateSprite(fog, mp, 7, Heroes2.Engine.TextureTarget.WorldView, false);
+                    _fogGameObject = Sprites.CreateSprite(fog, mp, Sprites.FOG_LEVEL, Heroes2.Engine.TextureTarget.WorldView, false);
                 }
             }
         }
