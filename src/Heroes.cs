@@ -171,7 +171,9 @@ namespace Heroes2
             Tiles tile = world.GetTiles(GetIndex());
             tile.SetHeroes(this);
             world.Map.ClearFog(GetIndex(), Game.Instance.GetViewDistance(Distance.VIEW_HEROES), color);
-            Agg.PlayWalkSound(tile.GetGround());
+            // A step on its own tile is no walk.
+            if (st.GetPenalty() > 0)
+                Agg.PlayWalkSound(tile.GetGround());
 
             if (path.isValid())
             {

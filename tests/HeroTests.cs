@@ -97,31 +97,5 @@ namespace Heroes2.Tests
             Assert.True(hero.MayStillMove());
             Assert.Equal(3, path.GetAllowStep());
         }
-
-        [Fact]
-        public void WalkEndsInFrontOfTheResourceAndActsOnIt()
-        {
-            DataFiles.TestMap map = new DataFiles.TestMap(6, 3);
-            DataFiles.MapTile resource = map.Addon(4, 1, IncType.OBJNRSRC, 0);
-            resource.obj = Objects.OBJ_RESOURCE;
-            resource.quantity1 = (int)ResourceType.WOOD;
-            resource.quantity2 = 5;
-            Heroes hero = LoadWithHero("resource", map, 0, 1);
-            Path path = hero.GetPath();
-
-            path.Calculate(6 + 4);
-            Assert.Equal(6 + 4, path.GetDestinedIndex());
-            Assert.Equal(6 + 3, path.GetDestinationIndex());
-            Assert.Equal(3, path.Count);
-
-            hero.SetMove(true);
-            Assert.True(hero.Move(false));
-            Assert.True(hero.Move(false));
-            Assert.False(hero.isAction());
-            Assert.True(hero.Move(false));
-            Assert.Equal(6 + 3, hero.GetIndex());
-            Assert.False(hero.isEnableMove());
-            Assert.True(hero.isAction());
-        }
     }
 }

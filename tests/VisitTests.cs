@@ -14,13 +14,13 @@ namespace Heroes2.Tests
             Scene.ClearScreenWork();
         }
 
-        // A blue knight at (0, 1) on a 6x3 map whose (4, 1) holds a sprite of icn with object obj;
-        // the map is loaded and seen by blue.
-        static Heroes Load(string name, IncType icn, int frame, Objects obj, int quantity1 = 0, int quantity2 = 0)
+        // A blue knight at (heroX, 1) on a 6x3 map whose (4, 1) holds a sprite of icn with object
+        // obj; the map is loaded and seen by blue.
+        static Heroes Load(string name, IncType icn, int frame, Objects obj, int quantity1 = 0, int quantity2 = 0, int heroX = 0)
         {
             DataFiles.TestMap map = new DataFiles.TestMap(6, 3);
             map.kingdoms[Color.BLUE] = Race.KNGT;
-            map.Addon(0, 1, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            map.Addon(heroX, 1, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
             DataFiles.MapTile site = map.Addon(4, 1, icn, frame, false, 7);
             site.obj = obj;
             site.quantity1 = quantity1;
@@ -28,7 +28,7 @@ namespace Heroes2.Tests
             World world = DataFiles.LoadMap(name, map);
             foreach (Tiles tile in world.Vec_Tiles)
                 tile.ClearFog(Color.BLUE);
-            return world.GetHeroes(new Vector2(0, 1));
+            return world.GetHeroes(new Vector2(heroX, 1));
         }
 
         // Walks the hero to the site at (4, 1), where the walk acts on it.
@@ -39,10 +39,13 @@ namespace Heroes2.Tests
             while (hero.isEnableMove() && hero.Move(false)) { }
         }
 
-        [Fact]
-        public void ResourceGoesToTheFundsAndLeavesTheMap()
+        // From afar the hero walks to the tile in front; next to it, it stays on its tile.
+        [Theory]
+        [InlineData(0)]
+        [InlineData(3)]
+        public void ResourceGoesToTheFundsAndLeavesTheMap(int heroX)
         {
-            Heroes hero = Load("gold", IncType.OBJNRSRC, 6, Objects.OBJ_RESOURCE, (int)ResourceType.GOLD, 5);
+            Heroes hero = Load("gold", IncType.OBJNRSRC, 6, Objects.OBJ_RESOURCE, (int)ResourceType.GOLD, 5, heroX);
             Kingdom kingdom = hero.GetKingdom();
             int gold = kingdom.GetFunds().gold;
 

@@ -99,8 +99,11 @@ namespace Heroes2.Maps
                         Insert(0, new Step(i, cells[i].direct, cells[i].cost_g - cells[parent].cost_g));
                     }
 
-                    // The hero acts on this object from the tile in front of it.
-                    if (stay_front)
+                    // The hero acts on this object from the tile in front of it; one already
+                    // there keeps a step on its own tile, turned to the object.
+                    if (stay_front && Count == 1)
+                        this[0] = new Step(from, this[0].GetDirection(), 0);
+                    else if (stay_front)
                         RemoveAt(Count - 1);
                     return;
                 }
