@@ -21,6 +21,13 @@ namespace Heroes2.Example
 
         public static void Main(string[] args)
         {
+            // The game starts without a map when its file is missing, so the host checks for it.
+            if (args.Length > 1 && !System.IO.File.Exists(args[1]))
+            {
+                Console.WriteLine("map file not found: " + args[1]);
+                Environment.ExitCode = 1;
+                return;
+            }
             // An absolute folder, as the engine gives it: the sounds are read through file:// URLs.
             Application.persistentDataPath = System.IO.Path.GetFullPath(args.Length > 0 ? args[0] : "example/data");
             new GameObject("Main Camera").AddComponent<Camera>();

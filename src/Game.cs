@@ -609,7 +609,7 @@ namespace Heroes2
                     // hero.
                     if (hero.Move(false))
                     {
-                        gameArea.SetCenter((Vector2)hero.GetCenter().Convert(0, 0, TextureTarget.WorldView));
+                        gameArea.SetCenter(hero.GetCenter());
                         ResetFocus(GameFocus.HEROES);
                         RedrawFocus();
                     }

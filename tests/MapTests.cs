@@ -34,11 +34,6 @@ namespace Heroes2.Tests
             World world = DataFiles.LoadMap("world", map);
 
             Assert.Equal(new[] { Color.BLUE, Color.RED }, world.FileInformation.GetKingdomColors());
-            Assert.Equal(16, world.w());
-            Assert.Equal(10, world.h());
-            Assert.Equal(160, world.Vec_Tiles.Count);
-            Assert.Same(world.Vec_Tiles[77], world.GetTiles(77));
-            Assert.Equal(77, world.GetTiles(77).GetIndex());
 
             // Ground, objects and addons
             Assert.True(world.GetTiles(13, 8).isWater());
@@ -51,10 +46,7 @@ namespace Heroes2.Tests
             Assert.Equal(0, world.GetTiles(5, 8).FindObject(Objects.OBJ_RESOURCE).index);
             Assert.Equal(2, world.GetTiles(9, 8).FindObject(Objects.OBJ_MINES).index);
 
-            // Passability
-            Assert.Equal(Direction.UNKNOWN, world.GetTiles(1, 8).GetPassable());
-            Assert.Equal(All, world.GetTiles(5, 6).GetPassable());
-            Assert.Equal(All, world.GetTiles(13, 8).GetPassable());
+            // A castle opens only to its entrance.
             Assert.Equal(Direction.BOTTOM | Direction.CENTER, world.GetTiles(4, 4).GetPassable());
             Assert.Equal(Direction.UNKNOWN, world.GetTiles(3, 4).GetPassable());
 

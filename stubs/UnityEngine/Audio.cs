@@ -10,11 +10,6 @@ namespace UnityEngine
 
     public sealed class AudioClip : Object
     {
-        // Interleaved samples, -1..1.
-        internal float[] data = new float[0];
-        internal int channels;
-        internal int frequency;
-
         public AudioDataLoadState loadState { get; internal set; }
     }
 
@@ -42,7 +37,7 @@ namespace UnityEngine
             clip.loadState = AudioDataLoadState.Failed;
             try
             {
-                if (ReadWav(File.ReadAllBytes(path), clip)) clip.loadState = AudioDataLoadState.Loaded;
+                if (ReadWav(File.ReadAllBytes(path))) clip.loadState = AudioDataLoadState.Loaded;
             }
             catch (IOException) { }
             catch (UnauthorizedAccessException) { }
@@ -59,10 +54,10 @@ namespace UnityEngine
             return Uri.UnescapeDataString(p);
         }
 
-        private static bool ReadWav(byte[] b, AudioClip clip)
+        private static bool ReadWav(byte[] b)
         {
             if (b.Length < 12 || Tag(b, 0) != "RIFF" || Tag(b, 8) != "WAVE") return false;
-            int format = 0, channels = 0, rate = 0, bits = 0, dataAt = -1, dataLen = 0;
+            int format = 0, channels = 0, rate = 0, bits = 0, dataAt = -1;
             int p = 12;
             while (p + 8 <= b.Length)
             {
@@ -78,26 +73,10 @@ namespace UnityEngine
                     bits = BitConverter.ToUInt16(b, body + 14);
                 }
                 else if (id == "data")
-                {
                     dataAt = body;
-                    dataLen = (int)Math.Min((long)len, b.Length - body); // tolerate a short file
-                }
                 p = (int)Math.Min((long)body + len + (len & 1), int.MaxValue);
             }
-            if (dataAt < 0 || channels <= 0 || rate <= 0 || format != 1 || (bits != 8 && bits != 16)) return false;
-
-            int bytes = bits / 8;
-            int count = dataLen / bytes;
-            float[] data = new float[count - count % channels];
-            for (int i = 0; i < data.Length; i++)
-            {
-                int at = dataAt + i * bytes;
-                data[i] = bits == 8 ? (b[at] - 128) / 128f : BitConverter.ToInt16(b, at) / 32768f;
-            }
-            clip.data = data;
-            clip.channels = channels;
-            clip.frequency = rate;
-            return true;
+            return dataAt >= 0 && channels > 0 && rate > 0 && format == 1 && (bits == 8 || bits == 16);
         }
 
         private static string Tag(byte[] b, int at)

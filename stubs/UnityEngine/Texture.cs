@@ -7,8 +7,8 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        public virtual int width { get { return 0; } set { throw new NotSupportedException("not supported"); } }
-        public virtual int height { get { return 0; } set { throw new NotSupportedException("not supported"); } }
+        public virtual int width { get { return 0; } }
+        public virtual int height { get { return 0; } }
     }
 
     // Pixels are stored row by row from the bottom: y = 0 is the bottom row.
@@ -27,8 +27,8 @@ namespace UnityEngine
             for (int i = 0; i < pixels.Length; i++) pixels[i] = Color.white;
         }
 
-        public override int width { get { return w; } set { throw new NotSupportedException("not supported"); } }
-        public override int height { get { return h; } set { throw new NotSupportedException("not supported"); } }
+        public override int width { get { return w; } }
+        public override int height { get { return h; } }
 
         // Out-of-range writes are ignored.
         public void SetPixel(int x, int y, Color color)
@@ -142,21 +142,14 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         private Texture2D _texture;
-        private Rect _rect;
-        private Vector2 _pivot;
 
         public Texture2D texture { get { return _texture; } }
-        public Rect rect { get { return _rect; } }
-        // Normalized pivot as given to Create ((0, 0) = bottom-left).
-        public Vector2 pivot { get { return _pivot; } }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             if (texture == null) throw new ArgumentNullException("texture");
             Sprite s = new Sprite();
             s._texture = texture;
-            s._rect = rect;
-            s._pivot = pivot;
             return s;
         }
     }

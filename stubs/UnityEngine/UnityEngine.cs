@@ -62,7 +62,7 @@ namespace UnityEngine
             List<Component> copies = new List<Component>();
             GameObject copy = CloneTree(go, map, copies);
             foreach (Component c in copies) CopyFields(c, (Component)map[c], map);
-            copy.transform.localPosition = go.transform.position;
+            copy.transform.localPos = go.transform.position;
             copy.name = go.name + "(Clone)";
             return comp != null ? map[comp] : copy;
         }
@@ -70,7 +70,7 @@ namespace UnityEngine
         private static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, List<Component> copies)
         {
             GameObject dst = new GameObject(src.name);
-            dst.active = src.activeSelf;
+            dst.active = src.active;
             map[src] = dst;
             if (src.transform is RectTransform) dst.ReplaceTransform(new RectTransform());
             foreach (Component c in src.components)
@@ -182,7 +182,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy
         {
@@ -220,7 +219,7 @@ namespace UnityEngine
         {
             Transform old = transform;
             rt.go = this;
-            rt.localPosition = old.localPosition;
+            rt.localPos = old.localPos;
             rt.parentT = old.parentT;
             if (old.parentT != null) old.parentT.children[old.parentT.children.IndexOf(old)] = rt;
             rt.children.AddRange(old.children);
@@ -269,7 +268,7 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (c is T) found.Add((T)(object)c);
             foreach (Transform ch in transform.children)
-                if (ch.gameObject.activeSelf) ch.gameObject.Collect(found);
+                if (ch.gameObject.active) ch.gameObject.Collect(found);
         }
     }
 
@@ -279,9 +278,7 @@ namespace UnityEngine
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
 
-        public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-
-        // World position = parent's world position + localPosition.
+        // World position = parent's world position + localPos.
         public Vector3 position
         {
             get { return parentT == null ? localPos : Vector3.Add(parentT.position, localPos, 1); }
@@ -404,12 +401,10 @@ namespace UnityEngine
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
     }
 
     public class Font : Object
     {
-        public Font() { }
         public Font(string name) { this.name = name; }
     }
 
