@@ -28,6 +28,7 @@ namespace Heroes2.Example
                 Environment.ExitCode = 1;
                 return;
             }
+
             // An absolute folder, as the engine gives it: the sounds are read through file:// URLs.
             Application.persistentDataPath = System.IO.Path.GetFullPath(args.Length > 0 ? args[0] : "example/data");
             new GameObject("Main Camera").AddComponent<Camera>();

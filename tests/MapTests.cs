@@ -134,7 +134,6 @@ namespace Heroes2.Tests
         public void FogCoversTheHeroesAndOnlyOwnedSitesScout()
         {
             Scene.WriteAdventureArt();
-            DataFiles.WriteIcn("OBJNMINE", Enumerable.Range(0, 8).Select(i => DataFiles.Blank(32, 32)).ToArray());
             DataFiles.TestMap map = new DataFiles.TestMap(16, 6);
             map.kingdoms[Color.BLUE] = Race.KNGT;
             map.kingdoms[Color.RED] = Race.KNGT;
