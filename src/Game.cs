@@ -274,9 +274,6 @@ namespace Heroes2
                         // when the next player's screen is built.
                         PendingScreenUpdates.PendingRemove(obj);
                         ProgressNextPlayer();
-                        // The day advances after every single player's turn, not once per round of
-                        // all players.
-                        WorldInstance.NewDay();
                         GameLoop();
                     },
                     obj => 
@@ -287,7 +284,6 @@ namespace Heroes2
             else
             {
                 ProgressNextPlayer();
-                WorldInstance.NewDay();
                 GameLoop();
             }
         }
@@ -314,7 +310,8 @@ namespace Heroes2
         }
 
         /// <summary>
-        /// Wraps to 0 once the index reaches Count - 1, so the highest index is never reached.
+        /// Wraps to 0 once the index reaches Count - 1, the number of kingdom colours (the roster
+        /// also holds the NONE placeholder); a new day starts with each new round.
         /// </summary>
         public void ProgressNextPlayer()
         {
@@ -322,6 +319,7 @@ namespace Heroes2
             if (_currentGameLoopPlayer >= _players.Count - 1)
             {
                 _currentGameLoopPlayer = 0;
+                WorldInstance.NewDay();
             }
         }
 
@@ -342,6 +340,8 @@ namespace Heroes2
             // so the color check never applies.
             if (kingdom == null || !kingdom.isPlay() || (isLoad && !player.isColor(conf.CurrentColor())))
             {
+                ProgressNextPlayer();
+                GameLoop();
                 return;
             }
 
@@ -353,20 +353,24 @@ namespace Heroes2
             switch (kingdom.GetControl())
             {
                 case control_t.CONTROL_HUMAN:
-                    iconsPanel.SetRedraw();
-                    iconsPanel.ShowIcons(icons_t.ICON_ANY);
-                    result = HumanTurn(isLoad);
+                    // The human turn sets up the panel, focus and camera, so it runs on the main
+                    // thread.
+                    PendingScreenUpdates.PendingUpdate(behavior =>
+                    {
+                        iconsPanel.SetRedraw();
+                        iconsPanel.ShowIcons(icons_t.ICON_ANY);
+                        result = HumanTurn(isLoad);
+                    });
                     break;
                 case control_t.CONTROL_AI:
                     // Computer kingdoms take no actions yet; their crest stays in the status
-                    // window a moment, then the next player is processed recursively on the same
-                    // thread.
+                    // window a moment, then the next player is processed on a new thread.
                     ProgressNextPlayer();
                     statusWindow.Reset();
                     statusWindow.SetState(Status.STATUS_AITURN);
                     statusWindow.SetRedraw();
                     Thread.Sleep(AITurnPause);
-                    ProcessNextTurn();
+                    GameLoop();
                     break;
             }
         }

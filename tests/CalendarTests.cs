@@ -61,6 +61,8 @@ namespace Heroes2.Tests
             Scene.WriteAdventureArt();
             DataFiles.TestMap map = new DataFiles.TestMap(8, 6);
             map.kingdoms[Color.BLUE] = Race.KNGT;
+            // Red, the map's second kingdom, is a computer.
+            map.kingdoms[Color.RED] = Race.BARB;
             map.Castle(2, 3, Color.BLUE, Race.KNGT, true);
             map.Addon(5, 4, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
 
@@ -93,27 +95,34 @@ namespace Heroes2.Tests
             Assert.Null(button("No"));
             Assert.Equal(day, world.CountDay());
 
-            // Yes moves on to the next day.
+            // Yes ends the turn: red's turn runs on its own thread, then the next day begins and
+            // blue's turn sets up its screen on the main thread, in the next frame.
+            Game.Instance.players.GetCurrent().GetFocus().Reset();
             Game.Instance.EventEndTurn();
             PendingScreenUpdates.Update(behavior, canvas);
             button("Yes").onClick.Invoke();
+            System.Threading.Thread.Sleep(700);
             Assert.Equal(day + 1, world.CountDay());
-            // The next turn runs on its own thread.
-            System.Threading.Thread.Sleep(300);
+            Assert.Equal(Color.BLUE, Game.conf.CurrentColor());
+            Assert.Null(Game.Instance.GetFocusHeroes());
             PendingScreenUpdates.Update(behavior, canvas);
+            Assert.Same(hero, Game.Instance.GetFocusHeroes());
             Assert.Null(button("Yes"));
 
             // With no hero left to move, the turn ends at once.
             hero.GetPath().Clear();
             Game.Instance.EventEndTurn();
-            Assert.Equal(day + 2, world.CountDay());
-            // The next turn runs on its own thread.
-            System.Threading.Thread.Sleep(300);
+            System.Threading.Thread.Sleep(700);
             PendingScreenUpdates.Update(behavior, canvas);
+            Assert.Equal(day + 2, world.CountDay());
             Assert.Null(button("Yes"));
 
-            System.Threading.Thread.Sleep(300);
-            PendingScreenUpdates.Update(behavior, canvas);
+            // A new day starts only when the round is over.
+            Game.Instance.ProgressNextPlayer();
+            Assert.Equal(day + 2, world.CountDay());
+            Game.Instance.ProgressNextPlayer();
+            Assert.Equal(day + 3, world.CountDay());
+
             foreach (SpriteRenderer sprite in Object.FindObjectsOfType<SpriteRenderer>())
                 Object.Destroy(sprite.gameObject);
             Object.Destroy(canvas.gameObject);
