@@ -169,8 +169,9 @@ namespace Heroes2
             {
                 Color color = castle.GetColor();
                 Kingdom kingdom = GetKingdom(color);
-                // GetKingdom returns null for NONE, so a castle with no owner would throw here.
-                kingdom.AddCastle(castle);
+                // GetKingdom returns null for NONE, so a castle with no owner joins no kingdom.
+                if (kingdom != null)
+                    kingdom.AddCastle(castle);
             }
         }
 
@@ -263,13 +264,16 @@ namespace Heroes2
                     }
                     catch(System.Exception e)
                     {
+                        // A map that fails to load leaves the world not ready and the game not
+                        // started.
                         UnityEngine.Debug.LogError(e);
+                        _isReady = false;
+                        return;
                     }
                 }
             }
 
-            // Set even when the file is missing or loading threw, so IsReady does not mean the map
-            // loaded.
+            // Set even when the file is missing, so IsReady does not mean the map loaded.
             _isReady = true;
             PendingScreenUpdates.PendingStart(game);
         }

@@ -178,7 +178,7 @@ namespace Heroes2.Tests
         }
 
         [Fact]
-        public void TruncatedMapIsLoggedAndTheWorldIsReady()
+        public void TruncatedMapIsLoggedAndTheWorldIsNotReady()
         {
             string path = DataFiles.WriteMap("truncated", new DataFiles.TestMap(4, 4));
             System.IO.File.WriteAllBytes(path, System.IO.File.ReadAllBytes(path).Take(300).ToArray());
@@ -190,7 +190,7 @@ namespace Heroes2.Tests
             finally { System.Console.SetOut(console); }
 
             Assert.Contains("Error: System.IO.EndOfStreamException", log.ToString());
-            Assert.True(world.IsReady);
+            Assert.False(world.IsReady);
         }
     }
 }
