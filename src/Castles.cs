@@ -29,14 +29,13 @@ namespace Heroes2
         // Change colors of a castle
         public void ChangeColors(Color color1, Color color2)
         {
-            // Only the first castle with color1 is recolored, because the loop stops after one
-            // match.
-            foreach (var item in this)
+            // Every castle with color1 is recolored; the loop runs over a copy, since recoloring
+            // moves a castle between the kingdoms' lists.
+            foreach (var item in ToArray())
             {
                 if (item.GetColor() == color1)
                 {
                     item.ChangeColor(color2);
-                    break;
                 }
             }
         }

@@ -204,6 +204,8 @@ namespace Heroes2
 		/* add castle */
 		public void AddCastle (Castle castle){
 			castles.Add (castle);
+			// A town won back starts the countdown anew for its next loss.
+			lost_town_days = Game.Instance.GetLostTownDays () + 1;
 		}
 		
     /* remove castle */
@@ -474,7 +476,7 @@ namespace Heroes2
 			foreach (Castle castle in castles){
 				Vector2 pt = castle.GetCenter ();
 
-				IncType castle_icn = Castle.GetICNBuilding (Building_t.BUILD_CASTLE, Race.SORC);
+				IncType castle_icn = Castle.GetICNBuilding (castle.isCastle () ? Building_t.BUILD_CASTLE : Building_t.BUILD_TENT, castle.GetRace ());
 				Texture2DWithHeader sprite = Agg.GetICN (castle_icn, 0);
 				Sprites.CreateSprite (sprite, pt, Sprites.CASTLE_LEVEL, TextureTarget.WorldView);
 			}

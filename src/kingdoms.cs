@@ -157,8 +157,8 @@ namespace Heroes2{
 
     /* redraw all building in all castle */
     public void RedrawAllBuilding(){
-			// Redraws only the kingdom at index 2, which is RED.
-			this[2].CastleRedrawBuilding ();
+			foreach (Kingdom kingdom in this)
+				kingdom.CastleRedrawBuilding ();
 		}
 	}
 }
