@@ -209,18 +209,15 @@ namespace Heroes2
         public Color[] AllColors { get; set; }
         
         /// <summary>
-        /// Fills the six kingdom keys with default players. Clear() leaves current_color and
+        /// Adds a player of each kingdom colour in colors. Clear() leaves current_color and
         /// human_colors as they were.
         /// </summary>
         public void Init(Color colors)
         {
             Clear();
-            Add(Color.BLUE, new Player());
-            Add(Color.GREEN, new Player());
-            Add(Color.ORANGE, new Player());
-            Add(Color.PURPLE, new Player());
-            Add(Color.RED, new Player());
-            Add(Color.YELLOW, new Player());
+            foreach (Color c in new[] { Color.BLUE, Color.GREEN, Color.ORANGE, Color.PURPLE, Color.RED, Color.YELLOW })
+                if ((colors & c) != 0)
+                    Add(c, new Player(c));
         }
         /// <summary>
         /// Builds the roster from the map. Each listed kingdom becomes a player with the map's
