@@ -112,9 +112,8 @@ namespace Heroes2
 
         public override bool Action(int index, Heroes hero)
         {
-            // Needs both a known artifact and a non-empty message; artifact and hero must not be
-            // null here.
-            if (artifact.GetID() != ArtifactType.UNKNOWN && !string.IsNullOrEmpty(message))
+            // Needs a known artifact; artifact and hero must not be null here.
+            if (artifact.GetID() != ArtifactType.UNKNOWN)
             {
                 hero.PickupArtifact(artifact.GetID());
                 // Clearing the artifact makes the pickup one-time; a later call fails the check

@@ -4,10 +4,10 @@ namespace Heroes2
 {
     public static class RaceExtension
 	{
+		// One generator for all calls: generators seeded from the clock close together repeat.
+		static Random rand = new Random ();
+
 		public static Race GetRand (this Race r){
-			// A new Random per call is seeded from the clock, so calls close together can return
-			// the same race.
-			Random rand = new Random ();
 
             // The upper bound is exclusive: 1–6 each map to a castle race, so NONE is never returned.
             int rand1 = rand.Next(1, 7);

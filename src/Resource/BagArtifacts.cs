@@ -91,9 +91,9 @@ namespace Heroes2.Resource
                 || artvshld == null)
                 return false;
 
-            artvamps = new Artifact(ArtifactType.UNKNOWN);
-            artvhelm = new Artifact(ArtifactType.UNKNOWN);
-            artvshld = new Artifact(ArtifactType.UNKNOWN);
+            Remove(artvamps);
+            Remove(artvhelm);
+            Remove(artvshld);
 
             PushArtifact(ArtifactType.BATTLE_GARB);
 
