@@ -36,6 +36,70 @@ namespace Heroes2.Tests
         }
 
         [Fact]
+        public void CastlesChangeHandsAndATownWonBackRestartsTheCountdown()
+        {
+            World world = Game.WorldInstance;
+            world.InitKingdoms();
+            world.Map = new Map(string.Empty, world);
+            if (world.CountDay() == 1)
+                world.NewDay();
+            Kingdom blue = world.GetKingdom(Color.BLUE);
+            Kingdom red = world.GetKingdom(Color.RED);
+            Castle castle = new Castle(new Vector2(2, 2), Color.BLUE, Race.KNGT, true);
+            Castle town = new Castle(new Vector2(6, 2), Color.BLUE, Race.BARB, false);
+            // A neutral castle joins no kingdom.
+            world.AddCastles(new AllCastles { castle, town, new Castle(new Vector2(10, 2), Color.NONE, Race.WZRD, false) });
+            Heroes hero = new Heroes(HeroNames.LORDKILBURN, Race.KNGT);
+            hero.SetColor(Color.BLUE);
+            blue.AddHeroes(hero);
+            hero.GetBagArtifacts().Add(new Artifact(ArtifactType.ENDLESS_SACK_GOLD));
+
+            // All of blue's castles go to red.
+            blue.GetCastles().ChangeColors(Color.BLUE, Color.RED);
+            Assert.Empty(blue.GetCastles());
+            Assert.Equal(new[] { castle, town }, red.GetCastles());
+
+            // Five days without a town, a castle won back and lost again: the countdown starts
+            // anew, so the fourth day after still pays.
+            for (int d = 0; d < 5; d++)
+                blue.ActionNewDay();
+            castle.ChangeColor(Color.BLUE);
+            castle.ChangeColor(Color.RED);
+            for (int d = 0; d < 3; d++)
+                blue.ActionNewDay();
+            int gold = blue.GetFunds().gold;
+            blue.ActionNewDay();
+            Assert.Equal(gold + 1000, blue.GetFunds().gold);
+        }
+
+        [Fact]
+        public void EveryKingdomDrawsItsCastlesAndTownsByRace()
+        {
+            DataFiles.WriteIcn("TENTKNGT", DataFiles.Blank(32, 32));
+            DataFiles.WriteIcn("CSTLBARB", DataFiles.Blank(32, 32));
+            World world = Game.WorldInstance;
+            world.InitKingdoms();
+            world.GetKingdom(Color.BLUE).AddCastle(new Castle(new Vector2(2, 2), Color.BLUE, Race.KNGT, false));
+            world.GetKingdom(Color.GREEN).AddCastle(new Castle(new Vector2(6, 2), Color.GREEN, Race.BARB, true));
+
+            world.Vec_Kingdoms.RedrawAllBuilding();
+
+            SpriteRenderer[] drawn = Object.FindObjectsOfType<SpriteRenderer>().Where(s => s.name.StartsWith("tent") || s.name.StartsWith("cstl")).ToArray();
+            Assert.Equal(new[] { "cstlbarb0000", "tentkngt0000" }, drawn.Select(s => s.name).OrderBy(n => n));
+            foreach (SpriteRenderer sprite in drawn)
+                Object.Destroy(sprite.gameObject);
+        }
+
+        [Fact]
+        public void PlayersOfAColourMaskTakeThoseColours()
+        {
+            Players players = new Players();
+            players.Init(Color.BLUE | Color.RED);
+            Assert.Equal(new[] { Color.BLUE, Color.RED }, players.Keys.OrderBy(c => c));
+            Assert.True(players[Color.RED].isColor(Color.RED));
+        }
+
+        [Fact]
         public void DayWeekAndMonthFollowTheDays()
         {
             World world = new World();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Heroes2.Maps;
 using Heroes2.Resource;
 using UnityEngine;
@@ -85,6 +86,7 @@ namespace Heroes2.Tests
             ActionAccess red = new ActionAccess { allowPlayers = (int)Color.RED, allowComputer = true };
             world.map_actions[6 + 4] = new ListActions {
                 blue, new ActionResources { resources = new Funds(ResourceType.WOOD, 5) },
+                new ActionArtifact { artifact = new Artifact(ArtifactType.GOLDEN_GOOSE) },
                 red, new ActionResources { resources = new Funds(ResourceType.GEMS, 3) } };
             Funds before = hero.GetKingdom().GetFunds();
 
@@ -94,6 +96,8 @@ namespace Heroes2.Tests
             Assert.Equal(1, world.CountCapturedMines(ResourceType.GOLD, Color.BLUE));
             Assert.Equal(before.wood + 5, hero.GetKingdom().GetFunds().wood);
             Assert.Equal(before.gems, hero.GetKingdom().GetFunds().gems);
+            // An artifact with no message is given all the same.
+            Assert.Equal(1, hero.GetBagArtifacts().Count(ArtifactType.GOLDEN_GOOSE));
         }
 
         [Fact]
@@ -110,6 +114,17 @@ namespace Heroes2.Tests
             Assert.True(hero.GetBagArtifacts().isFull());
             Assert.False(hero.PickupArtifact(ArtifactType.TAX_LIEN));
             Assert.Equal(0, hero.GetBagArtifacts().Count(ArtifactType.TAX_LIEN));
+        }
+
+        [Fact]
+        public void BattleGarbTakesThePlaceOfItsThreePieces()
+        {
+            BagArtifacts bag = new Heroes(HeroNames.ECTOR, Race.KNGT).GetBagArtifacts();
+            foreach (ArtifactType piece in new[] { ArtifactType.HELMET_ANDURAN, ArtifactType.TAX_LIEN, ArtifactType.SWORD_ANDURAN, ArtifactType.BREASTPLATE_ANDURAN })
+                bag.PushArtifact(piece);
+
+            Assert.True(bag.MakeBattleGarb());
+            Assert.Equal(new[] { ArtifactType.TAX_LIEN, ArtifactType.BATTLE_GARB }, bag.Select(a => a.GetID()));
         }
 
         [Fact]
