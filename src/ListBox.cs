@@ -60,13 +60,12 @@ namespace Heroes2
             {
                 if (index_cur < Count)
                 {
-                    // Images is indexed by absolute item index, so it needs an entry for every
-                    // position the window can reach.
-                    RedrawItem(this[index_cur], Images[index_cur], index_cur);
+                    // Images is indexed by window row, the item by its index in the list.
+                    RedrawItem(this[index_cur], Images[index], index_cur);
                 }
                 else
                 {
-                    RedrawItem(default(T), Images[index_cur], index_cur);
+                    RedrawItem(default(T), Images[index], index_cur);
                 }
 
                 ++index;

@@ -78,6 +78,12 @@ namespace Heroes2.Tests
             Assert.Same(heroes[1], Game.Instance.GetFocusHeroes());
             Assert.True(panel.IsSelected(icons_t.ICON_HEROES));
             Assert.Equal(heroes[1].GetCenter().Convert(0, 0, TextureTarget.WorldView), Camera.main.transform.position);
+
+            // Scrolled down one, the first slot shows the second hero and the second slot none.
+            HeroesIcons icons = (HeroesIcons)typeof(IconsPanel).GetField("heroesIcons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+            icons.ActionCurrentDn();
+            panel.RedrawIcons(icons_t.ICON_HEROES);
+            Assert.Equal(new[] { "1", "Untagged" }, new[] { heroSlots[0].name, heroSlots[1].name });
             Assert.Equal("locators0009", castleSlots[0].sprite.texture.name);
 
             // A castle slot focuses its castle before the castle scene loads.
