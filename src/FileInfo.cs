@@ -76,7 +76,7 @@ namespace Heroes2
         {
             if (System.IO.File.Exists(path))
             {
-                using (var sf = new StreamFile(System.IO.File.Open(path, System.IO.FileMode.Open)))
+                using (var sf = new StreamFile(System.IO.File.Open(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)))
                 {
                     // Six leading bytes are consumed here, so width and height come from bytes 6
                     // and 7.

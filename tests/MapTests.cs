@@ -31,7 +31,11 @@ namespace Heroes2.Tests
             resource.quantity1 = (int)ResourceType.WOOD;
             resource.quantity2 = 5;
 
-            World world = DataFiles.LoadMap("world", map);
+            // Another reader holds the map open while it loads.
+            string path = DataFiles.WriteMap("world", map);
+            World world;
+            using (System.IO.File.OpenRead(path))
+                world = DataFiles.LoadMap(path);
 
             Assert.Equal(new[] { Color.BLUE, Color.RED }, world.FileInformation.GetKingdomColors());
 
