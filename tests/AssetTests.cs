@@ -57,7 +57,10 @@ namespace Heroes2.Tests
         {
             string output = Path.Combine(DataFiles.Folder, "export");
             DataFiles.WriteIcn("EXPMRL", Palette4x3(), Shadow4x3());
-            new Icn2Img { OutputAssets = true }.Convert(IncType.EXPMRL, Path.Combine(DataFiles.Folder, "EXPMRL.ICN"), output);
+            string icn = Path.Combine(DataFiles.Folder, "EXPMRL.ICN");
+            // Other readers hold the files open while they are converted.
+            using (File.OpenRead(icn))
+                new Icn2Img { OutputAssets = true }.Convert(IncType.EXPMRL, icn, output);
             string dir = Path.Combine(output, "expmrl");
             Assert.Equal(new[] { "expmrl0000.png", "expmrl0001.png" }, Directory.GetFiles(dir, "*.png").Select(Path.GetFileName).OrderBy(n => n));
             string spec = File.ReadAllText(Path.Combine(dir, "spec.xml"));
@@ -65,7 +68,9 @@ namespace Heroes2.Tests
             Assert.Contains("ox=\"5\" oy=\"-3\"", spec);
 
             DataFiles.WriteTil("EXPTIL", 3, 2, 2, (t, x, y) => (byte)(t * 4 + y * 2 + x));
-            new Til2Img().Convert(Path.Combine(DataFiles.Folder, "EXPTIL.TIL"), output);
+            string til = Path.Combine(DataFiles.Folder, "EXPTIL.TIL");
+            using (File.OpenRead(til))
+                new Til2Img().Convert(til, output);
             string[] tiles = Directory.GetFiles(Path.Combine(output, "exptil.til"), "*.png").Select(Path.GetFileName).OrderBy(n => n).ToArray();
             Assert.Equal(new[] { "exptil0000.png", "exptil0001.png", "exptil0002.png" }, tiles);
         }

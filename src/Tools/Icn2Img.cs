@@ -46,7 +46,7 @@ namespace Heroes2.Tools
                 return result;
             }
 
-            using (StreamFile fileStream = new StreamFile(File.Open(path, FileMode.Open)))
+            using (StreamFile fileStream = new StreamFile(File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read)))
             {
                 // read head
                 int count = fileStream.getLE16();

@@ -19,7 +19,7 @@ namespace Heroes2.Tools
                 return;
             }
 
-            using (StreamFile fileStream = new StreamFile(File.Open(path, FileMode.Open)))
+            using (StreamFile fileStream = new StreamFile(File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read)))
             {
                 // read head
                 int count = fileStream.getLE16();
