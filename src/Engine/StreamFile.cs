@@ -13,12 +13,12 @@ namespace Heroes2.Engine
 
         public int getBE32()
         {
-            return this.ReadInt32();
+            return this.ReadByte() << 24 | this.ReadByte() << 16 | this.ReadByte() << 8 | this.ReadByte();
         }
 
         public short getBE16()
         {
-            return this.ReadInt16();
+            return (short)(this.ReadByte() << 8 | this.ReadByte());
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Heroes2.Engine
             // Splits the value into bytes, lowest first, and rebuilds it with BitConverter, which
             // follows machine byte order. On a little-endian machine the value comes back
             // unchanged.
-            var numb = getBE32();
+            var numb = ReadInt32();
             var bytes = ConvertToLE(numb);
             var value = BitConverter.ToInt32(bytes, 0);
 
@@ -51,7 +51,7 @@ namespace Heroes2.Engine
 
         public short getLE16()
         {
-            var numb = getBE16();
+            var numb = ReadInt16();
             var bytes = ConvertToLE(numb);
             var value = BitConverter.ToInt16(bytes, 0);
 
