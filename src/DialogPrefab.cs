@@ -28,7 +28,7 @@ namespace Heroes2
             go = UnityEngine.Object.Instantiate(Resources.Load(PreFabName)) as GameObject;
 
             go.SetOnUI(canvas);
-            go.transform.position.Set(0, 0, 0);
+            go.transform.position = new Vector3(0, 0, 0);
 
             var images = go.GetComponentsInChildren<Image>();
             // Images are matched by object name, so frame prefabs must name their pieces
