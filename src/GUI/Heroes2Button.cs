@@ -10,9 +10,9 @@ namespace Heroes2.GUI
     public class Heroes2Button : Button
     {
         /// <summary>
-        /// Static, so the double-click window is shared by every button, not tracked per button.
+        /// Kept per button, so a click on another button does not count towards a double click.
         /// </summary>
-        private static DateTime _lastClick = DateTime.MinValue;
+        private DateTime _lastClick = DateTime.MinValue;
 
         public Heroes2Button()
         {
