@@ -211,11 +211,12 @@ namespace Heroes2
         }
 
         /// <summary>
-        /// The x and y arguments are unused and, unlike HeroesIcons, no top-left is set; the
-        /// kingdom's castles are appended without clearing.
+        /// Appends the current color's castles without clearing, as HeroesIcons does its heroes.
         /// </summary>
         public void SetPos(int x, int y)
         {
+            SetTopLeft(new Vector2(x, y));
+
             var color = Game.Instance.Setting.CurrentColor();
             KingdomCastles castles = world.GetKingdom(color).GetCastles();
 
