@@ -18,6 +18,8 @@ namespace Heroes2 {
         /// </summary>
         private static IDictionary<string, Texture2DWithHeader> _incCache = new Dictionary<string, Texture2DWithHeader>();
         private static Object _sync = new Object();
+        // One generator for all pickups: generators seeded from the clock close together repeat.
+        private static System.Random r = new System.Random();
 
         /// <summary>
         /// Keyed by sound id. A sound is added only after its file has been found and loaded.
@@ -290,9 +292,6 @@ namespace Heroes2 {
 
         public static void PlayPickupSound() {
             M82 walk = M82.UNKNOWN;
-            // A new Random is seeded from the clock on every call, so pickups triggered in quick
-            // succession can pick the same sound.
-            System.Random r = new System.Random();
             // The upper bound of Next is exclusive, so step is 1 to 7 and each of the seven pickup
             // sounds can be chosen.
             Int32 step = r.Next(1, 8);
