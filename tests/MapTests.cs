@@ -164,7 +164,10 @@ namespace Heroes2.Tests
         [Fact]
         public void NeighboursAreTheEightAroundAndNotAcrossAnEdge()
         {
-            Map m = DataFiles.LoadMap("neighbours", new DataFiles.TestMap(6, 4)).Map;
+            DataFiles.TestMap map = new DataFiles.TestMap(6, 4);
+            map.Addon(1, 2, IncType.MONS32, 0).obj = Objects.OBJ_MONSTER;
+            World world = DataFiles.LoadMap("neighbours", map);
+            Map m = world.Map;
 
             foreach (int i in new[] { 0, 1, 2, 6, 7, 8, 12, 13, 14 })
                 Assert.True(m.IsNearTiles(7, i));
@@ -175,6 +178,10 @@ namespace Heroes2.Tests
             Assert.False(m.IsNearTiles(2 * 6, 6 + 5));
             Assert.False(m.IsNearTiles(6 + 5, 2 * 6));
             Assert.Equal(Direction.LEFT, DirectionConst.Get(7, 6));
+
+            // The monster below left guards a tile closed that way yet open to its left.
+            world.GetTiles(2, 1).tile_passable = All & ~Direction.BOTTOM_LEFT;
+            Assert.True(m.TileIsUnderProtection(6 + 2));
         }
 
         [Fact]

@@ -527,14 +527,14 @@ namespace Heroes2.Maps
 				if (!result)
 				{
 					if ((DirectionConst.Get(index, from) == Direction.BOTTOM_LEFT) &&
-					    ((Direction.LEFT).HasFlag(tileto.GetPassable())) &&
-					    ((Direction.TOP).HasFlag(tilefrom.GetPassable())))
+					    (tileto.GetPassable().HasFlag(Direction.LEFT)) &&
+					    (tilefrom.GetPassable().HasFlag(Direction.TOP)))
 					{
 						result = true;
 					}
 					else if ((DirectionConst.Get(index, from) == Direction.BOTTOM_RIGHT) &&
-					         ((Direction.RIGHT).HasFlag(tileto.GetPassable())) &&
-					         ((Direction.TOP).HasFlag(tilefrom.GetPassable())))
+					         (tileto.GetPassable().HasFlag(Direction.RIGHT)) &&
+					         (tilefrom.GetPassable().HasFlag(Direction.TOP)))
 					{
 						result = true;
 					}
