@@ -91,6 +91,9 @@ namespace Heroes2.Tests
             WalkToSite(hero);
 
             Assert.Equal(Color.BLUE, world.ColorCapturedObject(6 + 4));
+            // Equal pairs hash alike.
+            CapturedObject site = world.GetCapturedObject(6 + 4);
+            Assert.Equal(new ObjectColor(site.GetObject(), Color.BLUE).GetHashCode(), site.objcol.GetHashCode());
             Assert.Equal(1, world.CountCapturedMines(ResourceType.GOLD, Color.BLUE));
             Assert.Equal(before.wood + 5, hero.GetKingdom().GetFunds().wood);
             Assert.Equal(before.gems, hero.GetKingdom().GetFunds().gems);

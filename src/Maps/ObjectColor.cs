@@ -36,7 +36,7 @@ namespace Heroes2.Maps
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (int)first ^ (int)second << 16;
         }
 
         /// <summary>
