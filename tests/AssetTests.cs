@@ -73,16 +73,16 @@ namespace Heroes2.Tests
         [Fact]
         public void GetTILGivesEachShape()
         {
-            // The game asks fog tiles 0 to 3 only, so tile 5 is this test's own.
-            DataFiles.WriteTil("CLOF32", 6, 3, 2, (t, x, y) => (byte)(t * 10 + y * 3 + x));
-            int[] topLeft = { 50, 52, 53, 55 };
+            // The game asks fog tiles 0 to 33 only, so tile 34 is this test's own.
+            DataFiles.WriteTil("CLOF32", 35, 3, 2, (t, x, y) => (byte)(t * 5 + y * 3 + x));
+            int[] topLeft = { 170, 172, 173, 175 };
             for (int shape = 0; shape < 4; shape++)
             {
-                Texture2D tile = Til.GetTIL(TilType.CLOF32, 5, shape);
+                Texture2D tile = Til.GetTIL(TilType.CLOF32, 34, shape);
                 Assert.Equal(3, tile.width);
                 Assert.Equal(2, tile.height);
                 Assert.Equal(DataFiles.PaletteColor(topLeft[shape]), tile.GetPixel(0, 1));
-                Assert.Equal(DataFiles.PaletteColor(105 - topLeft[shape]), tile.GetPixel(2, 0));
+                Assert.Equal(DataFiles.PaletteColor(345 - topLeft[shape]), tile.GetPixel(2, 0));
             }
         }
 

@@ -157,6 +157,10 @@ namespace Heroes2.Tests
             SpriteRenderer[] sprites = Object.FindObjectsOfType<SpriteRenderer>();
             int hero = sprites.First(s => s.name == "minihero0014").sortingOrder;
             Assert.All(sprites.Where(s => s.name.StartsWith("clof32")), s => Assert.True(s.sortingOrder > hero));
+            // Along the cleared ground the fog takes its edge sprites: the corner at (5, 5) is
+            // sprite 13 and the tile right of it sprite 15, both mirrored.
+            Assert.Contains(sprites, s => s.name == "clof3200131");
+            Assert.Contains(sprites, s => s.name == "clof3200151");
             foreach (SpriteRenderer sprite in sprites)
                 Object.Destroy(sprite.gameObject);
         }

@@ -60,7 +60,7 @@ namespace Heroes2.Tests
         public static void WriteAdventureArt()
         {
             DataFiles.WriteTil("GROUND32", 64, 32, 32, (t, x, y) => 0);
-            DataFiles.WriteTil("CLOF32", 4, 32, 32, (t, x, y) => 0);
+            DataFiles.WriteTil("CLOF32", 34, 32, 32, (t, x, y) => 0);
             foreach (string icn in new[] { "OBJNTOWN", "OBJNMINE", "FLAG32", "MINIHERO", "LOCATORS", "HSBTNS", "ADVBWIN" }.Concat(Enumerable.Range(0, 71).Select(i => "PORT" + i.ToString("D4"))))
                 DataFiles.WriteIcn(icn, Enumerable.Range(0, 129).Select(i => DataFiles.Blank(32, 32)).ToArray());
             DataFiles.WriteIcn("SYSTEM", Enumerable.Range(0, 8).Select(i => DataFiles.Blank(50 + i, 20 + i)).ToArray());

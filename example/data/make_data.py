@@ -36,7 +36,7 @@ icn("BTNSHNGL", [(138, 32, 400, 80), (138, 32, 400, 120), (138, 32, 400, 160)])
 # Adventure map: blank ground (water is sprite 0, grass 30) and fog tiles, and the object sprites
 # the sample map draws, with as many frames as it uses.
 til("GROUND32", 31, 32, 32)
-til("CLOF32", 4, 32, 32)
+til("CLOF32", 34, 32, 32)
 for name, count in [("ROAD", 16), ("TREDECI", 1), ("OBJNTOWN", 85), ("OBJNRSRC", 11), ("OBJNARTI", 6),
                     ("OBJNMINE", 5), ("FLAG32", 7), ("MINIHERO", 42), ("HSBTNS", 129), ("ADVBWIN", 129)]:
     icn(name, [(32, 32, 0, 0)] * count)

@@ -762,9 +762,8 @@ namespace Heroes2.Maps
 
             foreach(Direction direction in list) {
                 Tiles tile = _map.world.GetTiles(_map.GetDirectionIndex(index, direction));
-                // A direction also counts as fogged when it is a valid neighbour, because of the
-                // OR. A tile off the map edge is counted only through the fog check.
-                if(_map.isValidDirection(index, direction) || tile != null && tile.isFog(color)) {
+                // A direction off the map edge counts as fogged.
+                if(!_map.isValidDirection(index, direction) || tile != null && tile.isFog(color)) {
                     around |= direction;
                 }
             }
@@ -958,9 +957,8 @@ namespace Heroes2.Maps
                 // pattern changes, until ClearFogTile resets it.
                 if(_fogGameObject == null)
                 {
-                    // Only index_sprite % 4 is passed on, so the computed sprite numbers fold into
-                    // four frames, and reflect picks the second shape.
-                    Texture2D fog = Til.GetTIL(TilType.CLOF32, index_sprite % 4, reflect ? 1 : 0);
+                    // reflect picks the shape mirrored left to right.
+                    Texture2D fog = Til.GetTIL(TilType.CLOF32, index_sprite, reflect ? 1 : 0);
                     _fogGameObject = Sprites.CreateSprite(fog, mp, Sprites.FOG_LEVEL, Heroes2.Engine.TextureTarget.WorldView, false);
                 }
             }
