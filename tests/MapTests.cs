@@ -161,6 +161,10 @@ namespace Heroes2.Tests
             // sprite 13 and the tile right of it sprite 15, both mirrored.
             Assert.Contains(sprites, s => s.name == "clof3200131");
             Assert.Contains(sprites, s => s.name == "clof3200151");
+
+            // Clearing the drawing gets past the heroes' tiles, whose hero addons have no sprite.
+            world.ClearForRedrawing();
+            Assert.DoesNotContain(Object.FindObjectsOfType<SpriteRenderer>(), s => s.name.StartsWith("ground32"));
             foreach (SpriteRenderer sprite in sprites)
                 Object.Destroy(sprite.gameObject);
         }

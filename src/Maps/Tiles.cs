@@ -609,20 +609,25 @@ namespace Heroes2.Maps
 
         public void ClearTile()
         {
-            Debug.Log("Clearing tile " + TileSprite.name);
-            TileSprite.SetActive(false);
-            GameObject.Destroy(TileSprite);
-            TileSprite = null;
+            if(TileSprite != null) {
+                Debug.Log("Clearing tile " + TileSprite.name);
+                TileSprite.SetActive(false);
+                GameObject.Destroy(TileSprite);
+                TileSprite = null;
+            }
 
-            // This assumes every addon already has a sprite, because it reads item.Sprite without
-            // a null check.
+            // Heroes, monsters and unknown objects have no addon sprite (RedrawAddon).
             foreach(TilesAddon item in addons_level1) {
+                if(item.Sprite == null)
+                    continue;
                 item.Sprite.SetActive(false);
                 Debug.Log("Clearing addon " + item.Sprite.name);
                 GameObject.Destroy(item.Sprite);
                 item.Sprite = null;
             }
             foreach(TilesAddon item in addons_level2) {
+                if(item.Sprite == null)
+                    continue;
                 item.Sprite.SetActive(false);
                 Debug.Log("Clearing addon " + item.Sprite.name);
                 GameObject.Destroy(item.Sprite);
