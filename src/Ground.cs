@@ -67,7 +67,7 @@ namespace Heroes2
                 default: break;
             }
 
-            return ground_names[8];
+            return ground_names[9];
         }
     } // Ground
 }
