@@ -526,7 +526,7 @@ namespace Heroes2.Maps
 
                 // passable is bottom and not void, and accept, loss direct right
                 if(tile_passable > 0 && !_map.isValidDirection(GetIndex(), Direction.BOTTOM) && !void_skip &&
-                    _map.isActionObject(objType, isWater())) {
+                    !_map.isActionObject(objType, isWater())) {
                     tile_passable = Direction.UNKNOWN;
                 }
 
