@@ -744,8 +744,7 @@ namespace Heroes2.Maps
         {
             if(this._fogGameObject != null) {
                 this._fogGameObject.SetActive(false);
-                // The fog object is deactivated but not destroyed. It is only detached so that
-                // RedrawFogs can create a new one.
+                GameObject.Destroy(_fogGameObject);
                 _fogGameObject = null;
             }
         }
