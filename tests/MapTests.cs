@@ -161,6 +161,14 @@ namespace Heroes2.Tests
             SpriteRenderer[] sprites = Object.FindObjectsOfType<SpriteRenderer>();
             int hero = sprites.First(s => s.name == "minihero0014").sortingOrder;
             Assert.All(sprites.Where(s => s.name.StartsWith("clof32")), s => Assert.True(s.sortingOrder > hero));
+            // Along the cleared ground the fog takes its edge sprites: the corner at (5, 5) is
+            // sprite 13 and the tile right of it sprite 15, both mirrored.
+            Assert.Contains(sprites, s => s.name == "clof3200131");
+            Assert.Contains(sprites, s => s.name == "clof3200151");
+
+            // Clearing the drawing gets past the heroes' tiles, whose hero addons have no sprite.
+            world.ClearForRedrawing();
+            Assert.DoesNotContain(Object.FindObjectsOfType<SpriteRenderer>(), s => s.name.StartsWith("ground32"));
             foreach (SpriteRenderer sprite in sprites)
                 Object.Destroy(sprite.gameObject);
         }
@@ -168,7 +176,10 @@ namespace Heroes2.Tests
         [Fact]
         public void NeighboursAreTheEightAroundAndNotAcrossAnEdge()
         {
-            Map m = DataFiles.LoadMap("neighbours", new DataFiles.TestMap(6, 4)).Map;
+            DataFiles.TestMap map = new DataFiles.TestMap(6, 4);
+            map.Addon(1, 2, IncType.MONS32, 0).obj = Objects.OBJ_MONSTER;
+            World world = DataFiles.LoadMap("neighbours", map);
+            Map m = world.Map;
 
             foreach (int i in new[] { 0, 1, 2, 6, 7, 8, 12, 13, 14 })
                 Assert.True(m.IsNearTiles(7, i));
@@ -179,6 +190,10 @@ namespace Heroes2.Tests
             Assert.False(m.IsNearTiles(2 * 6, 6 + 5));
             Assert.False(m.IsNearTiles(6 + 5, 2 * 6));
             Assert.Equal(Direction.LEFT, DirectionConst.Get(7, 6));
+
+            // The monster below left guards a tile closed that way yet open to its left.
+            world.GetTiles(2, 1).tile_passable = All & ~Direction.BOTTOM_LEFT;
+            Assert.True(m.TileIsUnderProtection(6 + 2));
         }
 
         [Fact]

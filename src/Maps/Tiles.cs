@@ -526,7 +526,7 @@ namespace Heroes2.Maps
 
                 // passable is bottom and not void, and accept, loss direct right
                 if(tile_passable > 0 && !_map.isValidDirection(GetIndex(), Direction.BOTTOM) && !void_skip &&
-                    _map.isActionObject(objType, isWater())) {
+                    !_map.isActionObject(objType, isWater())) {
                     tile_passable = Direction.UNKNOWN;
                 }
 
@@ -609,20 +609,25 @@ namespace Heroes2.Maps
 
         public void ClearTile()
         {
-            Debug.Log("Clearing tile " + TileSprite.name);
-            TileSprite.SetActive(false);
-            GameObject.Destroy(TileSprite);
-            TileSprite = null;
+            if(TileSprite != null) {
+                Debug.Log("Clearing tile " + TileSprite.name);
+                TileSprite.SetActive(false);
+                GameObject.Destroy(TileSprite);
+                TileSprite = null;
+            }
 
-            // This assumes every addon already has a sprite, because it reads item.Sprite without
-            // a null check.
+            // Heroes, monsters and unknown objects have no addon sprite (RedrawAddon).
             foreach(TilesAddon item in addons_level1) {
+                if(item.Sprite == null)
+                    continue;
                 item.Sprite.SetActive(false);
                 Debug.Log("Clearing addon " + item.Sprite.name);
                 GameObject.Destroy(item.Sprite);
                 item.Sprite = null;
             }
             foreach(TilesAddon item in addons_level2) {
+                if(item.Sprite == null)
+                    continue;
                 item.Sprite.SetActive(false);
                 Debug.Log("Clearing addon " + item.Sprite.name);
                 GameObject.Destroy(item.Sprite);
@@ -739,8 +744,7 @@ namespace Heroes2.Maps
         {
             if(this._fogGameObject != null) {
                 this._fogGameObject.SetActive(false);
-                // The fog object is deactivated but not destroyed. It is only detached so that
-                // RedrawFogs can create a new one.
+                GameObject.Destroy(_fogGameObject);
                 _fogGameObject = null;
             }
         }
@@ -762,9 +766,8 @@ namespace Heroes2.Maps
 
             foreach(Direction direction in list) {
                 Tiles tile = _map.world.GetTiles(_map.GetDirectionIndex(index, direction));
-                // A direction also counts as fogged when it is a valid neighbour, because of the
-                // OR. A tile off the map edge is counted only through the fog check.
-                if(_map.isValidDirection(index, direction) || tile != null && tile.isFog(color)) {
+                // A direction off the map edge counts as fogged.
+                if(!_map.isValidDirection(index, direction) || tile != null && tile.isFog(color)) {
                     around |= direction;
                 }
             }
@@ -958,9 +961,8 @@ namespace Heroes2.Maps
                 // pattern changes, until ClearFogTile resets it.
                 if(_fogGameObject == null)
                 {
-                    // Only index_sprite % 4 is passed on, so the computed sprite numbers fold into
-                    // four frames, and reflect picks the second shape.
-                    Texture2D fog = Til.GetTIL(TilType.CLOF32, index_sprite % 4, reflect ? 1 : 0);
+                    // reflect picks the shape mirrored left to right.
+                    Texture2D fog = Til.GetTIL(TilType.CLOF32, index_sprite, reflect ? 1 : 0);
                     _fogGameObject = Sprites.CreateSprite(fog, mp, Sprites.FOG_LEVEL, Heroes2.Engine.TextureTarget.WorldView, false);
                 }
             }
