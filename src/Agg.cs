@@ -19,7 +19,7 @@ namespace Heroes2 {
         private static IDictionary<string, Texture2DWithHeader> _incCache = new Dictionary<string, Texture2DWithHeader>();
         private static Object _sync = new Object();
         // One generator for all pickups: generators seeded from the clock close together repeat.
-        private static System.Random r = new System.Random();
+        private static System.Random _random = new System.Random();
 
         /// <summary>
         /// Keyed by sound id. A sound is added only after its file has been found and loaded.
@@ -294,7 +294,7 @@ namespace Heroes2 {
             M82 walk = M82.UNKNOWN;
             // The upper bound of Next is exclusive, so step is 1 to 7 and each of the seven pickup
             // sounds can be chosen.
-            Int32 step = r.Next(1, 8);
+            Int32 step = _random.Next(1, 8);
             switch (step) {
                 case 1: walk = M82.PICKUP01; break;
                 case 2: walk = M82.PICKUP02; break;

@@ -134,7 +134,7 @@ namespace Heroes2.Tools
                     if(OutputAssets)
                     {
                         // The XML index is 1-based while the PNG name uses the 0-based index.
-                        File.AppendAllText(specPath, " <sprite index=\"" + (i + 1) + "\" name=\"" + texture.name + ".png" + "\" ox=\"" + icnHeader.offsetX + "\" oy=\"" + icnHeader.offsetY + "\"/>");
+                        File.AppendAllText(specPath, " <sprite index=\"" + (i + 1) + "\" name=\"" + texture.name + ".png\" ox=\"" + icnHeader.offsetX + "\" oy=\"" + icnHeader.offsetY + "\"/>");
                     }
 
                     Color clear = Color.clear;
