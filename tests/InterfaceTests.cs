@@ -89,6 +89,8 @@ namespace Heroes2.Tests
             // A castle slot focuses its castle before the castle scene loads.
             castleSlots[0].GetComponent<Button>().onClick.Invoke();
             Assert.Same(Game.WorldInstance.GetCastle(new Vector2(2, 3)), Game.Instance.GetFocusCastle());
+            foreach (SpriteRenderer sprite in Object.FindObjectsOfType<SpriteRenderer>())
+                Object.Destroy(sprite.gameObject);
             Object.Destroy(Camera.main.gameObject);
         }
 
