@@ -16,7 +16,7 @@ namespace Heroes2 {
         /// <summary>
         /// Keyed by texture name, as produced by Icn2Img for every frame of a converted file.
         /// </summary>
-        private static IDictionary<string, Texture2DWithHeader> _incCache = new Dictionary<string, Texture2DWithHeader>();
+        private static IDictionary<string, Texture2DWithHeader> _icnCache = new Dictionary<string, Texture2DWithHeader>();
         private static Object _sync = new Object();
         // One generator for all pickups: generators seeded from the clock close together repeat.
         private static System.Random _random = new System.Random();
@@ -34,156 +34,156 @@ namespace Heroes2 {
         /// <summary>
         /// Maps each hero to his or her portrait sprite. Heroes that are not listed give UNKNOWN.
         /// </summary>
-        public static IncType PORTxxxx(HeroNames heroId) {
+        public static IcnType PORTxxxx(HeroNames heroId) {
             switch (heroId) {
                 case HeroNames.LORDKILBURN:
-                    return IncType.PORT0000;
+                    return IcnType.PORT0000;
                 case HeroNames.SIRGALLANTH:
-                    return IncType.PORT0001;
+                    return IcnType.PORT0001;
                 case HeroNames.ECTOR:
-                    return IncType.PORT0002;
+                    return IcnType.PORT0002;
                 case HeroNames.GVENNETH:
-                    return IncType.PORT0003;
+                    return IcnType.PORT0003;
                 case HeroNames.TYRO:
-                    return IncType.PORT0004;
+                    return IcnType.PORT0004;
                 case HeroNames.AMBROSE:
-                    return IncType.PORT0005;
+                    return IcnType.PORT0005;
                 case HeroNames.RUBY:
-                    return IncType.PORT0006;
+                    return IcnType.PORT0006;
                 case HeroNames.MAXIMUS:
-                    return IncType.PORT0007;
+                    return IcnType.PORT0007;
                 case HeroNames.DIMITRY:
-                    return IncType.PORT0008;
+                    return IcnType.PORT0008;
                 case HeroNames.THUNDAX:
-                    return IncType.PORT0009;
+                    return IcnType.PORT0009;
                 case HeroNames.FINEOUS:
-                    return IncType.PORT0010;
+                    return IcnType.PORT0010;
                 case HeroNames.JOJOSH:
-                    return IncType.PORT0011;
+                    return IcnType.PORT0011;
                 case HeroNames.CRAGHACK:
-                    return IncType.PORT0012;
+                    return IcnType.PORT0012;
                 case HeroNames.JEZEBEL:
-                    return IncType.PORT0013;
+                    return IcnType.PORT0013;
                 case HeroNames.JACLYN:
-                    return IncType.PORT0014;
+                    return IcnType.PORT0014;
                 case HeroNames.ERGON:
-                    return IncType.PORT0015;
+                    return IcnType.PORT0015;
                 case HeroNames.TSABU:
-                    return IncType.PORT0016;
+                    return IcnType.PORT0016;
                 case HeroNames.ATLAS:
-                    return IncType.PORT0017;
+                    return IcnType.PORT0017;
                 case HeroNames.ASTRA:
-                    return IncType.PORT0018;
+                    return IcnType.PORT0018;
                 case HeroNames.NATASHA:
-                    return IncType.PORT0019;
+                    return IcnType.PORT0019;
                 case HeroNames.TROYAN:
-                    return IncType.PORT0020;
+                    return IcnType.PORT0020;
                 case HeroNames.VATAWNA:
-                    return IncType.PORT0021;
+                    return IcnType.PORT0021;
                 case HeroNames.REBECCA:
-                    return IncType.PORT0022;
+                    return IcnType.PORT0022;
                 case HeroNames.GEM:
-                    return IncType.PORT0023;
+                    return IcnType.PORT0023;
                 case HeroNames.ARIEL:
-                    return IncType.PORT0024;
+                    return IcnType.PORT0024;
                 case HeroNames.CARLAWN:
-                    return IncType.PORT0025;
+                    return IcnType.PORT0025;
                 case HeroNames.LUNA:
-                    return IncType.PORT0026;
+                    return IcnType.PORT0026;
                 case HeroNames.ARIE:
-                    return IncType.PORT0027;
+                    return IcnType.PORT0027;
                 case HeroNames.ALAMAR:
-                    return IncType.PORT0028;
+                    return IcnType.PORT0028;
                 case HeroNames.VESPER:
-                    return IncType.PORT0029;
+                    return IcnType.PORT0029;
                 case HeroNames.CRODO:
-                    return IncType.PORT0030;
+                    return IcnType.PORT0030;
                 case HeroNames.BAROK:
-                    return IncType.PORT0031;
+                    return IcnType.PORT0031;
                 case HeroNames.KASTORE:
-                    return IncType.PORT0032;
+                    return IcnType.PORT0032;
                 case HeroNames.AGAR:
-                    return IncType.PORT0033;
+                    return IcnType.PORT0033;
                 case HeroNames.FALAGAR:
-                    return IncType.PORT0034;
+                    return IcnType.PORT0034;
                 case HeroNames.WRATHMONT:
-                    return IncType.PORT0035;
+                    return IcnType.PORT0035;
                 case HeroNames.MYRA:
-                    return IncType.PORT0036;
+                    return IcnType.PORT0036;
                 case HeroNames.FLINT:
-                    return IncType.PORT0037;
+                    return IcnType.PORT0037;
                 case HeroNames.DAWN:
-                    return IncType.PORT0038;
+                    return IcnType.PORT0038;
                 case HeroNames.HALON:
-                    return IncType.PORT0039;
+                    return IcnType.PORT0039;
                 case HeroNames.MYRINI:
-                    return IncType.PORT0040;
+                    return IcnType.PORT0040;
                 case HeroNames.WILFREY:
-                    return IncType.PORT0041;
+                    return IcnType.PORT0041;
                 case HeroNames.SARAKIN:
-                    return IncType.PORT0042;
+                    return IcnType.PORT0042;
                 case HeroNames.KALINDRA:
-                    return IncType.PORT0043;
+                    return IcnType.PORT0043;
                 case HeroNames.MANDIGAL:
-                    return IncType.PORT0044;
+                    return IcnType.PORT0044;
                 case HeroNames.ZOM:
-                    return IncType.PORT0045;
+                    return IcnType.PORT0045;
                 case HeroNames.DARLANA:
-                    return IncType.PORT0046;
+                    return IcnType.PORT0046;
                 case HeroNames.ZAM:
-                    return IncType.PORT0047;
+                    return IcnType.PORT0047;
                 case HeroNames.RANLOO:
-                    return IncType.PORT0048;
+                    return IcnType.PORT0048;
                 case HeroNames.CHARITY:
-                    return IncType.PORT0049;
+                    return IcnType.PORT0049;
                 case HeroNames.RIALDO:
-                    return IncType.PORT0050;
+                    return IcnType.PORT0050;
                 case HeroNames.ROXANA:
-                    return IncType.PORT0051;
+                    return IcnType.PORT0051;
                 case HeroNames.SANDRO:
-                    return IncType.PORT0052;
+                    return IcnType.PORT0052;
                 case HeroNames.CELIA:
-                    return IncType.PORT0053;
+                    return IcnType.PORT0053;
                 case HeroNames.ROLAND:
-                    return IncType.PORT0054;
+                    return IcnType.PORT0054;
                 case HeroNames.CORLAGON:
-                    return IncType.PORT0055;
+                    return IcnType.PORT0055;
                 case HeroNames.ELIZA:
-                    return IncType.PORT0056;
+                    return IcnType.PORT0056;
                 case HeroNames.ARCHIBALD:
-                    return IncType.PORT0057;
+                    return IcnType.PORT0057;
                 case HeroNames.HALTON:
-                    return IncType.PORT0058;
+                    return IcnType.PORT0058;
                 case HeroNames.BAX:
-                    return IncType.PORT0059;
+                    return IcnType.PORT0059;
                 case HeroNames.SOLMYR:
-                    return IncType.PORT0060;
+                    return IcnType.PORT0060;
                 case HeroNames.DAINWIN:
-                    return IncType.PORT0061;
+                    return IcnType.PORT0061;
                 case HeroNames.MOG:
-                    return IncType.PORT0062;
+                    return IcnType.PORT0062;
                 case HeroNames.UNCLEIVAN:
-                    return IncType.PORT0063;
+                    return IcnType.PORT0063;
                 case HeroNames.JOSEPH:
-                    return IncType.PORT0064;
+                    return IcnType.PORT0064;
                 case HeroNames.GALLAVANT:
-                    return IncType.PORT0065;
+                    return IcnType.PORT0065;
                 case HeroNames.ELDERIAN:
-                    return IncType.PORT0066;
+                    return IcnType.PORT0066;
                 case HeroNames.CEALLACH:
-                    return IncType.PORT0067;
+                    return IcnType.PORT0067;
                 case HeroNames.DRAKONIA:
-                    return IncType.PORT0068;
+                    return IcnType.PORT0068;
                 case HeroNames.MARTINE:
-                    return IncType.PORT0069;
+                    return IcnType.PORT0069;
                 case HeroNames.JARKONAS:
-                    return IncType.PORT0070;
+                    return IcnType.PORT0070;
                 // SANDYSANDY uses the same portrait as BAX, PORT0059.
                 case HeroNames.SANDYSANDY:
-                    return IncType.PORT0059;
+                    return IcnType.PORT0059;
             }
 
-            return IncType.UNKNOWN;
+            return IcnType.UNKNOWN;
         }
         /// <summary>
         /// The glyph frame is the character code minus 32, so a space (32) is frame 0 and 'A' (65)
@@ -193,13 +193,13 @@ namespace Heroes2 {
             switch (ft) {
                 // Yellow and plain fonts read the same sprite files here. Any other size falls
                 // back to SMALFONT.
-                case FontSize.YELLOW_BIG: return GetICN(IncType.FONT, character - 32);
-                case FontSize.YELLOW_SMALL: return GetICN(IncType.SMALFONT, character - 32);
-                case FontSize.BIG: return GetICN(IncType.FONT, character - 32);
-                case FontSize.SMALL: return GetICN(IncType.SMALFONT, character - 32);
+                case FontSize.YELLOW_BIG: return GetICN(IcnType.FONT, character - 32);
+                case FontSize.YELLOW_SMALL: return GetICN(IcnType.SMALFONT, character - 32);
+                case FontSize.BIG: return GetICN(IcnType.FONT, character - 32);
+                case FontSize.SMALL: return GetICN(IcnType.SMALFONT, character - 32);
             }
 
-            return GetICN(IncType.SMALFONT, character - 32);
+            return GetICN(IcnType.SMALFONT, character - 32);
         }
 
         /// <summary>
@@ -207,26 +207,26 @@ namespace Heroes2 {
         /// The key is the lower-cased type name plus the index padded to four digits, so FONT with
         /// index 33 gives "font0033". It only matches if Icn2Img names its textures the same way.
         /// </summary>
-        public static Texture2DWithHeader GetICN(IncType type, Int32 index) {
+        public static Texture2DWithHeader GetICN(IcnType type, Int32 index) {
             String name = type.ToString().ToLower() + (index + String.Empty).PadLeft(4, '0');
 
             // The check is repeated inside the lock so that a file converted by another caller
             // while this one waited is not converted a second time. The conversion runs with the
             // lock held.
-            if (!_incCache.ContainsKey(name)) {
+            if (!_icnCache.ContainsKey(name)) {
                 lock (_sync) {
-                    if (!_incCache.ContainsKey(name)) {
-                        string file = Path.Combine(Application.persistentDataPath, Inc.MapToFile[type]);
+                    if (!_icnCache.ContainsKey(name)) {
+                        string file = Path.Combine(Application.persistentDataPath, Icn.MapToFile[type]);
                         // If the source file is absent, nothing is cached. The lookup below then
                         // throws KeyNotFoundException.
                         if (File.Exists(file)) {
-                            Icn2Img inc = new Icn2Img {OutputAssets = false};
-                            var list = inc.Convert(type, file, Application.persistentDataPath);
+                            Icn2Img icn = new Icn2Img {OutputAssets = false};
+                            var list = icn.Convert(type, file, Application.persistentDataPath);
                             foreach (var texture2DWithHeader in list) {
                                 // Every frame of the file is stored under its own texture name, so
                                 // later requests for any index in this file never reach the disk.
                                 // Entries are never removed.
-                                _incCache[texture2DWithHeader.Texture.name] = texture2DWithHeader;
+                                _icnCache[texture2DWithHeader.Texture.name] = texture2DWithHeader;
                             }
                         }
                     }
@@ -234,7 +234,7 @@ namespace Heroes2 {
             }
 
             // An index beyond the frames the file holds also throws here.
-            return _incCache[name];
+            return _icnCache[name];
         }
 
         public static void PlaySound(M82 m82) {

@@ -43,7 +43,7 @@ namespace Heroes2
         /// </summary>
         public void Update(MonoBehaviour behavior, Canvas canvas)
         {
-            IncType icn = IncType.SYSTEM;
+            IcnType icn = IcnType.SYSTEM;
             float x = 0f;
             float y = 0f;
 

@@ -67,18 +67,18 @@ namespace Heroes2
         public void RedrawCastleIcon(MonoBehaviour behavior, Vector2 pt)
         {
             int index = race >= Race.KNGT && race <= Race.NECR ? (isCastle() ? 8 : 14) + (int)race : 1;
-            Sprites.CreateSprite(Agg.GetICN(IncType.LOCATORS, index), pt, Sprites.CASTLE_LEVEL, TextureTarget.MainScreen);
+            Sprites.CreateSprite(Agg.GetICN(IcnType.LOCATORS, index), pt, Sprites.CASTLE_LEVEL, TextureTarget.MainScreen);
         }
 
         /// <summary>
         /// The sprite file of a castle or a town for a race; other buildings have none.
         /// </summary>
-        public static IncType GetICNBuilding(Building_t building, Race race)
+        public static IcnType GetICNBuilding(Building_t building, Race race)
         {
-            if (race < Race.KNGT || race > Race.NECR) return IncType.UNKNOWN;
-            if (building == Building_t.BUILD_CASTLE) return IncType.CSTLKNGT + (race - Race.KNGT);
-            if (building == Building_t.BUILD_TENT) return IncType.TENTKNGT + (race - Race.KNGT);
-            return IncType.UNKNOWN;
+            if (race < Race.KNGT || race > Race.NECR) return IcnType.UNKNOWN;
+            if (building == Building_t.BUILD_CASTLE) return IcnType.CSTLKNGT + (race - Race.KNGT);
+            if (building == Building_t.BUILD_TENT) return IcnType.TENTKNGT + (race - Race.KNGT);
+            return IcnType.UNKNOWN;
         }
 
         /// <summary>

@@ -31,8 +31,8 @@ namespace Heroes2
             var buttons = go.GetComponentsInChildren<Button>();
             var images = go.GetComponentsInChildren<Image>();
 
-            Engine.Sprites.SetImage(images, "Yes", IncType.SYSTEM, 5);
-            Engine.Sprites.SetImage(images, "No", IncType.SYSTEM, 7);
+            Engine.Sprites.SetImage(images, "Yes", IcnType.SYSTEM, 5);
+            Engine.Sprites.SetImage(images, "No", IcnType.SYSTEM, 7);
 
             // Relies on prefab order: the first Button is yes and the second is no.
             GUI.HButton.Create(buttons[0], () => this._yes(this));

@@ -33,12 +33,12 @@ namespace Heroes2
             var images = go.GetComponentsInChildren<Image>();
             // Images are matched by object name, so frame prefabs must name their pieces
             // buybuild_0, buybuild_1 and so on.
-            Engine.Sprites.SetImage(images, "buybuild_0", IncType.BUYBUILD, 0);
-            Engine.Sprites.SetImage(images, "buybuild_1", IncType.BUYBUILD, 1);
-            Engine.Sprites.SetImage(images, "buybuild_2", IncType.BUYBUILD, 2);
-            Engine.Sprites.SetImage(images, "buybuild_4", IncType.BUYBUILD, 4);
-            Engine.Sprites.SetImage(images, "buybuild_5", IncType.BUYBUILD, 5);
-            Engine.Sprites.SetImage(images, "buybuild_6", IncType.BUYBUILD, 6);
+            Engine.Sprites.SetImage(images, "buybuild_0", IcnType.BUYBUILD, 0);
+            Engine.Sprites.SetImage(images, "buybuild_1", IcnType.BUYBUILD, 1);
+            Engine.Sprites.SetImage(images, "buybuild_2", IcnType.BUYBUILD, 2);
+            Engine.Sprites.SetImage(images, "buybuild_4", IcnType.BUYBUILD, 4);
+            Engine.Sprites.SetImage(images, "buybuild_5", IcnType.BUYBUILD, 5);
+            Engine.Sprites.SetImage(images, "buybuild_6", IcnType.BUYBUILD, 6);
         }
     }
 }

@@ -84,9 +84,9 @@ namespace Heroes2
             float x = _posx;
             float y = _posy;
 
-            IncType inc = IncType.BUYBUILD;
+            IcnType icn = IcnType.BUYBUILD;
 
-            var texture = Agg.GetICN(inc, 6);
+            var texture = Agg.GetICN(icn, 6);
 
             Engine.Sprites.CreateSprite(texture.Texture, new Vector2(x, y), Engine.Sprites.DIALOG_LEVEL, Engine.TextureTarget.UI, isCanvas: true).
                     SetOnUI(canvas, texture.Header.width, texture.Header.height, x, y);
@@ -94,7 +94,7 @@ namespace Heroes2
             x = _posx + texture.Header.width;
 
             var topLeft = texture;
-            texture = Agg.GetICN(inc, 2);
+            texture = Agg.GetICN(icn, 2);
 
             Engine.Sprites.CreateSprite(texture.Texture, new Vector2(x, y), Engine.Sprites.DIALOG_LEVEL, Engine.TextureTarget.UI, isCanvas: true).
                     SetOnUI(canvas, texture.Header.width, texture.Header.height, x, y);
@@ -105,14 +105,14 @@ namespace Heroes2
             for (int i = 0; i < _count; i++)
             {
                 x = _posx;
-                texture = Agg.GetICN(inc, 5);
+                texture = Agg.GetICN(icn, 5);
 
                 Engine.Sprites.CreateSprite(texture.Texture, new Vector2(x, y), Engine.Sprites.DIALOG_LEVEL, Engine.TextureTarget.UI, isCanvas: true).
                         SetOnUI(canvas, texture.Header.width, texture.Header.height, x, y);
 
                 x += texture.Texture.width;
 
-                texture = Agg.GetICN(inc, 1);
+                texture = Agg.GetICN(icn, 1);
 
                 Engine.Sprites.CreateSprite(texture.Texture, new Vector2(x, y), Engine.Sprites.DIALOG_LEVEL, Engine.TextureTarget.UI, isCanvas: true).
                         SetOnUI(canvas, texture.Header.width, texture.Header.height, x, y);
@@ -122,14 +122,14 @@ namespace Heroes2
 
             // x still holds the right edge from the last middle row, so this piece lands on the
             // right. With no rows it sits beside the top-left piece.
-            texture = Agg.GetICN(inc, 0);
+            texture = Agg.GetICN(icn, 0);
 
             Engine.Sprites.CreateSprite(texture.Texture, new Vector2(x, y), Engine.Sprites.DIALOG_LEVEL, Engine.TextureTarget.UI, isCanvas: true).
                     SetOnUI(canvas, texture.Header.width, texture.Header.height, x, y);
 
             x = _posx;
 
-            texture = Agg.GetICN(inc, 4);
+            texture = Agg.GetICN(icn, 4);
 
             Engine.Sprites.CreateSprite(texture.Texture, new Vector2(x, y), Engine.Sprites.DIALOG_LEVEL, Engine.TextureTarget.UI, isCanvas: true).
                     SetOnUI(canvas, texture.Header.width, texture.Header.height, x, y);

@@ -216,7 +216,7 @@ namespace Heroes2
             int color_index = 0;
             for (int c = (int)color; c > 1; c >>= 1)
                 color_index++;
-            sprite = Sprites.CreateSprite(Agg.GetICN(IncType.MINIHERO, 7 * color_index + race_index), pt, Sprites.HERO_LEVEL, TextureTarget.WorldView);
+            sprite = Sprites.CreateSprite(Agg.GetICN(IcnType.MINIHERO, 7 * color_index + race_index), pt, Sprites.HERO_LEVEL, TextureTarget.WorldView);
         }
 
         public void PortraitRedraw(Image image, PortraitSize size)

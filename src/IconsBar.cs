@@ -133,7 +133,7 @@ namespace Heroes2
             }
             else
             {
-                Texture2DWithHeader si = Agg.GetICN(IncType.LOCATORS, 1);
+                Texture2DWithHeader si = Agg.GetICN(IcnType.LOCATORS, 1);
 
                 image.rectTransform.SetWidth(46);
                 Sprites.ApplyImage(image, si.Texture);
@@ -262,7 +262,7 @@ namespace Heroes2
                 }
             }
 
-            Texture2DWithHeader sprite = Agg.GetICN(IncType.LOCATORS, castle_icn_type);
+            Texture2DWithHeader sprite = Agg.GetICN(IcnType.LOCATORS, castle_icn_type);
             Sprites.ApplyImage(image, sprite.Texture);
         }
     }

@@ -31,8 +31,8 @@ namespace Heroes2
             base.Update(behavior, canvas);
 
             var images = go.GetComponentsInChildren<Image>();
-            Engine.Sprites.SetImage(images, "gold", IncType.RESOURCE, 6);
-            Engine.Sprites.SetImage(images, "expmrl", IncType.EXPMRL, 4);           
+            Engine.Sprites.SetImage(images, "gold", IcnType.RESOURCE, 6);
+            Engine.Sprites.SetImage(images, "expmrl", IcnType.EXPMRL, 4);           
 
             var labels = go.GetComponentsInChildren<Text>();
             // Needs at least one Text named goldCount and one named expCount, or the [0] lookup

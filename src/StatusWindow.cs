@@ -168,7 +168,7 @@ namespace Heroes2
             for (int bits = (int)lastResource; bits > 1; bits >>= 1)
                 index++;
 
-            Texture2DWithHeader sprite = Agg.GetICN(IncType.RESOURCE, index);
+            Texture2DWithHeader sprite = Agg.GetICN(IcnType.RESOURCE, index);
             Sprites.ApplyImage(resources, sprite.Texture);
             resources.GetComponentsInChildren<Text>()[0].text = countLastResource.ToString();
         }
@@ -206,7 +206,7 @@ namespace Heroes2
                     return;
             }
 
-            Texture2DWithHeader sprite = Agg.GetICN(IncType.BRCREST, crest_id);
+            Texture2DWithHeader sprite = Agg.GetICN(IcnType.BRCREST, crest_id);
             Sprites.ApplyImage(ai_crest, sprite.Texture);
         }
     }

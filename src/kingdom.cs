@@ -476,7 +476,7 @@ namespace Heroes2
 			foreach (Castle castle in castles){
 				Vector2 pt = castle.GetCenter ();
 
-				IncType castle_icn = Castle.GetICNBuilding (castle.isCastle () ? Building_t.BUILD_CASTLE : Building_t.BUILD_TENT, castle.GetRace ());
+				IcnType castle_icn = Castle.GetICNBuilding (castle.isCastle () ? Building_t.BUILD_CASTLE : Building_t.BUILD_TENT, castle.GetRace ());
 				Texture2DWithHeader sprite = Agg.GetICN (castle_icn, 0);
 				Sprites.CreateSprite (sprite, pt, Sprites.CASTLE_LEVEL, TextureTarget.WorldView);
 			}

@@ -35,8 +35,8 @@ namespace Heroes2.Tests
         {
             DataFiles.WriteIcn("ADVBWIN", Palette4x3(), Shadow4x3());
 
-            Texture2DWithHeader frame = Agg.GetICN(IncType.ADVBWIN, 0);
-            Texture2D shadow = Agg.GetICN(IncType.ADVBWIN, 1).Texture;
+            Texture2DWithHeader frame = Agg.GetICN(IcnType.ADVBWIN, 0);
+            Texture2D shadow = Agg.GetICN(IcnType.ADVBWIN, 1).Texture;
             Assert.Equal(4, frame.Texture.width);
             Assert.Equal(3, frame.Texture.height);
             Assert.Equal(5, frame.Header.offsetX);
@@ -49,7 +49,7 @@ namespace Heroes2.Tests
                     Assert.Equal(i < 0 ? Color.clear : DataFiles.PaletteColor(i), frame.Texture.GetPixel(x, 2 - row));
                     Assert.Equal(i < 0 ? Color.clear : Shadow, shadow.GetPixel(x, 2 - row));
                 }
-            Assert.Throws<KeyNotFoundException>(() => Agg.GetICN(IncType.ADVBWIN, 2));
+            Assert.Throws<KeyNotFoundException>(() => Agg.GetICN(IcnType.ADVBWIN, 2));
         }
 
         [Fact]
@@ -60,7 +60,7 @@ namespace Heroes2.Tests
             string icn = Path.Combine(DataFiles.Folder, "EXPMRL.ICN");
             // Other readers hold the files open while they are converted.
             using (File.OpenRead(icn))
-                new Icn2Img { OutputAssets = true }.Convert(IncType.EXPMRL, icn, output);
+                new Icn2Img { OutputAssets = true }.Convert(IcnType.EXPMRL, icn, output);
             string dir = Path.Combine(output, "expmrl");
             Assert.Equal(new[] { "expmrl0000.png", "expmrl0001.png" }, Directory.GetFiles(dir, "*.png").Select(Path.GetFileName).OrderBy(n => n));
             string spec = File.ReadAllText(Path.Combine(dir, "spec.xml"));

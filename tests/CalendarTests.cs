@@ -128,7 +128,7 @@ namespace Heroes2.Tests
             // Red, the map's second kingdom, is a computer.
             map.kingdoms[Color.RED] = Race.BARB;
             map.Castle(2, 3, Color.BLUE, Race.KNGT, true);
-            map.Addon(5, 4, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            map.Addon(5, 4, IcnType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
 
             // The scene Game.Start looks up, and the yes/no prefab.
             Canvas canvas = new GameObject("Canvas").AddComponent<Canvas>();

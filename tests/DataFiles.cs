@@ -138,7 +138,7 @@ namespace Heroes2.Tests
             /// A sprite of that file on the tile: in the tile's own slot while it is free, else as
             /// an addon record with that level.
             /// </summary>
-            public MapTile Addon(int x, int y, IncType icn, int frame, bool top = false, int uniq = 0, int level = 0)
+            public MapTile Addon(int x, int y, IcnType icn, int frame, bool top = false, int uniq = 0, int level = 0)
             {
                 MapTile t = this[x, y];
                 int code = Maps.MP2.GetObjectCode(icn);
@@ -168,7 +168,7 @@ namespace Heroes2.Tests
                     for (int dx = -2; dx <= 2; dx++)
                     {
                         if (dy == -3 && (dx != 0 || !castle)) continue;
-                        MapTile t = Addon(x + dx, y + dy, random ? IncType.OBJNTWRD : IncType.OBJNTOWN, block + 5 * (dy + 3) + dx + 2, false, 1000 + castleCount);
+                        MapTile t = Addon(x + dx, y + dy, random ? IcnType.OBJNTWRD : IcnType.OBJNTOWN, block + 5 * (dy + 3) + dx + 2, false, 1000 + castleCount);
                         if (dy >= -1 && !(dy == -1 && (dx == -2 || dx == 2)))
                             t.obj = random ? Maps.Objects.OBJN_RNDCASTLE : Maps.Objects.OBJN_CASTLE;
                     }

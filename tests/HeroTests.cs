@@ -18,7 +18,7 @@ namespace Heroes2.Tests
         static Heroes LoadWithHero(string name, DataFiles.TestMap map, int x, int y)
         {
             map.kingdoms[Color.BLUE] = Race.KNGT;
-            map.Addon(x, y, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            map.Addon(x, y, IcnType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
             World world = DataFiles.LoadMap(name, map);
             Game.Instance.Setting.SetCurrentColor(Color.BLUE);
             foreach (Tiles tile in world.Vec_Tiles)
@@ -31,9 +31,9 @@ namespace Heroes2.Tests
         {
             DataFiles.TestMap map = new DataFiles.TestMap(7, 5);
             for (int y = 0; y < 4; y++)
-                map.Addon(3, y, IncType.MTNGRAS, 0, false, 10 + y).obj = Objects.OBJ_MOUNTS;
+                map.Addon(3, y, IcnType.MTNGRAS, 0, false, 10 + y).obj = Objects.OBJ_MOUNTS;
             for (int x = 0; x < 7; x++)
-                map.Addon(x, 4, IncType.ROAD, 2 | 8);
+                map.Addon(x, 4, IcnType.ROAD, 2 | 8);
             Heroes hero = LoadWithHero("around", map, 0, 2);
 
             Path path = hero.GetPath();
@@ -53,7 +53,7 @@ namespace Heroes2.Tests
         {
             DataFiles.TestMap map = new DataFiles.TestMap(6, 3);
             map[5, 0].ground = 10;
-            map.Addon(5, 2, IncType.MTNGRAS, 0, false, 1).obj = Objects.OBJ_MOUNTS;
+            map.Addon(5, 2, IcnType.MTNGRAS, 0, false, 1).obj = Objects.OBJ_MOUNTS;
             Heroes hero = LoadWithHero("unreachable", map, 0, 1);
             Game.WorldInstance.GetTiles(5, 1).fog_colors = Color.BLUE;
             Path path = hero.GetPath();

@@ -51,7 +51,7 @@ namespace Heroes2.Tests
             DataFiles.TestMap map = new DataFiles.TestMap(8, 6);
             map.kingdoms[Color.BLUE] = Race.KNGT;
             map.Castle(2, 3, Color.BLUE, Race.KNGT, true);
-            map.Addon(5, 4, IncType.MINIHERO, 0).obj = Maps.Objects.OBJ_HEROES;
+            map.Addon(5, 4, IcnType.MINIHERO, 0).obj = Maps.Objects.OBJ_HEROES;
 
             Image[][] slots = Scene.AdventureScreen(canvas);
             Image[] heroSlots = slots[0];

@@ -19,14 +19,14 @@ namespace Heroes2.Tests
                 for (int y = 7; y < 10; y++)
                     map[x, y].ground = 10;
             for (int x = 2; x < 11; x++)
-                map.Addon(x, 6, IncType.ROAD, 2 | 8);
-            map.Addon(1, 8, IncType.TREDECI, 0, false, 50).obj = Objects.OBJ_TREES;
-            map.Addon(1, 8, IncType.TREDECI, 1, true, 50);
+                map.Addon(x, 6, IcnType.ROAD, 2 | 8);
+            map.Addon(1, 8, IcnType.TREDECI, 0, false, 50).obj = Objects.OBJ_TREES;
+            map.Addon(1, 8, IcnType.TREDECI, 1, true, 50);
             map.Castle(4, 4, Color.BLUE, Race.KNGT, true);
             map.Castle(11, 4, Color.RED, Race.RAND, true, true);
-            map.Addon(7, 8, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
-            map.Addon(9, 8, IncType.OBJNMINE, 2).obj = Objects.OBJ_MINES;
-            DataFiles.MapTile resource = map.Addon(5, 8, IncType.OBJNRSRC, 0);
+            map.Addon(7, 8, IcnType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            map.Addon(9, 8, IcnType.OBJNMINE, 2).obj = Objects.OBJ_MINES;
+            DataFiles.MapTile resource = map.Addon(5, 8, IcnType.OBJNRSRC, 0);
             resource.obj = Objects.OBJ_RESOURCE;
             resource.quantity1 = (int)ResourceType.WOOD;
             resource.quantity2 = 5;
@@ -91,11 +91,11 @@ namespace Heroes2.Tests
             DataFiles.TestMap map = new DataFiles.TestMap(6, 4);
             for (int y = 0; y < 4; y++)
                 map[5, y].ground = 10;
-            map.Addon(1, 1, IncType.MTNGRAS, 0, false, 1).obj = Objects.OBJ_MOUNTS;
-            map.Addon(2, 1, IncType.MTNGRAS, 1, true, 2);
-            map.Addon(4, 1, IncType.SHADOW32, 0, false, 3).obj = Objects.OBJ_TREES;
-            map.Addon(4, 2, IncType.STREAM, 0, false, 4).obj = Objects.OBJ_TREES;
-            map.Addon(1, 3, IncType.ROAD, 2 | 8, false, 5);
+            map.Addon(1, 1, IcnType.MTNGRAS, 0, false, 1).obj = Objects.OBJ_MOUNTS;
+            map.Addon(2, 1, IcnType.MTNGRAS, 1, true, 2);
+            map.Addon(4, 1, IcnType.SHADOW32, 0, false, 3).obj = Objects.OBJ_TREES;
+            map.Addon(4, 2, IcnType.STREAM, 0, false, 4).obj = Objects.OBJ_TREES;
+            map.Addon(1, 3, IcnType.ROAD, 2 | 8, false, 5);
 
             World world = DataFiles.LoadMap("passable", map);
 
@@ -115,7 +115,7 @@ namespace Heroes2.Tests
             map.kingdoms[Color.BLUE] = Race.KNGT;
             map.Castle(2, 3, Color.NONE, Race.WZRD, false, true);
             // A town does not reach the tile three rows above its entrance.
-            map.Addon(2, 0, IncType.OBJNTWRD, 2);
+            map.Addon(2, 0, IcnType.OBJNTWRD, 2);
 
             World world = DataFiles.LoadMap("rndtown", map);
 
@@ -141,9 +141,9 @@ namespace Heroes2.Tests
             DataFiles.TestMap map = new DataFiles.TestMap(16, 6);
             map.kingdoms[Color.BLUE] = Race.KNGT;
             map.kingdoms[Color.RED] = Race.KNGT;
-            map.Addon(1, 2, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
-            map.Addon(14, 2, IncType.MINIHERO, 14).obj = Objects.OBJ_HEROES;
-            map.Addon(10, 4, IncType.OBJNMINE, 2).obj = Objects.OBJ_MINES;
+            map.Addon(1, 2, IcnType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            map.Addon(14, 2, IcnType.MINIHERO, 14).obj = Objects.OBJ_HEROES;
+            map.Addon(10, 4, IcnType.OBJNMINE, 2).obj = Objects.OBJ_MINES;
             World world = DataFiles.LoadMap("fog", map);
             int mine = 4 * 16 + 10;
 
@@ -177,7 +177,7 @@ namespace Heroes2.Tests
         public void NeighboursAreTheEightAroundAndNotAcrossAnEdge()
         {
             DataFiles.TestMap map = new DataFiles.TestMap(6, 4);
-            map.Addon(1, 2, IncType.MONS32, 0).obj = Objects.OBJ_MONSTER;
+            map.Addon(1, 2, IcnType.MONS32, 0).obj = Objects.OBJ_MONSTER;
             World world = DataFiles.LoadMap("neighbours", map);
             Map m = world.Map;
 

@@ -17,11 +17,11 @@ namespace Heroes2.Tests
 
         // A blue knight at (heroX, 1) on a 6x3 map whose (4, 1) holds a sprite of icn with object
         // obj; the map is loaded and seen by blue.
-        static Heroes Load(string name, IncType icn, int frame, Objects obj, int quantity1 = 0, int quantity2 = 0, int heroX = 0)
+        static Heroes Load(string name, IcnType icn, int frame, Objects obj, int quantity1 = 0, int quantity2 = 0, int heroX = 0)
         {
             DataFiles.TestMap map = new DataFiles.TestMap(6, 3);
             map.kingdoms[Color.BLUE] = Race.KNGT;
-            map.Addon(heroX, 1, IncType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
+            map.Addon(heroX, 1, IcnType.MINIHERO, 0).obj = Objects.OBJ_HEROES;
             DataFiles.MapTile site = map.Addon(4, 1, icn, frame, false, 7);
             site.obj = obj;
             site.quantity1 = quantity1;
@@ -46,7 +46,7 @@ namespace Heroes2.Tests
         [InlineData(3)]
         public void ResourceGoesToTheFundsAndLeavesTheMap(int heroX)
         {
-            Heroes hero = Load("gold", IncType.OBJNRSRC, 6, Objects.OBJ_RESOURCE, (int)ResourceType.GOLD, 5, heroX);
+            Heroes hero = Load("gold", IcnType.OBJNRSRC, 6, Objects.OBJ_RESOURCE, (int)ResourceType.GOLD, 5, heroX);
             Kingdom kingdom = hero.GetKingdom();
             int gold = kingdom.GetFunds().gold;
 
@@ -61,7 +61,7 @@ namespace Heroes2.Tests
         [Fact]
         public void ArtifactGoesToTheBagUnlessTheBagIsFull()
         {
-            Heroes hero = Load("artifact", IncType.OBJNARTI, (int)ArtifactType.ENDLESS_CORD_WOOD, Objects.OBJ_ARTIFACT, (int)ArtifactType.ENDLESS_CORD_WOOD);
+            Heroes hero = Load("artifact", IcnType.OBJNARTI, (int)ArtifactType.ENDLESS_CORD_WOOD, Objects.OBJ_ARTIFACT, (int)ArtifactType.ENDLESS_CORD_WOOD);
             BagArtifacts bag = hero.GetBagArtifacts();
             for (int i = 0; i < 14; i++)
                 bag.PushArtifact(ArtifactType.TAX_LIEN);
@@ -80,7 +80,7 @@ namespace Heroes2.Tests
         [Fact]
         public void MineTakesTheHeroColourAndTheMapActionsRunUntilAnAccessRefuses()
         {
-            Heroes hero = Load("mine", IncType.OBJNMINE, 4, Objects.OBJ_MINES);
+            Heroes hero = Load("mine", IcnType.OBJNMINE, 4, Objects.OBJ_MINES);
             World world = Game.WorldInstance;
             ActionAccess blue = new ActionAccess { allowPlayers = (int)Color.BLUE, allowComputer = true };
             ActionAccess red = new ActionAccess { allowPlayers = (int)Color.RED, allowComputer = true };

@@ -139,7 +139,7 @@ namespace Heroes2.Engine
         /// <summary>
         /// Loads the texture again for each matching image. With no match, nothing changes.
         /// </summary>
-        public static void SetImage(UnityEngine.UI.Image[] images, string name, IncType type, int index)
+        public static void SetImage(UnityEngine.UI.Image[] images, string name, IcnType type, int index)
         {
             var imgsStart = UnityExtensions.Find(images, name);
 

@@ -45,7 +45,7 @@ namespace Heroes2.GUI
             return btn;
         }
 
-        public static Button Create(IncType type, int index, float x, float y, int sort, UnityEngine.Events.UnityAction action, Canvas canvas = null)
+        public static Button Create(IcnType type, int index, float x, float y, int sort, UnityEngine.Events.UnityAction action, Canvas canvas = null)
         {
             Texture2DWithHeader h2d = Agg.GetICN(type, index);
 

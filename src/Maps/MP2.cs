@@ -16,23 +16,23 @@ namespace Heroes2.Maps
         public const int BodyOffset = 261;
 
         // Sprite file of each addon object code; a random castle's code is its castle's + 12.
-        static readonly IncType[] icnObjects = {
-            IncType.UNKNOWN, IncType.ROAD, IncType.STREAM, IncType.SHADOW32, IncType.OBJNTOWN, IncType.OBJNTWBA,
-            IncType.MTNGRAS, IncType.TREDECI, IncType.OBJNRSRC, IncType.OBJNARTI, IncType.OBJNMINE, IncType.OBJNWATR,
-            IncType.OBJNMULT, IncType.FLAG32, IncType.MINIHERO, IncType.MONS32, IncType.OBJNTWRD,
+        static readonly IcnType[] icnObjects = {
+            IcnType.UNKNOWN, IcnType.ROAD, IcnType.STREAM, IcnType.SHADOW32, IcnType.OBJNTOWN, IcnType.OBJNTWBA,
+            IcnType.MTNGRAS, IcnType.TREDECI, IcnType.OBJNRSRC, IcnType.OBJNARTI, IcnType.OBJNMINE, IcnType.OBJNWATR,
+            IcnType.OBJNMULT, IcnType.FLAG32, IcnType.MINIHERO, IcnType.MONS32, IcnType.OBJNTWRD,
         };
 
         public MP2(string path, World world) : base(path, world) { }
 
-        public static IncType GetICNObject(int obj)
+        public static IcnType GetICNObject(int obj)
         {
-            return 0 <= obj && obj < icnObjects.Length ? icnObjects[obj] : IncType.UNKNOWN;
+            return 0 <= obj && obj < icnObjects.Length ? icnObjects[obj] : IcnType.UNKNOWN;
         }
 
         /// <summary>
         /// The addon object code of a sprite file, -1 for none.
         /// </summary>
-        public static int GetObjectCode(IncType icn)
+        public static int GetObjectCode(IcnType icn)
         {
             return Array.IndexOf(icnObjects, icn);
         }

@@ -1086,7 +1086,7 @@ namespace Heroes2.Maps
                         // its own direction, the next step's direction, and the terrain penalty
                         // for this hero's pathfinding level.
                         int index_sprite = (it == end - 1) ? 0 : path.GetIndexSprite(st.GetDirection(), path[it + 1].GetDirection(), Ground.GetPenalty(index, Direction.CENTER, hero.GetLevelSkill(SecondarySkills.PATHFINDING)));
-                        Tools.Texture2DWithHeader tile = Agg.GetICN((0 > allow_step) ? IncType.ADVBWIN : IncType.HSBTNS, index_sprite);
+                        Tools.Texture2DWithHeader tile = Agg.GetICN((0 > allow_step) ? IcnType.ADVBWIN : IcnType.HSBTNS, index_sprite);
                         GameObject sprite = Sprites.CreateSprite(tile, pt, 6, TextureTarget.WorldView);
 
                         // Steps beyond this turn's movement are also tinted grey.

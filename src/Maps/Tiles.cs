@@ -224,7 +224,7 @@ namespace Heroes2.Maps
             return(result);
         }
 
-        public TilesAddon FindAddonICN1(IncType icn1)
+        public TilesAddon FindAddonICN1(IcnType icn1)
         {
             foreach(TilesAddon addon in addons_level1) {
                 if(MP2.GetICNObject((int)addon.@object) == icn1)
@@ -509,7 +509,7 @@ namespace Heroes2.Maps
                     if(tile_passable > 0 && (objType == Objects.OBJ_MOUNTS || objType == Objects.OBJ_TREES) && tree_tile && (mountains_tile_lv2 || tree_tile_lv2))
                         tile_passable = Direction.UNKNOWN;
 
-                    if(tile_passable > 0 && FindAddonICN1(IncType.OBJNTWBA) != null && (mountains_tile_lv2 || tree_tile_lv2)) {
+                    if(tile_passable > 0 && FindAddonICN1(IcnType.OBJNTWBA) != null && (mountains_tile_lv2 || tree_tile_lv2)) {
                         tile_passable = Direction.UNKNOWN;
                     }
 
@@ -705,9 +705,9 @@ namespace Heroes2.Maps
             {
                 Objects obj = item.@object;
                 int sprite_index = item.index;
-                IncType icn = MP2.GetICNObject((int)obj);
+                IcnType icn = MP2.GetICNObject((int)obj);
                 // Heroes, monsters and unknown objects are not drawn as addons here.
-                if(icn != IncType.UNKNOWN && icn != IncType.MINIHERO && icn != IncType.MONS32)
+                if(icn != IcnType.UNKNOWN && icn != IcnType.MINIHERO && icn != IcnType.MONS32)
                 {
                     Texture2DWithHeader texture = Agg.GetICN(icn, sprite_index);
                     texture.Texture.name = id + string.Format("{0}_x:{1}_y:{2}_index:{3}_level:{4}_offsetX={5},offsetY={6}", icn, mp.x, mp.y, sprite_index, item.level, texture.Header.offsetX, texture.Header.offsetY);
@@ -1704,7 +1704,7 @@ namespace Heroes2.Maps
         /// </summary>
         public void CaptureFlags32(Objects obj, Color col)
         {
-            int flag = MP2.GetObjectCode(IncType.FLAG32);
+            int flag = MP2.GetObjectCode(IcnType.FLAG32);
             RemoveAddonSprite(addons_level2, addons_level2.find_if(x => (int)x.@object == flag));
             int frame = 0;
             while (frame < 6 && (int)col != 1 << frame)

@@ -37,7 +37,7 @@ namespace Heroes2.Tools
         /// Convert Icn to Sprites.
         /// </summary>
         ///
-        public List<Texture2DWithHeader> Convert(IncType type, string path, string directory)
+        public List<Texture2DWithHeader> Convert(IcnType type, string path, string directory)
         {
             // A missing file gives an empty list rather than an exception.
             List<Texture2DWithHeader> result = new List<Texture2DWithHeader>();

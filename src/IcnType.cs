@@ -3,7 +3,7 @@ namespace Heroes2
     /// <summary>
     /// Sprite files: each member is named as its file, NAME.ICN.
     /// </summary>
-    public enum IncType
+    public enum IcnType
     {
         UNKNOWN,
         ADVBWIN,

@@ -3,15 +3,15 @@ using UnityEngine;
 namespace Heroes2
 {
     /// <summary>
-    /// Pairs an IncType value with a string.
+    /// Pairs an IcnType value with a string.
     /// </summary>
-    public class IncMap
+    public class IcnMap
     {
         /// <summary>
         /// Gets or sets the type.
         /// </summary>
         /// <value>The type.</value>
-        public IncType type;
+        public IcnType type;
         /// <summary>
         /// Gets or sets the string.
         /// </summary>
