@@ -117,7 +117,7 @@ namespace Heroes2
                 Engine.Sprites.CreateSprite(texture.Texture, new Vector2(x, y), Engine.Sprites.DIALOG_LEVEL, Engine.TextureTarget.UI, isCanvas: true).
                         SetOnUI(canvas, texture.Header.width, texture.Header.height, x, y);
 
-                y += 10;
+                y += BOXAREA_MIDDLE;
             }
 
             // x still holds the right edge from the last middle row, so this piece lands on the

@@ -387,8 +387,8 @@ namespace Heroes2
 
         public Color HumanColors()
         {
-            // Zero means not yet computed; the human color mask is cached after the first lookup.
-            if (human_colors == 0)
+            // NONE means not yet computed; the human color mask is cached after the first lookup.
+            if (human_colors == Color.NONE)
                 human_colors = Setting.GetPlayers().GetColors(control_t.CONTROL_HUMAN, false);
             return human_colors;
         }

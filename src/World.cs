@@ -365,7 +365,7 @@ namespace Heroes2
             }
 
             // The capture flag on the tile is updated only for a player color or UNUSED.
-            if (Color.NONE != (color & (Color.BLUE | Color.GREEN | Color.RED | Color.YELLOW | Color.ORANGE | Color.PURPLE | Color.UNUSED)))
+            if (Color.NONE != (color & (Color.ALL | Color.UNUSED)))
                 GetTiles(index).CaptureFlags32(obj, color);
         }
 

@@ -167,15 +167,15 @@ namespace Heroes2
 					// second is good
 					if (second != null && second.GetColor() == GetColor())
 						{
-              // The 32768 mode is read before SetFreeman and Recruit so that it and the patrol
+              // The patrol mode is read before SetFreeman and Recruit so that it and the patrol
               // center can be set again after them.
-              bool magesign = second.IsMode (32768);
+              bool patrol = second.IsMode ((int)HeroMode.PATROL);
               Debug.LogWarning ("ApplyPlayWithStartingHero calling SetFreeman");
 							second.SetFreeman (BattleResult.RESULT_WINS);
               second.Recruit (castle);
 
-							if (magesign){
-									second.SetMode(32768);
+							if (patrol){
+									second.SetMode((int)HeroMode.PATROL);
 									second.SetCenterPatrol(pt);
 							}
 					}

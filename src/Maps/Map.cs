@@ -579,9 +579,7 @@ namespace Heroes2.Maps
 		/// </summary>
 		public bool IsNearTiles(int index1, int index2)
 		{
-			return ((Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
-			        Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM |
-			        Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER) & DirectionConst.Get(index1, index2)) != 0;
+			return (DirectionConst.DIRECTION_ALL & DirectionConst.Get(index1, index2)) != 0;
 		}
 
 		/// <summary>
@@ -904,7 +902,7 @@ namespace Heroes2.Maps
 			{
 			case Objects.OBJ_BARRIER:
 			case Objects.OBJ_JAIL:
-				return Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT | Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+				return DirectionConst.DIRECTION_ALL;
 
 			case Objects.OBJ_SHIPWRECK:
 				return Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
@@ -989,7 +987,7 @@ namespace Heroes2.Maps
 			case Objects.OBJ_CASTLE:
 				return Direction.BOTTOM | Direction.CENTER;
 			default:
-				return Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT | Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+				return DirectionConst.DIRECTION_ALL;
 			}
 		}
 		

@@ -29,8 +29,7 @@ namespace Heroes2.Maps
 
         GameObject _fogGameObject;
 
-        public Direction tile_passable = Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
-                            Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+        public Direction tile_passable = DirectionConst.DIRECTION_ALL;
 
         public Color fog_colors = Color.ALL;
 
@@ -61,8 +60,7 @@ namespace Heroes2.Maps
         public void Init(int index, MP2Tile mp2, Map map)
         {
             _map = map;
-            tile_passable = Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
-                            Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+            tile_passable = DirectionConst.DIRECTION_ALL;
             fog_colors = Color.ALL;
 
             quantity1 = mp2.quantity1;
@@ -437,8 +435,7 @@ namespace Heroes2.Maps
         {
             // Passability is rebuilt from all directions every time, so calling this again gives
             // the same result for an unchanged tile.
-            tile_passable = Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
-                        Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+            tile_passable = DirectionConst.DIRECTION_ALL;
             Objects objType = GetObject(false);
             World world = Game.WorldInstance;
             // Empty, coast and event tiles are excluded from the coast and bottom-edge blocking
@@ -555,7 +552,7 @@ namespace Heroes2.Maps
                     // ground and the tile above is not an action object. That tile must already be
                     // UNKNOWN, so this assignment leaves its value unchanged.
                     if(isWater() == tile.isWater() && result && !_map.isActionObject(tile.GetObject(false), isWater()) &&
-                        tile_passable > 0 && (tile_passable & (Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT)) == 0 &&
+                        tile_passable > 0 && (tile_passable & DirectionConst.DIRECTION_TOP_ROW) == 0 &&
                         tile.tile_passable == Direction.UNKNOWN)
                         tile.tile_passable = Direction.UNKNOWN;
                 }
@@ -776,8 +773,7 @@ namespace Heroes2.Maps
                 around |= Direction.CENTER;
             }
 
-            if(around == (Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
-                          Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER)) {
+            if(around == DirectionConst.DIRECTION_ALL) {
                 // A fully fogged tile uses one of four plain fog variants, chosen by index % 4 to
                 // break up repetition.
                 Texture2D fog = Til.GetTIL(TilType.CLOF32, GetIndex() % 4, 0);
@@ -1073,15 +1069,13 @@ namespace Heroes2.Maps
                     case Objects.OBJ_JAIL:
                         RemoveJailSprite();
                         // Once the jail or barrier is removed, the tile is fully open again.
-                        tile_passable = Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
-                                        Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+                        tile_passable = DirectionConst.DIRECTION_ALL;
 
                         break;
 
                     case Objects.OBJ_BARRIER:
                         RemoveBarrierSprite();
-                        tile_passable = Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT |
-                                        Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+                        tile_passable = DirectionConst.DIRECTION_ALL;
 
                         break;
 
@@ -1341,9 +1335,9 @@ namespace Heroes2.Maps
                 case Objects.OBJ_WATERWHEEL:
                 case Objects.OBJ_RESOURCE:
                 case Objects.OBJ_TREEKNOWLEDGE: {
-                    // A quantity1 of 64 marks the stored resource as gold kept in hundreds; any
+                    // A quantity1 of GOLD marks the stored resource as gold kept in hundreds; any
                     // other resource gives no gold here.
-                    return this.quantity1 == 64 ? 100 * this.quantity2 : 0;
+                    return this.quantity1 == (int)ResourceType.GOLD ? 100 * this.quantity2 : 0;
                 }
                 case Objects.OBJ_TREASURECHEST:
                 case Objects.OBJ_CAMPFIRE:
@@ -1485,8 +1479,8 @@ namespace Heroes2.Maps
             }
 
             // This fallback reads quantity1 as the resource type. The amount is the raw quantity2,
-            // except gold (64), which is scaled back by QuantityGold.
-            return (new ResourceCount((ResourceType) (quantity1), (quantity1 == 64) ? QuantityGold() : quantity2));
+            // except gold, which is scaled back by QuantityGold.
+            return (new ResourceCount((ResourceType) (quantity1), (quantity1 == (int)ResourceType.GOLD) ? QuantityGold() : quantity2));
         }
 
         public Funds QuantityFunds()

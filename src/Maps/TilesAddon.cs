@@ -69,7 +69,7 @@ namespace Heroes2.Maps
                 case IcnType.OBJNMINE:
                     return Direction.UNKNOWN;
                 default:
-                    return Direction.TOP_LEFT | Direction.TOP | Direction.TOP_RIGHT | Direction.RIGHT | Direction.BOTTOM_RIGHT | Direction.BOTTOM | Direction.BOTTOM_LEFT | Direction.LEFT | Direction.CENTER;
+                    return DirectionConst.DIRECTION_ALL;
             }
         }
 
