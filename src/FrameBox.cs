@@ -39,10 +39,10 @@ namespace Heroes2
             // (120 - 70) / 10 = 6 rows and a 130-pixel area. A height of 70 or less gives no rows.
             var pixels1 = height <= 70 ? 0 : 1 + (height - BOXAREA_TOP - BOXAREA_BOTTOM) / BOXAREA_MIDDLE;
             var pixels2 = pixels1 * BOXAREA_MIDDLE;
-            var high = b_error ? (int)BOXE_TOP + BOXE_BOTTOM : BOX_TOP + BOX_BOTTOM;
+            var high = b_error ? BOXE_TOP + BOXE_BOTTOM : BOX_TOP + BOX_BOTTOM;
 
             area.width = Dialog.BOXAREA_WIDTH;
-            area.height = (float)(BOXAREA_TOP + BOXAREA_BOTTOM + pixels2);
+            area.height = BOXAREA_TOP + BOXAREA_BOTTOM + pixels2;
 
             var _posx = (GameDef.display.width - BOX_WIDTH) / 2;
             // Centers the frame vertically. For example, a 480-pixel display with 6 rows gives

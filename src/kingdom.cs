@@ -252,7 +252,7 @@ namespace Heroes2
 							
 							// Count times the per-mine payment; for example, 3 gold mines give 3 ×
 							// 1000 = 3000 gold.
-							funds += (Funds)mines * count;
+							funds += mines * count;
 					}
 			}
 
@@ -264,15 +264,15 @@ namespace Heroes2
 					foreach(Castle castle in castles)
 					{
 							// castle or town
-							funds += (Funds)ProfitConditions.FromBuilding (castle.isCastle () ? Building_t.BUILD_CASTLE : Building_t.BUILD_TENT, Race.NONE);
+							funds += ProfitConditions.FromBuilding (castle.isCastle () ? Building_t.BUILD_CASTLE : Building_t.BUILD_TENT, Race.NONE);
 
 							// statue
 							if (castle.isBuild (Building_t.BUILD_STATUE))
-								funds += (Funds)ProfitConditions.FromBuilding (Building_t.BUILD_STATUE, Race.NONE);
+								funds += ProfitConditions.FromBuilding (Building_t.BUILD_STATUE, Race.NONE);
 
 							// dungeon
 							if (castle.isBuild (Building_t.BUILD_SPEC) && castle.GetRace () == Race.WRLK)
-									funds += (Funds)ProfitConditions.FromBuilding (Building_t.BUILD_SPEC, Race.WRLK);
+									funds += ProfitConditions.FromBuilding (Building_t.BUILD_SPEC, Race.WRLK);
 					}
 			}
 			
@@ -296,13 +296,13 @@ namespace Heroes2
 					for (int i = 0; artifacts_list [i] != ArtifactType.UNKNOWN; ++i)
 						{
 							foreach(Heroes heroes_kingdom in heroes)
-									funds += (Funds)ProfitConditions.FromArtifact (artifacts_list [i]) * heroes_kingdom.GetBagArtifacts ().Count (artifacts_list [i]);
+									funds += ProfitConditions.FromArtifact (artifacts_list [i]) * heroes_kingdom.GetBagArtifacts ().Count (artifacts_list [i]);
 					}
 
 					// The tax lien table entry is positive (250), so it is subtracted here for
 					// each copy carried.
 					foreach(Heroes heroes_kingdom in heroes)
-						funds -= (Funds)ProfitConditions.FromArtifact (ArtifactType.TAX_LIEN) * heroes_kingdom.GetBagArtifacts ().Count (ArtifactType.TAX_LIEN);
+						funds -= ProfitConditions.FromArtifact (ArtifactType.TAX_LIEN) * heroes_kingdom.GetBagArtifacts ().Count (ArtifactType.TAX_LIEN);
 			}
 			
 			/* estates only day */

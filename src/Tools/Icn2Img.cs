@@ -107,7 +107,7 @@ namespace Heroes2.Tools
                     /// translate bytes
                     /// we determine this when use offset
                     /// to next sprite
-                    int bytesLen = i + 1 != count ? headers[i + 1].offsetData - icnHeader.offsetData : (int)(fileSize - icnHeader.offsetData);
+                    int bytesLen = i + 1 != count ? headers[i + 1].offsetData - icnHeader.offsetData : fileSize - icnHeader.offsetData;
                     // Offsets out of order would give a negative length, so it is clamped to an
                     // empty sprite.
                     if (bytesLen < 0)
@@ -129,7 +129,7 @@ namespace Heroes2.Tools
 
                     // The name comes from the type and a 4-digit zero-padded index, for example
                     // sprite 7 becomes "<type>0007".
-                    texture.name = type.ToString().ToLower().ToString().ToLower() + (i + string.Empty).PadLeft(4, '0');
+                    texture.name = type.ToString().ToLower() + (i + string.Empty).PadLeft(4, '0');
                     string spriteFilePath = Path.Combine(dir, texture.name + ".png");
                     if(OutputAssets)
                     {
