@@ -315,7 +315,6 @@ namespace Heroes2 {
         /// is keyed by the enum value, not by the file name.
         /// </summary>
         public static AudioClip GetWAV(M82 m82) {
-            string name = GetString(m82);
             if (!_wavCache.ContainsKey(m82)) {
                 lock (_sync) {
                     // The second check inside the lock stops a clip from being loaded twice by

@@ -90,8 +90,7 @@ namespace Heroes2
                     // position i stands for ByteToColor(i).
                     for (int i = 0; i < 6; i++)
                     {
-                        bool red = sf.ReadByte() == 1;
-                        if (red)
+                        if (sf.ReadByte() == 1)
                         {
                             var color = ByteToColor(i);
                             this.kingdom_colors.Add(color);
@@ -100,8 +99,7 @@ namespace Heroes2
 
                     for (int j = 0; j < 6; j++)
                     {
-                        bool red1 = sf.ReadByte() == 1;
-                        if (red1)
+                        if (sf.ReadByte() == 1)
                         {
                             var color = ByteToColor(j);
                             this.allow_human_colors.Add(color);
@@ -110,8 +108,7 @@ namespace Heroes2
 
                     for (int k = 0; k < 6; k++)
                     {
-                        bool red2 = sf.ReadByte() == 1;
-                        if (red2)
+                        if (sf.ReadByte() == 1)
                         {
                             var color = ByteToColor(k);
                             this.allow_comp_colors.Add(color);

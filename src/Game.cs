@@ -77,7 +77,6 @@ namespace Heroes2
             _state = GameState.MAINMENU;
             _world = new World();
             _players = new Players();
-            _players = new Players();
             // Settings shares the same Players instance that the players property returns, so both
             // see the same current player.
             Setting = new Settings(_players);
@@ -179,12 +178,10 @@ namespace Heroes2
             // Space left after a 16-unit border and a 144-unit side panel, e.g. 640 - 16 - 144 =
             // 480.
             float padding = ctrans.rect.width - 16 - 144;
-            int cy = 16;
 
             if (f)
             {
                 Vector2 pr = conf.PosRadar(padding);
-                Vector2 pi = conf.PosIcons(padding);
 
                 // A zero position means no layout was stored, so the radar falls back to the
                 // top-left corner at 16,16.
@@ -198,7 +195,6 @@ namespace Heroes2
         public void MouseCursorAreaClickLeft(int index_maps)
         {
             Castle castle = null;
-            Heroes hero = null;
             Heroes currentHero = GetFocusHeroes();
 
             Tiles tile = _world.GetTiles(index_maps);
@@ -602,9 +598,7 @@ namespace Heroes2
         /// </summary>
         public void Move(BaseGameBehavior behavior, Canvas canvas)
         {
-            bool moved = false;
-            Heroes hero = null;
-            hero = GetFocusHeroes();
+            Heroes hero = GetFocusHeroes();
             if (hero != null)
             {
                 if (hero.isEnableMove())
@@ -627,7 +621,6 @@ namespace Heroes2
                         hero.ResetAction();
                     }
 
-                    moved = true;
                     // The hero's redraw is deferred to the next queue flush on the main thread.
                     PendingScreenUpdates.PendingUpdate(x => { hero.Redraw(hero.GetCenter(), true); });
                 }

@@ -72,53 +72,45 @@ namespace Heroes2
             Start(behavior, canvas);
             Remove(behavior, canvas);
 
-            IScreenUpdater curr = null;
             lock (_updateSync)
             {
                 while (_updateQueueAction.Count > 0)
                 {
-                    Action<BaseGameBehavior> curr1 = _updateQueueAction.Dequeue();
                     // Actions run inside the lock, so one that queues another update waits safely
                     // under the same re-entrant lock and runs in this same pass.
-                    curr1.Invoke(behavior);
+                    _updateQueueAction.Dequeue().Invoke(behavior);
                 }
 
                 while (_updateQueue.Count > 0)
                 {
-                    curr = _updateQueue.Dequeue();
-                    curr.Update(behavior, canvas);
+                    _updateQueue.Dequeue().Update(behavior, canvas);
                 }
             }
         }
 
         public static void Start(BaseGameBehavior behavior, Canvas canvas)
         {
-            IScreenUpdater curr = null;
             lock (_startSync)
             {
                 while (_startQueueAction.Count > 0)
                 {
-                    Action<BaseGameBehavior> curr1 = _startQueueAction.Dequeue();
-                    curr1.Invoke(behavior);
+                    _startQueueAction.Dequeue().Invoke(behavior);
                 }
 
                 while (_startQueue.Count > 0)
                 {
-                    curr = _startQueue.Dequeue();
-                    curr.Start(behavior, canvas);
+                    _startQueue.Dequeue().Start(behavior, canvas);
                 }
             }
         }
 
         public static void Remove(MonoBehaviour behavior, Canvas canvas)
         {
-            IScreenUpdater curr = null;
             lock (_removeSync)
             {
                 while (_removeQueue.Count > 0)
                 {
-                    curr = _removeQueue.Dequeue();
-                    curr.Remove(behavior, canvas);
+                    _removeQueue.Dequeue().Remove(behavior, canvas);
                 }
             }
         }

@@ -10,8 +10,7 @@ namespace Heroes2
 		public static Race GetRand (this Race r){
 
             // The upper bound is exclusive: 1–6 each map to a castle race, so NONE is never returned.
-            int rand1 = rand.Next(1, 7);
-            switch (rand1)
+            switch (rand.Next(1, 7))
 			{
 				case 1:	return(Race.KNGT);
 				case 2:	return(Race.BARB);

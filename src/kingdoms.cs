@@ -110,21 +110,17 @@ namespace Heroes2{
 
     /* get colors for end game: loss all colors */
     public int GetLossColors(){
-			int result = 0;
-			return result;
+			return 0;
 		}
 
     /* get colors for end game: not loss all color */
     public int GetNotLossColors(){
-			int result = 0;
-			
-			return result;
+			return 0;
 		}
 
     /* find victory colors */
     public int FindWins (int i){
-			int wins = 0;
-			return wins;
+			return 0;
 		}
 
     /* add heroes */

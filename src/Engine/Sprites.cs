@@ -108,10 +108,9 @@ namespace Heroes2.Engine
         public static GameObject CreateSprite(GameObject go, Texture2D texture, Vector2 position, int order, TextureTarget scale, bool isCanvas)
         {
             var g = CreateSpriteNoTransform(go, texture, position, order, scale, isCanvas);
-            var position3 = position.Convert(texture.width, texture.height, scale);
 
             // Overwrites any position set inside CreateSpriteNoTransform.
-            g.transform.position = position3;
+            g.transform.position = position.Convert(texture.width, texture.height, scale);
 
             return g;
         }
@@ -129,9 +128,8 @@ namespace Heroes2.Engine
         public static GameObject CreateSprite(GameObject go, Texture2DWithHeader texture, Vector2 position, int order, TextureTarget scale, bool isCanvas)
         {
             var g = CreateSpriteNoTransform(go, texture.Texture, position, order, scale, isCanvas);
-            var position3 = position.Convert(texture.Header, scale);
 
-            g.transform.position = position3;
+            g.transform.position = position.Convert(texture.Header, scale);
 
             return g;
         }
@@ -141,9 +139,7 @@ namespace Heroes2.Engine
         /// </summary>
         public static void SetImage(UnityEngine.UI.Image[] images, string name, IcnType type, int index)
         {
-            var imgsStart = UnityExtensions.Find(images, name);
-
-            foreach (var item in imgsStart)
+            foreach (var item in UnityExtensions.Find(images, name))
             {
                 var texture = Agg.GetICN(type, index);
                 ApplyImage(item, texture.Texture);
@@ -165,9 +161,8 @@ namespace Heroes2.Engine
         {
             // go must already have a SpriteRenderer. WorldView is the default target.
             var sprite = go.GetComponent<SpriteRenderer>();
-            Vector3 position2 = position.Convert(texture.Header, scale);
 
-            go.transform.position = position2;
+            go.transform.position = position.Convert(texture.Header, scale);
             sprite.sprite = ApplyImage(texture.Texture);
         }
 
@@ -177,11 +172,9 @@ namespace Heroes2.Engine
         /// </summary>
         private static GameObject CreateSpriteNoTransform(GameObject go, Texture2D texture, Vector2 position, int order, TextureTarget scale, bool isCanvas)
         {
-            var via = isCanvas;
-
-            if (via)
+            if (isCanvas)
             {
-                var renderer = go.AddComponent<CanvasRenderer>();
+                go.AddComponent<CanvasRenderer>();
                 var lastImg = go.AddComponent<Image>();
                 // Adding an Image also adds a RectTransform, so this lookup finds one.
                 var rect = go.GetComponent<RectTransform>();

@@ -42,20 +42,12 @@ namespace Heroes2.Engine
             // Splits the value into bytes, lowest first, and rebuilds it with BitConverter, which
             // follows machine byte order. On a little-endian machine the value comes back
             // unchanged.
-            var numb = ReadInt32();
-            var bytes = ConvertToLE(numb);
-            var value = BitConverter.ToInt32(bytes, 0);
-
-            return value;
+            return BitConverter.ToInt32(ConvertToLE(ReadInt32()), 0);
         }
 
         public short getLE16()
         {
-            var numb = ReadInt16();
-            var bytes = ConvertToLE(numb);
-            var value = BitConverter.ToInt16(bytes, 0);
-
-            return value;
+            return BitConverter.ToInt16(ConvertToLE(ReadInt16()), 0);
         }
 
         /// <summary>
@@ -68,10 +60,7 @@ namespace Heroes2.Engine
 
         public int getLE()
         {
-            var numb = ReadByte();
-            var bytes = ConvertToLE(numb);
-            
-            return BitConverter.ToInt32(bytes, 0);
+            return BitConverter.ToInt32(ConvertToLE(ReadByte()), 0);
        }
 
         public long tell()
@@ -81,8 +70,7 @@ namespace Heroes2.Engine
 
         public static int ConvertToLE32(int data)
         {
-            var newData = ConvertToLE(data);
-            return BitConverter.ToInt32(newData, 0);
+            return BitConverter.ToInt32(ConvertToLE(data), 0);
         }
 
         /// <summary>
@@ -90,8 +78,7 @@ namespace Heroes2.Engine
         /// </summary>
         public static short ConvertToLE16(int data) 
         {
-            var newData = ConvertToLE(data);
-            return BitConverter.ToInt16(newData, 0);
+            return BitConverter.ToInt16(ConvertToLE(data), 0);
         }
 
         /// <summary>

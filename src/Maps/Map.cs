@@ -205,12 +205,10 @@ namespace Heroes2.Maps
 		/// </summary>
 		public int GetIndexFromAbsPoint(float x, float y)
 		{
-			float value = y * (int)_width + x;
-			
 			if (x < 0 || y < 0)
 				return -1;
 			
-			return (int)value;
+			return (int)(y * (int)_width + x);
 		}
 		
 		public virtual bool isDayLife(Objects obj)
@@ -342,7 +340,6 @@ namespace Heroes2.Maps
 				return;
 			
 			Vector2 mp = GetPoint(index);
-			Color colorFog = color;
 			
 			float yMin = mp.y - scoute;
 			float yMax = mp.y + scoute;
@@ -359,7 +356,7 @@ namespace Heroes2.Maps
 					{
 						if (scoute + scoute / 2 >= Math.Abs((x - mp.x)) + Math.Abs((y - mp.y)))
 						{
-							world.GetTiles(GetIndexFromAbsPoint(x, y)).ClearFog(colorFog);
+							world.GetTiles(GetIndexFromAbsPoint(x, y)).ClearFog(color);
 						}
 					}
 				}

@@ -195,14 +195,11 @@ namespace Heroes2.Maps
 
         public Texture2D GetTileSurface()
         {
-            Texture2D texture = Til.GetTIL(TilType.GROUND32, TileSpriteIndex(), TileSpriteShape());
-            return texture;
+            return Til.GetTIL(TilType.GROUND32, TileSpriteIndex(), TileSpriteShape());
         }
 
         public bool isPassable(Heroes hero, Direction direct, bool skipfog)
         {
-            bool result = false;
-
             // Fog hides the tile from the current player, who can't path through it unless skipfog
             // is set.
             if(!skipfog && this.isFog(Game.Instance.Setting.CurrentColor())) {
@@ -215,11 +212,7 @@ namespace Heroes2.Maps
 
             // Any single direction bit that the tile shares with the request is enough to allow
             // the move.
-            Direction act = direct & tile_passable;
-
-            result = (act != Direction.UNKNOWN);
-
-            return(result);
+            return (direct & tile_passable) != Direction.UNKNOWN;
         }
 
         public TilesAddon FindAddonICN1(IcnType icn1)
@@ -665,7 +658,6 @@ namespace Heroes2.Maps
             // draw ground
             if(TileSprite == null) {
                 Texture2D texture = GetTileSurface();
-                int frame = TileSpriteShape();
                 // The ground sprite is created only once. Later calls leave it in place until
                 // ClearTile releases it.
                 TileSprite = Sprites.CreateSprite(texture, point, 1, Heroes2.Engine.TextureTarget.WorldView);
@@ -1621,7 +1613,6 @@ namespace Heroes2.Maps
 
         public void RedrawBoat(Vector2 mp)
         {
-            Texture2DWithHeader tb;
         }
 
         public void QuantitySetVariant(int variant)

@@ -137,13 +137,12 @@ namespace Heroes2.Tools
                         File.AppendAllText(specPath, " <sprite index=\"" + (i + 1) + "\" name=\"" + texture.name + ".png\" ox=\"" + icnHeader.offsetX + "\" oy=\"" + icnHeader.offsetY + "\"/>");
                     }
 
-                    Color clear = Color.clear;
                     // Every pixel is cleared first because the decoders only write pixels the
                     // stream covers.
                     Color[] _cb = new Color[icnHeader.width * icnHeader.height];
                     for (var i_ = 0; i_ < _cb.Length; i_++)
                     {
-                        _cb[i_] = clear;
+                        _cb[i_] = Color.clear;
                     }
                     texture.SetPixels(_cb);
 
