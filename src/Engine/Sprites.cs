@@ -23,7 +23,7 @@ namespace Heroes2.Engine
             if (scale == TextureTarget.MainScreen)
             {
                 // For example, x 200, y 50 and height 32 give (2, -0.82).
-                return new Vector3(CovertXToUnity(position.x, pixelToUnits), CovertYToUnity(position.y, height, pixelToUnits), 0);
+                return new Vector3(ConvertXToUnity(position.x, pixelToUnits), ConvertYToUnity(position.y, height, pixelToUnits), 0);
             }
             else if (scale == TextureTarget.UI)
             {
@@ -55,7 +55,7 @@ namespace Heroes2.Engine
 
             if (scale == TextureTarget.MainScreen)
             {
-                return new Vector3(CovertXToUnity(position.x + x_, pixelToUnits), CovertYToUnity(position.y + y_, header.height, pixelToUnits), 0);
+                return new Vector3(ConvertXToUnity(position.x + x_, pixelToUnits), ConvertYToUnity(position.y + y_, header.height, pixelToUnits), 0);
             }
             else if (scale == TextureTarget.UI)
             {
@@ -69,12 +69,12 @@ namespace Heroes2.Engine
             }
         }
 
-        public static float CovertXToUnity(float x, float scale = 100f)
+        public static float ConvertXToUnity(float x, float scale = 100f)
         {
             return x / scale;
         }
 
-        public static float CovertYToUnity(float y, float h, float scale = 100f)
+        public static float ConvertYToUnity(float y, float h, float scale = 100f)
         {
             // The sprite pivot is bottom-left, so adding the height before negating puts the top
             // edge at -y / scale.
@@ -175,7 +175,7 @@ namespace Heroes2.Engine
             if (isCanvas)
             {
                 go.AddComponent<CanvasRenderer>();
-                var lastImg = go.AddComponent<Image>();
+                var image = go.AddComponent<Image>();
                 // Adding an Image also adds a RectTransform, so this lookup finds one.
                 var rect = go.GetComponent<RectTransform>();
 
@@ -183,7 +183,7 @@ namespace Heroes2.Engine
                 rect.rect.position.Set(position.x, position.y);
                 rect.SetSize(new Vector2(texture.width, texture.height));
 
-                ApplyImage(lastImg, texture);
+                ApplyImage(image, texture);
             }
             else
             {
