@@ -291,23 +291,23 @@ namespace Heroes2 {
         }
 
         public static void PlayPickupSound() {
-            M82 walk = M82.UNKNOWN;
-            // The upper bound of Next is exclusive, so step is 1 to 7 and each of the seven pickup
+            M82 pickup = M82.UNKNOWN;
+            // The upper bound of Next is exclusive, so index is 1 to 7 and each of the seven pickup
             // sounds can be chosen.
-            Int32 step = _random.Next(1, 8);
-            switch (step) {
-                case 1: walk = M82.PICKUP01; break;
-                case 2: walk = M82.PICKUP02; break;
-                case 3: walk = M82.PICKUP03; break;
-                case 4: walk = M82.PICKUP04; break;
-                case 5: walk = M82.PICKUP05; break;
-                case 6: walk = M82.PICKUP06; break;
-                case 7: walk = M82.PICKUP07; break;
+            Int32 index = _random.Next(1, 8);
+            switch (index) {
+                case 1: pickup = M82.PICKUP01; break;
+                case 2: pickup = M82.PICKUP02; break;
+                case 3: pickup = M82.PICKUP03; break;
+                case 4: pickup = M82.PICKUP04; break;
+                case 5: pickup = M82.PICKUP05; break;
+                case 6: pickup = M82.PICKUP06; break;
+                case 7: pickup = M82.PICKUP07; break;
                 // Unreachable while the range above is 1 to 7. If the range is widened, new values
                 // return without playing anything.
                 default: return;
             }
-            PlaySound(walk);
+            PlaySound(pickup);
         }
 
         /// <summary>
@@ -1032,8 +1032,8 @@ namespace Heroes2 {
             PlayMusicReplacement(M82.RSBRYFZL);
         }
 
-        public static void PlayMusicReplacement(M82 eXPERNCE) {
-            PlaySound(eXPERNCE);
+        public static void PlayMusicReplacement(M82 m82) {
+            PlaySound(m82);
         }
 
     }

@@ -56,10 +56,10 @@ namespace Heroes2
                     HButton.Create(icn, 5, x, y, 10, () => { _actions[0].Invoke(_parent, this); },
                         canvas);
 
-                    Texture2DWithHeader old = Agg.GetICN(icn, 7);
+                    Texture2DWithHeader cancel = Agg.GetICN(icn, 7);
                     // The second button is right-aligned to the area's right edge.
-                    x = _pos.x + _pos.width - old.Texture.width;
-                    y = _pos.y + _pos.height - old.Texture.height;
+                    x = _pos.x + _pos.width - cancel.Texture.width;
+                    y = _pos.y + _pos.height - cancel.Texture.height;
                     HButton.Create(icn, 7, x, y, 10, () => { _actions[1].Invoke(_parent, this); },
                         canvas);
                     break;
@@ -69,9 +69,9 @@ namespace Heroes2
                     y = _pos.y + _pos.height - Agg.GetICN(icn, 1).Texture.height;
                     HButton.Create(icn, 1, x, y, 10, () => { _actions[0].Invoke(_parent, this); },
                         canvas);
-                    Texture2DWithHeader hold = Agg.GetICN(icn, 3);
-                    x = _pos.x + _pos.width - hold.Texture.width;
-                    y = _pos.y + _pos.height - hold.Texture.height;
+                    Texture2DWithHeader no = Agg.GetICN(icn, 3);
+                    x = _pos.x + _pos.width - no.Texture.width;
+                    y = _pos.y + _pos.height - no.Texture.height;
                     HButton.Create(icn, 3, x, y, 10, () => { _actions[1].Invoke(_parent, this); },
                         canvas);
                     break;

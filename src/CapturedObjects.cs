@@ -71,15 +71,15 @@ namespace Heroes2
         public void ResetColor(Color color)
         {
             World world = Game.WorldInstance;
-            foreach (var uidx in this)
+            foreach (var item in this)
             {
-                ObjectColor objcol = uidx.Value.objcol;
+                ObjectColor objcol = item.Value.objcol;
 
                 if (objcol.isColor(color))
                 {
                     objcol.second = Color.UNUSED;
 
-                    world.GetTiles(uidx.Key).CaptureFlags32(objcol.first, objcol.second);
+                    world.GetTiles(item.Key).CaptureFlags32(objcol.first, objcol.second);
                 }
             }
         }

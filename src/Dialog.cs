@@ -7,11 +7,11 @@ namespace Heroes2
 
         public Dialog() { }
 
-        public void Message(string header, string mesage)
+        public void Message(string header, string message)
         {
             // The OK action queues removal of this same dialog, so pressing it closes the box.
-            var message = new DialogMessagePrefab(header, mesage, (obj) => { PendingScreenUpdates.PendingRemove(obj); });
-            PendingScreenUpdates.PendingUpdate(message);
+            var dialog = new DialogMessagePrefab(header, message, (obj) => { PendingScreenUpdates.PendingRemove(obj); });
+            PendingScreenUpdates.PendingUpdate(dialog);
         }
     }
 }

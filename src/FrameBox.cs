@@ -37,28 +37,28 @@ namespace Heroes2
             var b_error = false;
             // Counts 10-pixel middle rows with integer division. For example, height 120 gives 1 +
             // (120 - 70) / 10 = 6 rows and a 130-pixel area. A height of 70 or less gives no rows.
-            var pixels1 = height <= 70 ? 0 : 1 + (height - BOXAREA_TOP - BOXAREA_BOTTOM) / BOXAREA_MIDDLE;
-            var pixels2 = pixels1 * BOXAREA_MIDDLE;
+            var rows = height <= 70 ? 0 : 1 + (height - BOXAREA_TOP - BOXAREA_BOTTOM) / BOXAREA_MIDDLE;
+            var pixels2 = rows * BOXAREA_MIDDLE;
             var high = b_error ? BOXE_TOP + BOXE_BOTTOM : BOX_TOP + BOX_BOTTOM;
 
             area.width = Dialog.BOXAREA_WIDTH;
             area.height = BOXAREA_TOP + BOXAREA_BOTTOM + pixels2;
 
-            var _posx = (GameDef.display.width - BOX_WIDTH) / 2;
+            var posx = (GameDef.display.width - BOX_WIDTH) / 2;
             // Centers the frame vertically. For example, a 480-pixel display with 6 rows gives
             // (480 - 180 - 60) / 2 = 120.
-            var _posy = (GameDef.display.height - high - pixels2) / 2;
+            var posy = (GameDef.display.height - high - pixels2) / 2;
 
-            area.x = _posx + 36;
+            area.x = posx + 36;
             // The text area starts 36 pixels in, and its top sits BOX_TOP - BOXAREA_TOP = 64
             // pixels below the frame top.
-            area.y = _posy + (b_error ? BOXE_TOP - BOXAREA_TOP : BOX_TOP - BOXAREA_TOP);
+            area.y = posy + (b_error ? BOXE_TOP - BOXAREA_TOP : BOX_TOP - BOXAREA_TOP);
 
-            this._posx = _posx;
-            this._posy = _posy;
+            this._posx = posx;
+            this._posy = posy;
 
             // Update draws one middle row for each unit of _count.
-            _count = pixels1;
+            _count = rows;
 
             PendingScreenUpdates.PendingUpdate(this);
         }

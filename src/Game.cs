@@ -3,7 +3,6 @@ using UnityEngine;
 using Heroes2.Maps;
 using System.Linq;
 using Heroes2.Tools;
-using Object = Heroes2.Maps.Objects;
 using Heroes2.GUI;
 using Heroes2.Engine;
 using System.Threading;
@@ -204,7 +203,7 @@ namespace Heroes2
 
             // Clicking any tile of a castle redirects the target to the castle's own index, so
             // paths always aim at its entrance tile.
-            if (tile.GetObject(true) == Object.OBJN_CASTLE || tile.GetObject(true) == Object.OBJ_CASTLE)
+            if (tile.GetObject(true) == Objects.OBJN_CASTLE || tile.GetObject(true) == Objects.OBJ_CASTLE)
             {
                 castle = _world.GetCastle(tile.GetCenter());
                 if (null != castle)
@@ -286,11 +285,11 @@ namespace Heroes2
 
         public void EventContinueMovement()
         {
-            Heroes _focusHero = GetFocusHeroes();
-            if (_focusHero != null && _focusHero.GetPath().isValid())
+            Heroes focusHero = GetFocusHeroes();
+            if (focusHero != null && focusHero.GetPath().isValid())
             {
                 // Toggles movement, so the same action starts and pauses a hero on a valid path.
-                _focusHero.SetMove(!_focusHero.isEnableMove());
+                focusHero.SetMove(!focusHero.isEnableMove());
                 // Movement runs as a per-frame loop on the behavior; Move ends it when the hero
                 // stops.
                 PendingScreenUpdates.PendingUpdate(behavior =>  behavior.StartGameLoop(Move));
@@ -433,23 +432,23 @@ namespace Heroes2
 
             if (type == WeekType.MONSTERS)
             {
-                Monster you = new Monster(week.GetMonster());
+                Monster monster = new Monster(week.GetMonster());
                 // Monthly growth is a percentage, weekly growth is a flat count for the featured
                 // monster.
-                int count = _world.BeginMonth() ? Castle.GetGrownMonthOf() : Castle.GetGrownWeekOf(you);
+                int count = _world.BeginMonth() ? Castle.GetGrownMonthOf() : Castle.GetGrownWeekOf(monster);
 
-                if (you.isValid() && count != 0)
+                if (monster.isValid() && count != 0)
                 {
                     if (_world.BeginMonth())
                     {
                         // A monthly growth of 100 percent is reported as a doubling.
                         str += Castle.GetGrownMonthOf() == 100 ?
-                            String.Format("After regular growth, population of {0} is doubled!", you.GetMultiName()) :
-                            String.Format("After regular growth, population of {0} increase on {1} percent!", you.GetMultiName(), count);
+                            String.Format("After regular growth, population of {0} is doubled!", monster.GetMultiName()) :
+                            String.Format("After regular growth, population of {0} increase on {1} percent!", monster.GetMultiName(), count);
                     }
                     else
                     {
-                        str += String.Format("{0} population increases by +{1}.", you, count);
+                        str += String.Format("{0} population increases by +{1}.", monster, count);
                     }
 
                     str += "\n";

@@ -226,27 +226,27 @@ namespace Heroes2
         public void Init(FileInfo fi)
         {
             clear();
-            Player humanColor = null;
+            Player firstHuman = null;
             AllColors = fi.GetKingdomColors().ToArray();
             foreach (var color in AllColors)
             {
-                Player p1 = new Player(color);
-                p1.SetRace(fi.KingdomRace(color));
+                Player player = new Player(color);
+                player.SetRace(fi.KingdomRace(color));
                 // Every kingdom starts as AI. Those the map opens to humans get AI | HUMAN.
-                p1.SetControl(control_t.CONTROL_AI);
-                List<Color> haveHumanPlayer = fi.AllowHumanColors();
-                if (haveHumanPlayer.Contains(color))
+                player.SetControl(control_t.CONTROL_AI);
+                List<Color> humanColors = fi.AllowHumanColors();
+                if (humanColors.Contains(color))
                 {
-                    p1.SetControl(p1.GetControl() | control_t.CONTROL_HUMAN);
+                    player.SetControl(player.GetControl() | control_t.CONTROL_HUMAN);
                     // Only the first human-allowed kingdom is remembered.
-                    if(humanColor == null) humanColor = p1;
+                    if(firstHuman == null) firstHuman = player;
                 }
-                Add(color, p1);
+                Add(color, player);
             }
             // That first kingdom becomes purely human. The rest keep AI | HUMAN until SetStartGame
             // turns them into AI.
-            if(humanColor!= null)
-                humanColor.SetControl(control_t.CONTROL_HUMAN);
+            if(firstHuman!= null)
+                firstHuman.SetControl(control_t.CONTROL_HUMAN);
             
             // Placeholder under the NONE key with colour UNUSED. Its control stays at the enum's
             // zero value.

@@ -133,10 +133,10 @@ namespace Heroes2
             }
             else
             {
-                Texture2DWithHeader si = Agg.GetICN(IcnType.LOCATORS, 1);
+                Texture2DWithHeader locator = Agg.GetICN(IcnType.LOCATORS, 1);
 
                 image.rectTransform.SetWidth(46);
-                Sprites.ApplyImage(image, si.Texture);
+                Sprites.ApplyImage(image, locator.Texture);
             }
         }
     }
@@ -226,7 +226,7 @@ namespace Heroes2
         protected override void RedrawItem(Castle castle, Image image, int index)
         {
             // Stays 1 for empty slots and unknown races, drawing the generic locator frame.
-            int castle_icn_type = 1;
+            int castle_icn_index = 1;
 
             image.name = "Untagged";
 
@@ -239,22 +239,22 @@ namespace Heroes2
                 switch (castle.GetRace())
                 {
                     case Race.KNGT:
-                        castle_icn_type = castle.isCastle() ? 9 : 15;
+                        castle_icn_index = castle.isCastle() ? 9 : 15;
                         break;
                     case Race.BARB:
-                        castle_icn_type = castle.isCastle() ? 10 : 16;
+                        castle_icn_index = castle.isCastle() ? 10 : 16;
                         break;
                     case Race.SORC:
-                        castle_icn_type = castle.isCastle() ? 11 : 17;
+                        castle_icn_index = castle.isCastle() ? 11 : 17;
                         break;
                     case Race.WRLK:
-                        castle_icn_type = castle.isCastle() ? 12 : 18;
+                        castle_icn_index = castle.isCastle() ? 12 : 18;
                         break;
                     case Race.WZRD:
-                        castle_icn_type = castle.isCastle() ? 13 : 19;
+                        castle_icn_index = castle.isCastle() ? 13 : 19;
                         break;
                     case Race.NECR:
-                        castle_icn_type = castle.isCastle() ? 14 : 20;
+                        castle_icn_index = castle.isCastle() ? 14 : 20;
                         break;
                     default:
 
@@ -262,7 +262,7 @@ namespace Heroes2
                 }
             }
 
-            Texture2DWithHeader sprite = Agg.GetICN(IcnType.LOCATORS, castle_icn_type);
+            Texture2DWithHeader sprite = Agg.GetICN(IcnType.LOCATORS, castle_icn_index);
             Sprites.ApplyImage(image, sprite.Texture);
         }
     }

@@ -12,8 +12,8 @@ namespace Heroes2
         {
             // The object and component are named after the displayed string, so a lookup by name
             // depends on the text.
-            var temp = new GameObject(text);
-            var textComponent = temp.AddComponent<Text>();
+            var go = new GameObject(text);
+            var textComponent = go.AddComponent<Text>();
             textComponent.text = text;
             textComponent.name = text;
 
@@ -42,7 +42,7 @@ namespace Heroes2
 
             textComponent.rectTransform.SetWidth(width);
 
-            canvas.SetOnUI(temp, width, 38, x, y);
+            canvas.SetOnUI(go, width, 38, x, y);
         }
     }
 }

@@ -1009,7 +1009,7 @@ namespace Heroes2.Maps
 			
 			Tiles tile = null;
 
-			Vector2 popal;
+			Vector2 point;
 			
 			Color friendColor = Game.Instance.players.FriendColors();
 				
@@ -1018,12 +1018,12 @@ namespace Heroes2.Maps
 				tile = vec_tiles[i];
 				
 				// Position
-				popal = GetPoint(i);
-				tile.Redraw(popal);
+				point = GetPoint(i);
+				tile.Redraw(point);
 
 				if (tile.isFog(friendColor))
 				{
-					tile.RedrawFogs(friendColor, popal);
+					tile.RedrawFogs(friendColor, point);
 				}
 				else
 				{
@@ -1081,8 +1081,8 @@ namespace Heroes2.Maps
                         // its own direction, the next step's direction, and the terrain penalty
                         // for this hero's pathfinding level.
                         int index_sprite = (it == end - 1) ? 0 : path.GetIndexSprite(st.GetDirection(), path[it + 1].GetDirection(), Ground.GetPenalty(index, Direction.CENTER, hero.GetLevelSkill(SecondarySkills.PATHFINDING)));
-                        Tools.Texture2DWithHeader tile = Agg.GetICN((0 > allow_step) ? IcnType.ADVBWIN : IcnType.HSBTNS, index_sprite);
-                        GameObject sprite = Sprites.CreateSprite(tile, pt, 6, TextureTarget.WorldView);
+                        Tools.Texture2DWithHeader arrow = Agg.GetICN((0 > allow_step) ? IcnType.ADVBWIN : IcnType.HSBTNS, index_sprite);
+                        GameObject sprite = Sprites.CreateSprite(arrow, pt, 6, TextureTarget.WorldView);
 
                         // Steps beyond this turn's movement are also tinted grey.
                         if (0 > allow_step)

@@ -534,8 +534,8 @@ namespace Heroes2.Maps
                     Tiles tile = world.GetTiles(_map.GetDirectionIndex(GetIndex(), Direction.TOP));
                     bool result = false;
 
-                    foreach(TilesAddon ii in tile.addons_level1)
-                        if(ii.TopObjectDisable()) {
+                    foreach(TilesAddon it in tile.addons_level1)
+                        if(it.TopObjectDisable()) {
                             result = true;
 
                             break;
@@ -1670,9 +1670,9 @@ namespace Heroes2.Maps
             return quantity3;
         }
 
-        public void SetQuantity3(int @int)
+        public void SetQuantity3(int quantity)
         {
-            quantity3 = @int;
+            quantity3 = quantity;
         }
 
         /// <summary>

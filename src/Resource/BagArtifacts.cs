@@ -68,32 +68,32 @@ namespace Heroes2.Resource
 
         public bool MakeBattleGarb()
         {
-            Artifact artvamps = null;
-            Artifact artvhelm = null;
-            Artifact artvshld = null;
+            Artifact breastplate = null;
+            Artifact helmet = null;
+            Artifact sword = null;
 
             // If a kind appears more than once, the last one found is kept.
             foreach (var artifact in this)
             {
                 if (artifact.GetID() == ArtifactType.BREASTPLATE_ANDURAN)
-                    artvamps = artifact;
+                    breastplate = artifact;
 
                 if (artifact.GetID() == ArtifactType.HELMET_ANDURAN)
-                    artvhelm = artifact;
+                    helmet = artifact;
 
                 if (artifact.GetID() == ArtifactType.SWORD_ANDURAN)
-                    artvshld = artifact;
+                    sword = artifact;
             }
 
             // All three Anduran pieces must be present; if any is missing, nothing changes.
-            if (artvamps == null
-                || artvhelm == null
-                || artvshld == null)
+            if (breastplate == null
+                || helmet == null
+                || sword == null)
                 return false;
 
-            Remove(artvamps);
-            Remove(artvhelm);
-            Remove(artvshld);
+            Remove(breastplate);
+            Remove(helmet);
+            Remove(sword);
 
             PushArtifact(ArtifactType.BATTLE_GARB);
 
@@ -104,11 +104,11 @@ namespace Heroes2.Resource
         {
             // Only the first matching entry is reset. It stays in the list, so the item count does
             // not drop.
-            foreach (var artICk in this)
+            foreach (var item in this)
             {
-                if (artICk == artifact)
+                if (item == artifact)
                 {
-                    artICk.Reset();
+                    item.Reset();
                     break;
                 }
             }

@@ -24,10 +24,10 @@ namespace Heroes2.Tools
             for (int index = 0; index < len; index++)
             {
                 // Each entry is three bytes: R, G, B.
-                int bind = index * 3;
+                int offset = index * 3;
                 // Each channel is shifted left by 2 to scale 0–63 up to 0–252 before normalising,
                 // so 63 gives 252/255.
-                Color c = new Color((Palette.kb_pal[bind] << 2) / 255f, (Palette.kb_pal[bind + 1] << 2) / 255f, (Palette.kb_pal[bind + 2] << 2) / 255f);
+                Color c = new Color((Palette.kb_pal[offset] << 2) / 255f, (Palette.kb_pal[offset + 1] << 2) / 255f, (Palette.kb_pal[offset + 2] << 2) / 255f);
                 pal_colors.Add(c);
             }
         }

@@ -139,12 +139,12 @@ namespace Heroes2.Tools
 
                     // Every pixel is cleared first because the decoders only write pixels the
                     // stream covers.
-                    Color[] _cb = new Color[icnHeader.width * icnHeader.height];
-                    for (var i_ = 0; i_ < _cb.Length; i_++)
+                    Color[] pixels = new Color[icnHeader.width * icnHeader.height];
+                    for (var p = 0; p < pixels.Length; p++)
                     {
-                        _cb[i_] = Color.clear;
+                        pixels[p] = Color.clear;
                     }
-                    texture.SetPixels(_cb);
+                    texture.SetPixels(pixels);
 
                     // Type 32 selects the shadow-only format; every other type value uses the
                     // palette format.
@@ -187,7 +187,7 @@ namespace Heroes2.Tools
         {
 
             // 0.2509804 equals 64/255, a translucent black used for shadows.
-            Color empty = new Color(0f, 0f, 0f, 0.2509804f);
+            Color shadow = new Color(0f, 0f, 0f, 0.2509804f);
 
             int x = 0;
             int y = im.height - 1;
@@ -211,7 +211,7 @@ namespace Heroes2.Tools
                     count = buf[buf_index];
                     while ((count--!=0))
                     {
-                        im.SetPixel(x, y, empty);
+                        im.SetPixel(x, y, shadow);
                         ++x;
                     }
                     ++buf_index;
@@ -249,7 +249,7 @@ namespace Heroes2.Tools
         /// </summary>
         private void SpriteDrawICNv1(Texture2D im, byte[] buf)
         {
-            Color empty = new Color(0f, 0f, 0f, 0.2509804f);
+            Color shadow = new Color(0f, 0f, 0f, 0.2509804f);
             int x = 0;
             // Texture rows count from the bottom, so the decoder starts at the top row and moves
             // down.
@@ -320,7 +320,7 @@ namespace Heroes2.Tools
 
                     while (count-- > 0)
                     {
-                        im.SetPixel(x, y, empty);
+                        im.SetPixel(x, y, shadow);
                         ++x;
                     }
 

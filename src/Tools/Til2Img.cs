@@ -42,22 +42,22 @@ namespace Heroes2.Tools
 
                 ///read til
                 long length = fileStream.BaseStream.Length;
-                int num_x = fileStream.getLE16();
-                int num_y = fileStream.getLE16();
-                int w = fileStream.getLE16();
+                int tiles = fileStream.getLE16();
+                int height = fileStream.getLE16();
+                int width = fileStream.getLE16();
                 // Asks for the full stream length, but ReadBytes returns only what remains after
                 // the head.
                 byte[] buf = fileStream.ReadBytes((int)length);
                 H2Palette pal = new H2Palette();
                 pal.Init();
 
-                for (int i = 0; i < num_x; i++)
+                for (int i = 0; i < tiles; i++)
                 {
-                    // Tile i starts at w × num_y × i bytes into the data.
-                    int offset = w * num_y * i;
+                    // Tile i starts at width × height × i bytes into the data.
+                    int offset = width * height * i;
                     if (offset < buf.Length)
                     {
-                        Texture2D texture = Til.Draw(buf, offset, w, num_y, 0, pal);
+                        Texture2D texture = Til.Draw(buf, offset, width, height, 0, pal);
                         texture.name = Path.GetFileNameWithoutExtension(path).ToLower() + (i + string.Empty).PadLeft(4, '0');
                         File.WriteAllBytes(Path.Combine(dir, texture.name + ".png"), texture.EncodeToPNG());
                     }
