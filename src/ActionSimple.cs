@@ -12,9 +12,9 @@ namespace Heroes2
     /// </summary>
     public abstract class ActionSimple
     {
-        private ActionType type = default(ActionType);
+        private ActionType type;
 
-        private int uid = default(int);
+        private int uid;
 
         public abstract bool Action(int index, Heroes hero);
 
@@ -40,9 +40,9 @@ namespace Heroes2
 
     public partial class ActionDefault: ActionSimple
     {
-        private bool enabled = default(bool);
+        private bool enabled;
 
-        private string message = default(string);
+        private string message;
 
         public ActionDefault()
         {
@@ -65,13 +65,13 @@ namespace Heroes2
 
     public partial class ActionAccess: ActionSimple
     {
-        public int allowPlayers = default(int);
+        public int allowPlayers;
 
-        public bool allowComputer = default(bool);
+        public bool allowComputer;
 
-        public bool cancelAfterFirstVisit = default(bool);
+        public bool cancelAfterFirstVisit;
 
-        public string message = default(string);
+        public string message;
 
         public ActionAccess()
         {
@@ -102,9 +102,9 @@ namespace Heroes2
 
     public class ActionArtifact: ActionSimple
     {
-        public Artifact artifact = default(Artifact);
+        public Artifact artifact;
 
-        public string message = default(string);
+        public string message;
 
         public ActionArtifact()
         {
@@ -128,9 +128,9 @@ namespace Heroes2
 
     public class ActionResources: ActionSimple
     {
-        public Funds resources = default(Funds);
+        public Funds resources;
 
-        public string message = default(string);
+        public string message;
 
         public ActionResources()
         {

@@ -11,42 +11,42 @@ namespace Heroes2
     /// </summary>
     public class FileInfo
     {
-        private string file = default(string);
+        private string file;
 
-        private string name = default(string);
+        private string name;
 
-        private string description = default(string);
+        private string description;
 
-        private MapSize size_w = default(MapSize);
+        private MapSize size_w;
 
-        private MapSize size_h = default(MapSize);
+        private MapSize size_h;
 
-        private int unions = default(int);
+        private int unions;
 
-        private int conditions_win = default(int);
+        private int conditions_win;
 
         /// <summary>
         /// Starts at Normal rather than the enum's default value.
         /// </summary>
         private Difficulty difficulty = Difficulty.Normal;
 
-        private bool comp_also_wins = default(bool);
+        private bool comp_also_wins;
 
-        private bool allow_normal_victory = default(bool);
+        private bool allow_normal_victory;
 
-        private int wins1 = default(int);
+        private int wins1;
 
-        private int wins2 = default(int);
+        private int wins2;
 
-        private int conditions_loss = default(int);
+        private int conditions_loss;
 
-        private int loss1 = default(int);
+        private int loss1;
 
-        private int loss2 = default(int);
+        private int loss2;
 
-        private int localtime = default(int);
+        private int localtime;
 
-        private bool with_heroes = default(bool);
+        private bool with_heroes;
 
         private List<Race> races = new List<Race>();
 

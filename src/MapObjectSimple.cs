@@ -9,9 +9,9 @@ namespace Heroes2
     /// </summary>
     public class MapObjectSimple: MapPosition
     {
-        public int uid = default(int);
+        public int uid;
 
-        public int type = default(int);
+        public int type;
 
         public MapObjectSimple(Vector2 pt): base(pt)
         {

@@ -31,15 +31,15 @@ namespace Heroes2
     /// </summary>
     public class MapEvent: MapObjectSimple
     {
-        private Funds resources = default(Funds);
+        private Funds resources;
 
-        private bool computer = default(bool);
+        private bool computer;
 
-        private bool cancel = default(bool);
+        private bool cancel;
 
-        private int colors = default(int);
+        private int colors;
 
-        private string message = default(string);
+        private string message;
 
         public MapEvent(UnityEngine.Vector2 pt): base(pt)
         {
@@ -74,13 +74,13 @@ namespace Heroes2
     /// </summary>
     public class MapSphinx: MapObjectSimple
     {
-        private Funds resources = default(Funds);
+        private Funds resources;
 
-        private RiddleAnswers answers = default(RiddleAnswers);
+        private RiddleAnswers answers;
 
-        private string message = default(string);
+        private string message;
 
-        private bool valid = default(bool);
+        private bool valid;
 
         public MapSphinx(UnityEngine.Vector2 pt): base(pt)
         {
@@ -105,7 +105,7 @@ namespace Heroes2
     /// </summary>
     public class MapSign: MapObjectSimple
     {
-        public string message = default(string);
+        public string message;
 
         public MapSign(UnityEngine.Vector2 pt): base(pt)
         {
@@ -121,7 +121,7 @@ namespace Heroes2
     /// </summary>
     public class MapResource: MapObjectSimple
     {
-        public ResourceCount resource = default(ResourceCount);
+        public ResourceCount resource;
 
         public MapResource(UnityEngine.Vector2 pt): base(pt)
         {
@@ -130,11 +130,11 @@ namespace Heroes2
 
     public class MapArtifact: MapObjectSimple
     {
-        private Artifact artifact = default(Artifact);
+        private Artifact artifact;
 
-        private int condition = default(int);
+        private int condition;
 
-        private int extended = default(int);
+        private int extended;
 
         public MapArtifact(UnityEngine.Vector2 pt): base(pt)
         {
@@ -156,11 +156,11 @@ namespace Heroes2
     /// </summary>
     public class MapMonster: MapObjectSimple
     {
-        private Monster monster = default(Monster);
+        private Monster monster;
 
-        private int condition = default(int);
+        private int condition;
 
-        private int count = default(int);
+        private int count;
 
         public MapMonster(UnityEngine.Vector2 pt): base(pt)
         {
