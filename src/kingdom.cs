@@ -162,21 +162,21 @@ namespace Heroes2
 
 					Vector2 pt = castle.GetCenter();
 					// Looks at the tile one row below the castle center.
-					Heroes second = Game.WorldInstance.GetTiles ((int)pt.x, (int)pt.y + 1).GetHeroes ();
+					Heroes hero = Game.WorldInstance.GetTiles ((int)pt.x, (int)pt.y + 1).GetHeroes ();
 
-					// second is good
-					if (second != null && second.GetColor() == GetColor())
+					// hero is good
+					if (hero != null && hero.GetColor() == GetColor())
 						{
               // The patrol mode is read before SetFreeman and Recruit so that it and the patrol
               // center can be set again after them.
-              bool patrol = second.IsMode ((int)HeroMode.PATROL);
+              bool patrol = hero.IsMode ((int)HeroMode.PATROL);
               Debug.LogWarning ("ApplyPlayWithStartingHero calling SetFreeman");
-							second.SetFreeman (BattleResult.RESULT_WINS);
-              second.Recruit (castle);
+							hero.SetFreeman (BattleResult.RESULT_WINS);
+              hero.Recruit (castle);
 
 							if (patrol){
-									second.SetMode((int)HeroMode.PATROL);
-									second.SetCenterPatrol(pt);
+									hero.SetMode((int)HeroMode.PATROL);
+									hero.SetCenterPatrol(pt);
 							}
 					}
 					else{
@@ -184,9 +184,9 @@ namespace Heroes2
             Debug.LogWarning ("ApplyPlayWithStartingHero calling GetFreemanHeroes");
             // If no own hero stands below the castle, a freeman of the castle's race is recruited,
             // but only while under the hero cap.
-            second = world.GetFreemanHeroes (castle.GetRace ());
-              if (second != null && AllowRecruitHero(false, 0))
-              second.Recruit (castle);
+            hero = world.GetFreemanHeroes (castle.GetRace ());
+              if (hero != null && AllowRecruitHero(false, 0))
+              hero.Recruit (castle);
             }
 		}
 	}
