@@ -1064,7 +1064,6 @@ namespace Heroes2.Maps
                 if (path.isShow())
                 {
                     int allow_step = path.GetAllowStep();
-                    bool ground = hero.isEnableMove() && 45 > hero.GetSpriteIndex() && 2 < hero.GetSpriteIndex() % 9;
 
                     // draw arrow
                     for (int it = 0, end = path.Count; it < end; ++it)
